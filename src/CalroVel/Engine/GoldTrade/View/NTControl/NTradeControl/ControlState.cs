@@ -1,0 +1,13 @@
+namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
+{
+	/// <summary>
+	/// Normal is 0, so a fresh control starts in the Normal state.
+	/// </summary>
+	public enum ControlState
+	{
+		Normal,
+		Hover,
+		Pressed,
+		Leave
+	}
+}

@@ -1,0 +1,15 @@
+namespace CalroVel.UI.Scroll
+{
+	/// <summary>
+	/// Four single directions followed by the two axes.
+	/// </summary>
+	public enum Direction
+	{
+		Left,
+		Right,
+		Up,
+		Down,
+		Horizontal,
+		Vertical
+	}
+}

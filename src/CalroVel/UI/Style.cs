@@ -1,0 +1,11 @@
+namespace CalroVel.UI
+{
+	/// <summary>
+	/// None is 0 and is the default style.
+	/// </summary>
+	public enum Style
+	{
+		None,
+		Style1
+	}
+}

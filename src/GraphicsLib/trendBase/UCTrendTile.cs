@@ -1,0 +1,287 @@
+using System;
+using System.Windows.Forms;
+using System.Collections.Generic;
+using System.Drawing.Design;
+using System.Drawing.Drawing2D;
+using System.Drawing;
+using System.Drawing.Text;
+using PublicLib;
+using Microsoft.Win32;
+
+namespace GraphicsLib.trendBase
+{
+    public partial class UCTrendTtile : GraphicsControl
+    {
+        public float _fViewborder = 2f;
+        private int _TabLenght = 72;
+        
+        private static StringFormat _sfLeftCenter;
+        private static StringFormat _sfRightCenter;
+        private static StringFormat _sfCenterCenter;
+        private static StringFormat _sfCenterCenterForPrice;
+        private static StringFormat _sfRevertedCenterCenterNoWrap;
+
+        GoldMarket _globMarket;
+        bool _isFreeze;
+        float _borderTop, _borderLeft, _borderBottom;
+        long _volumeMaxCount;
+        List<QuoteData> mTabs;
+        Q_Index _currentSelectedIndex;
+
+        public PublicLib.GoldMarket Glob
+        {
+            set
+            {
+                _globMarket = value;
+            }
+        }
+
+        public Q_Index Index
+        {
+            set
+            {
+                _currentSelectedIndex = value;
+            }
+        }
+
+        public UCTrendTtile()
+        {
+            InitializeComponent();
+
+            if (DesignMode)
+                return;
+
+            // The string formats are static but are rebuilt by each non-design-time instance, so
+            // the last control constructed replaces the shared objects.
+            _sfLeftCenter = new StringFormat();
+            _sfLeftCenter.Alignment = StringAlignment.Near;
+            _sfLeftCenter.LineAlignment = StringAlignment.Center;
+
+            _sfRightCenter = new StringFormat();
+            _sfRightCenter.Alignment = StringAlignment.Far;
+            _sfRightCenter.LineAlignment = StringAlignment.Center;
+
+            _sfCenterCenter = new StringFormat();
+            _sfCenterCenter.Alignment = StringAlignment.Center;
+            _sfCenterCenter.LineAlignment = StringAlignment.Center;
+
+            _sfCenterCenterForPrice = new StringFormat();
+            _sfCenterCenterForPrice.Alignment = StringAlignment.Near;
+            _sfCenterCenterForPrice.LineAlignment = StringAlignment.Center;
+            StringFormatFlags sfpf = _sfCenterCenterForPrice.FormatFlags;
+            // Clearing LineLimit lets a partly visible last line still be drawn, per the note
+            // above about refreshing the background of overlapped areas.
+            sfpf &= ~StringFormatFlags.LineLimit; //设定文本换行，而不限于定义的外围，否则可能不能刷新重叠去掉的部分的背景色
+            _sfCenterCenterForPrice.FormatFlags = sfpf;
+
+            _sfRevertedCenterCenterNoWrap = new StringFormat();
+            _sfRevertedCenterCenterNoWrap.Alignment = StringAlignment.Far;
+            _sfRevertedCenterCenterNoWrap.LineAlignment = StringAlignment.Center;
+
+            sfpf = _sfRevertedCenterCenterNoWrap.FormatFlags;
+            // NoWrap together with NoClip keeps the right-aligned text on one line and lets it run
+            // past its rectangle instead of being cut.
+            sfpf |= StringFormatFlags.NoWrap; //设定文本不换行
+            sfpf |= StringFormatFlags.NoClip;  //设定文本不裁剪
+            _sfRevertedCenterCenterNoWrap.FormatFlags = sfpf;
+        }
+
+        //双击
+        public event PriceDoubleClickEventHandler PriceDoubleClick;
+
+        private void UCTrendBuySale_MouseDoubleClick(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left)
+            {
+                foreach (QuoteData tab in mTabs)
+                {
+                    foreach (GraphicsNode node in tab.Nodes)
+                    {
+                        foreach (DataTile2 tile in node.DataTiles)
+                        {
+                            // The hit test adds the node's offset from the top border to the mouse
+                            // position, so tile bounds are compared in node-relative coordinates
+                            // rather than control coordinates.
+                            if (tile.Bounds.Contains(e.Location + new Size(0, (int)(node.NodeBounds.Top - _borderTop))))
+                            {
+                                // decimal.MinValue marks "no price found"; the event below is
+                                // raised only when this sentinel has been replaced.
+                                decimal param = decimal.MinValue;
+                                // Slots are checked in a fixed order, Price first, then Ask to
+                                // Ask_5, then Bid to Bid_5, and the first matching slot wins even
+                                // if a tile carries several types.
+                                if (tile.Datatype[(int)DataType.Price] == DataType.Price)
+                                {
+                                    param = (decimal)tile.Data[(int)DataType.Price];
+                                }
+                                else if (tile.Datatype[(int)DataType.Ask] == DataType.Ask)
+                                {
+                                    param = (decimal)tile.Data[(int)DataType.Ask];
+                                }
+                                else if (tile.Datatype[(int)DataType.Ask_2] == DataType.Ask_2)
+                                {
+                                    param = (decimal)tile.Data[(int)DataType.Ask_2];
+                                }
+                                else if (tile.Datatype[(int)DataType.Ask_3] == DataType.Ask_3)
+                                {
+                                    param = (decimal)tile.Data[(int)DataType.Ask_3];
+                                }
+                                else if (tile.Datatype[(int)DataType.Ask_4] == DataType.Ask_4)
+                                {
+                                    param = (decimal)tile.Data[(int)DataType.Ask_4];
+                                }
+                                else if (tile.Datatype[(int)DataType.Ask_5] == DataType.Ask_5)
+                                {
+                                    param = (decimal)tile.Data[(int)DataType.Ask_5];
+                                }
+                                else if (tile.Datatype[(int)DataType.Bid] == DataType.Bid)
+                                {
+                                    param = (decimal)tile.Data[(int)DataType.Bid];
+                                }
+                                else if (tile.Datatype[(int)DataType.Bid_2] == DataType.Bid_2)
+                                {
+                                    param = (decimal)tile.Data[(int)DataType.Bid_2];
+                                }
+                                else if (tile.Datatype[(int)DataType.Bid_3] == DataType.Bid_3)
+                                {
+                                    param = (decimal)tile.Data[(int)DataType.Bid_3];
+                                }
+                                else if (tile.Datatype[(int)DataType.Bid_4] == DataType.Bid_4)
+                                {
+                                    param = (decimal)tile.Data[(int)DataType.Bid_4];
+                                }
+                                else if (tile.Datatype[(int)DataType.Bid_5] == DataType.Bid_5)
+                                {
+                                    param = (decimal)tile.Data[(int)DataType.Bid_5];
+                                }
+                                else
+                                {
+                                    // Tiles with no typed price slot fall back to parsing their
+                                    // displayed text, so a trimmed label such as "1234.50" still
+                                    // yields a price.
+                                    param = PublicParam.parseDecimal(tile.Text.Trim());
+                                    // A parsed zero is treated as not a price, so a zero or
+                                    // unparsable label never raises the event.
+                                    if (param == 0)
+                                        param = decimal.MinValue;
+                                }
+
+                                // Every tile whose bounds contain the point raises its own event,
+                                // because the loops do not stop after the first hit.
+                                if (PriceDoubleClick != null && param != decimal.MinValue)
+                                    PriceDoubleClick(this, _globMarket, _currentSelectedIndex, param);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                // These formats are static and shared, so disposing one control nulls them for
+                // every other instance that still draws with them.
+                if (_sfLeftCenter != null) { _sfLeftCenter.Dispose(); _sfLeftCenter = null; }
+                if (_sfRightCenter != null) { _sfRightCenter.Dispose(); _sfRightCenter = null; }
+                if (_sfCenterCenter != null) { _sfCenterCenter.Dispose(); _sfCenterCenter = null; }
+                if (_sfCenterCenterForPrice != null) { _sfCenterCenterForPrice.Dispose(); _sfCenterCenterForPrice = null; }
+                if (_sfRevertedCenterCenterNoWrap != null) { _sfRevertedCenterCenterNoWrap.Dispose(); _sfRevertedCenterCenterNoWrap = null; };
+            }
+
+            base.Dispose(disposing);
+        }
+
+        #region Functions
+
+        public void Reload()
+        {
+
+        }
+
+        protected override void OnPaintBackground(PaintEventArgs pevent)
+        {
+            base.OnPaintBackground(pevent);
+        }
+
+        #endregion
+
+        //重排所有tab的位置信息以及区域信息
+        public void ResetTabsBoundsAndReDrawAll(bool needClearByBackColor, bool needRender)
+        {
+
+        }
+
+        public int GetBidAskFiveMaxLength()
+        {
+            return 0;
+        }
+
+        public int GetVolumeMaxLength()
+        {
+            return 0;
+        }
+
+        //重建缓存
+        protected override void OnBufferedGraphicsReseted()
+        {
+        }
+
+
+        private Brush GetPriceBrush(decimal priceBid, decimal priceAsk)
+        {
+            return null;
+        }
+    }
+
+    public static class FloorHelper
+    {
+        /// <summary>
+        /// Returns the decimal places used for a value: 2 for multiples of 0.01, 3 for multiples of
+        /// 0.005, otherwise 5 at 1000 and above and 4 below it. Example: 12.34 gives 2, 12.345
+        /// gives 3.
+        /// </summary>
+        public static int GetFloorLength(decimal value)
+        {
+            if (value % PublicParam.parseDecimal("0.01") == 0)
+                return 2;
+            if (value % PublicParam.parseDecimal("0.005") == 0)
+                return 3;
+
+            if (value >= 1000)
+                return 5;
+            else
+                return 4;
+        }
+
+        /// <summary>
+        /// Example: maxFloorLength 6 and value 12.34 give noNeedFloor 5 - 2 - 1 = 2, floor 4, step
+        /// 0.0001, so the result is "12.3400". floor must stay between 0 and 6 or Substring throws.
+        /// </summary>
+        public static string GetNewValue(int maxFloorLength, decimal value)
+        {
+            decimal tmp;
+            // 0.005 and 0 are only left-padded, so they skip the digit-count arithmetic below.
+            if (value == 0.005m || value == 0)
+                return value.ToString().PadLeft(maxFloorLength, '0');
+
+            //没有尾数的位数
+            int noNeedFloor = value.ToString().Length - FloorHelper.GetFloorLength(value) - 1;
+            //尾数的位数
+            int floor = maxFloorLength - noNeedFloor;
+
+            //如果尾数位数不够重新设定补充0
+            tmp = PublicParam.parseDecimal("0." + "000000".Substring(0, floor));
+            // If the value has more precision than the computed places, one more decimal place is
+            // kept.
+            if (value % tmp != 0)
+                floor++;
+
+            // Formatting with "F" and a place count rounds to that many decimals, and parsing the
+            // string back fixes the result at that scale.
+            value = PublicParam.parseDecimal(value.ToString("F" + floor));
+            return value.ToString().PadLeft(maxFloorLength, '0');
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace PublicLib
+{
+	/// <summary>
+	/// Opening and closing times stored as integers.
+	/// </summary>
+	public struct OpenAndCloseTime
+	{
+		public int iOpenTime;
+		public int iCloseTime;
+	}
+}

@@ -1,0 +1,90 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace PublicLib
+{
+    public struct Q_minBase
+    {
+        /// <summary>
+        /// Marshalled size of the record, computed once; changing field order or types changes the
+        /// size of stored records.
+        /// </summary>
+        public static readonly int Size = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Q_minBase));
+        public uint Time;  //成交时间
+        public float LastPrice;  //最新价
+        public float Volume;  //数量
+        public float Turnover;   //成交金额
+        /// <summary>
+        /// Scaled by 10000, so a price of 12.5 is stored as 125000.
+        /// </summary>
+        public float AveragePrice;  //每单位价格（乘以了10000）
+        public int Count; //买卖
+    }
+
+    public struct q_dayBase : IComparable<q_dayBase>
+    {
+
+        public static readonly int Size = System.Runtime.InteropServices.Marshal.SizeOf(typeof(q_dayBase));
+        public uint date;
+        public float PreClose;
+        public float Open;
+        public float High;
+        public float Low;
+        public float Close;
+        public float TurnoverRate;
+        public float ChangeRate;
+        public float Change;
+        public float Volume;
+        public float Turnover;
+        public float TradeCount;// 成交均价
+        //比较date的大小来实现排序
+
+        public int CompareTo(q_dayBase other)
+        {
+            return date.CompareTo(other.date);
+        }
+        public override bool Equals(Object obj)
+        {
+            return true;
+        }
+
+
+        public static bool operator ==(q_dayBase A, q_dayBase B)
+        {
+            return true;
+        }
+
+        public static bool operator !=(q_dayBase A, q_dayBase B)
+        {
+            return !(A == B);
+        }
+
+    }
+
+
+    public struct Q_Index
+    {
+        public static readonly int Size = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Q_Index));
+
+        /// <summary>
+        /// Code and name are fixed 16-character inline buffers when marshalled, so longer text is
+        /// cut to fit.
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr,SizeConst=16)]
+        public string code;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 16)]
+        public string name;
+        /// <summary>
+        /// Lacks a ByValTStr size, so it does not take an inline buffer in the marshalled layout
+        /// the way code and name do.
+        /// </summary>
+        public string marketname;
+
+        public int index;
+
+        public override string ToString()
+        {
+            return null;
+        }
+    };
+}
