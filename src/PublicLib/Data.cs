@@ -9,7 +9,7 @@ using System.Collections;
 
 namespace PublicLib
 {
-    public static class Data
+    public static partial class Data
     {
         public static string _sSelectCode = string.Empty;  //滚动时保存将拖动图形的代码
         private static string _graphiCode = string.Empty;

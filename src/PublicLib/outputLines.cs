@@ -9,7 +9,6 @@ using System.Runtime;
 using System.Net.Sockets;
 using System.Media;
 using CalroVel.Common;
-using CalroVel.Main;
 
 namespace PublicLib
 {

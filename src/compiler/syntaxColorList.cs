@@ -11,17 +11,19 @@ namespace compiler
 		List<syntaxColorNode> colorList = new List<syntaxColorNode>();
 		public void reset()
 		{
+			colorList.Clear();
 		}
 		public void addColorNode(syntaxColorNode node)
 		{
+			colorList.Add(node);
 		}
 		public syntaxColorNode getAt(int index)
 		{
-			return null;
+			return colorList[index];
 		}
 		public int getCount()
 		{
-			return 0;
+			return colorList.Count;
 		}
 	}
 }

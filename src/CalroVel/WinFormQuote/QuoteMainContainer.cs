@@ -7,17 +7,16 @@ using System.Management;
 using System.Runtime.CompilerServices;
 
 using PublicLib;
-using PublicLib.GDI;
+using static PublicLib.GDI;
 using PublicLib.Struct;
 using CalroVel.Common;
 using CalroVel.Net;
 
-using CalroVel.Quote.Engine;
-using CalroVel.Quote.Engine.IO;
-using CalroVel.Quote.Engine.Component;
-using CalroVel.Quote.Engine.GoldTrade.View;
-using CalroVel.Quote.Engine.GoldTrade.View.NTForm;
-using CalroVel.Quote.Engine.GoldTrade.ViewModel;
+using CalroVel.Engine;
+using CalroVel.Engine.Component;
+using CalroVel.Engine.GoldTrade.View;
+using CalroVel.Engine.GoldTrade.View.NTForm;
+using CalroVel.Engine.GoldTrade.ViewModel;
 using CalroVel.WinFormQuote.Component.UC;
 
 namespace CalroVel.WinFormQuote
@@ -56,7 +55,7 @@ namespace CalroVel.WinFormQuote
         /// <summary>
         /// 窗口初始化之后需要显示的窗口
         /// </summary>
-        private FormType showFormType = FormType.ZiXuanFormType;
+        private FormType showFormType = FormType.Customize;
 
         /// <summary>
         /// 和Mfc链接是否已经连接

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CalroVel.Domain.AppInfo;
 using System.Reflection;
 
 namespace CalroVel.Domain.GoldTrade.QuoInfo

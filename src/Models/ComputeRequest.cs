@@ -1,0 +1,9 @@
+namespace Models
+{
+    /// <summary>
+    /// One indicator compute entry kept by IndicatorStore.
+    /// </summary>
+    public class ComputeRequest
+    {
+    }
+}
