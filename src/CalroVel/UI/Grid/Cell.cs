@@ -1,7 +1,12 @@
+using System;
+using System.Drawing;
+
 namespace CalroVel.UI.Grid
 {
     public class Cell : GridViewElement
     {
+        private object value;
+        private object tag;
         private string text;
         /// <summary>
         /// A new cell starts with TextChanged set to true, and setting Text does not change this
@@ -55,6 +60,103 @@ namespace CalroVel.UI.Grid
         {
             get { return this.style; }
             set { this.style = value; }
+        }
+
+        public object Value
+        {
+            get { return this.value; }
+            set { this.value = value; }
+        }
+
+        public object Tag
+        {
+            get { return this.tag; }
+            set { this.tag = value; }
+        }
+
+        /// <summary>
+        /// The row the cell belongs to.
+        /// </summary>
+        internal Row OwnerRow { get; set; }
+
+        /// <summary>
+        /// The grid's column at the cell's position, or null past the last column.
+        /// </summary>
+        public Column OwnerColumn
+        {
+            get
+            {
+                if (GridView == null || columnIndex < 0 || columnIndex >= GridView.Columns.Count)
+                {
+                    return null;
+                }
+                return GridView.Columns[columnIndex];
+            }
+        }
+
+        /// <summary>
+        /// A cell shows while its column does.
+        /// </summary>
+        public bool Visible
+        {
+            get { return OwnerColumn == null || OwnerColumn.Visible; }
+        }
+
+        /// <summary>
+        /// The type of the value, which decides how rows sort by this cell.
+        /// </summary>
+        public CellDataType DataType
+        {
+            get
+            {
+                if (value is char) return CellDataType.CHAR;
+                if (value is DateTime) return CellDataType.DATE;
+                if (value is bool) return CellDataType.BOOLEAN;
+                if (value is decimal) return CellDataType.DECIMAL;
+                return CellDataType.STRING;
+            }
+        }
+
+        /// <summary>
+        /// Paints the cell into its rectangle: background, the value's text in the column's
+        /// alignment and the row's colours, then the grid lines.
+        /// </summary>
+        internal void vxal98kQFH(Graphics g, RectangleF rect)
+        {
+            GridView grid = GridView;
+            GridViewCellStyle cellStyle = grid.DefaultCellStyle;
+            Row row = OwnerRow;
+            bool selected = grid.ShowSelectionLine && row.Index == grid.SelectedIndex;
+            Color back = selected ? (row.SelectionBackground.IsEmpty ? cellStyle.SelectionBackColor : row.SelectionBackground) : cellStyle.BackColor;
+            Color fore = !row.ForeColor.IsEmpty ? row.ForeColor : !OwnerColumn.CellForeColor.IsEmpty ? OwnerColumn.CellForeColor : cellStyle.ForeColor;
+            if (selected && !row.SelectionForeground.IsEmpty)
+            {
+                fore = row.SelectionForeground;
+            }
+            using (SolidBrush brush = new SolidBrush(back))
+            {
+                g.FillRectangle(brush, rect);
+            }
+            GridViewContentAlignment alignment = (style ?? OwnerColumn.DefaultCellStyle ?? cellStyle).Alignment;
+            StringFormat format = new StringFormat(StringFormatFlags.NoWrap) { LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter };
+            format.Alignment = alignment == GridViewContentAlignment.Left || alignment.ToString().EndsWith("Left") ? StringAlignment.Near
+                : alignment == GridViewContentAlignment.Right || alignment.ToString().EndsWith("Right") ? StringAlignment.Far : StringAlignment.Center;
+            RectangleF textRect = new RectangleF(rect.X + row.Margin.Left, rect.Y + row.Margin.Top, rect.Width - row.Margin.Left - row.Margin.Right, rect.Height - row.Margin.Top - row.Margin.Bottom);
+            using (SolidBrush brush = new SolidBrush(fore))
+            {
+                g.DrawString(Convert.ToString(value), (style ?? cellStyle).Font ?? grid.Font, brush, textRect, format);
+            }
+            using (Pen pen = new Pen(cellStyle.LineColor))
+            {
+                if (grid.ShowHorizontalLine)
+                {
+                    g.DrawLine(pen, rect.Left, rect.Bottom - 1, rect.Right, rect.Bottom - 1);
+                }
+                if (grid.ShowVerticalLine)
+                {
+                    g.DrawLine(pen, rect.Right - 1, rect.Top, rect.Right - 1, rect.Bottom);
+                }
+            }
         }
 
         internal CellType GetCellType()

@@ -43,7 +43,7 @@ namespace CalroVel.UI.Grid
                 {
                     return null;
                 }
-                Column column = this.gridView.ColumnCollection[columnName];
+                Column column = this.gridView.Columns[columnName];
                 if (column != null)
                 {
                     // Throws ArgumentOutOfRangeException if the column index is beyond the stored

@@ -1,6 +1,7 @@
 namespace CalroVel.UI.Grid
 {
     using System;
+    using System.Drawing;
 
     public class Column : GridViewElement
     {
@@ -18,6 +19,31 @@ namespace CalroVel.UI.Grid
         /// Changed-cell highlighting is on by default for each column.
         /// </summary>
         private bool showChanged = true;
+        private Color cellForeColor;
+        private bool visible = true;
+
+        /// <summary>
+        /// 本列文字颜色，行未设置颜色时使用
+        /// </summary>
+        public Color CellForeColor
+        {
+            get { return this.cellForeColor; }
+            set { this.cellForeColor = value; }
+        }
+
+        public bool Visible
+        {
+            get { return this.visible; }
+            set { this.visible = value; }
+        }
+
+        /// <summary>
+        /// 表头样式，表格共用
+        /// </summary>
+        public GridViewCellStyle HeaderStyle
+        {
+            get { return GridView.DefaultHeaderCellStyle; }
+        }
 
         public string Name
         {

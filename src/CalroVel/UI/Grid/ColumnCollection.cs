@@ -1,8 +1,9 @@
 using System.Collections;
+using System.Collections.Generic;
 
 namespace CalroVel.UI.Grid
 {
-	public class ColumnCollection
+	public class ColumnCollection : IEnumerable<Column>
 	{
 		GridView grid=null;
 		ArrayList columns=new ArrayList();
@@ -41,7 +42,49 @@ namespace CalroVel.UI.Grid
 			// Setting the owning grid here lets the column reach its GridView. Columns that enter
 			// the list any other way keep whatever grid they already had.
 			column.GridView=grid;
+			column.Index=columns.Count;
 			return columns.Add(column);
+		}
+
+		/// <summary>
+		/// Adds a column by name and header text, with its sort mode, alignment and width.
+		/// </summary>
+		public int Add(string name, string headerText, int sort, GridViewLevelAlignment alignment, int width = 0)
+		{
+			Column column = new Column { Name = name, HeaderText = headerText, Sort = (SortMode)sort, Width = width };
+			column.DefaultCellStyle = new GridViewCellStyle { Alignment = alignment == GridViewLevelAlignment.Near ? GridViewContentAlignment.MiddleLeft : GridViewContentAlignment.MiddleCenter };
+			return Add(column);
+		}
+
+		public int IndexOf(object column)
+		{
+			return columns.IndexOf(column);
+		}
+
+		public bool Contains(Column column)
+		{
+			return columns.Contains(column);
+		}
+
+		public IEnumerator<Column> GetEnumerator()
+		{
+			foreach (Column column in columns)
+			{
+				yield return column;
+			}
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
+		}
+
+		private void Reindex()
+		{
+			for (int i = 0; i < columns.Count; i++)
+			{
+				((Column)columns[i]).Index = i;
+			}
 		}
 		
 		public void Clear()
@@ -52,6 +95,7 @@ namespace CalroVel.UI.Grid
 		public void Remove(Column column)
 		{
 			columns.Remove(column);
+			Reindex();
 		}
 		public void Remove(string columnName)
 		{
@@ -70,6 +114,7 @@ namespace CalroVel.UI.Grid
 		public void RemoveAt(int index)
 		{
 			columns.RemoveAt(index);
+			Reindex();
 		}
 		
 		public bool Contains(string columnName)

@@ -31,6 +31,10 @@ namespace CalroVel.UI.Grid
             panelContainer.SuspendLayout();
             base.SuspendLayout();
             panelHeader.Dock = DockStyle.Top;
+            panelContainer.Dock = DockStyle.Fill;
+            panelContainer.BackColor = Color.Black;
+            verticalScroll.Dock = DockStyle.Right;
+            horizontalScroll.Dock = DockStyle.Bottom;
             panelHeader.Size = new Size(0x1b0, 20);
             panelContainer.Location = new Point(0, 0x18);
             panelContainer.Size = new Size(0x1b0, 350);
@@ -40,6 +44,10 @@ namespace CalroVel.UI.Grid
             horizontalScroll.Location = new Point(0, 0);
             horizontalScroll.Size = new Size(0x10, 4);
             horizontalScroll.Visible = true;
+            Controls.Add(panelContainer);
+            Controls.Add(panelHeader);
+            Controls.Add(verticalScroll);
+            Controls.Add(horizontalScroll);
             panelContainer.ResumeLayout(false);
             Size = new Size(440, 0x16e);
             ResumeLayout();

@@ -84,7 +84,7 @@ namespace CalroVel.UI.Grid
             // NoClip lets header text extend past its layout rectangle. The same instance is
             // reused for every column.
             DefaultDataCellStringForma = new StringFormat(StringFormatFlags.NoClip);
-            m_HeaderDefaultCellStyle = new GridViewCellStyle(this);
+            m_HeaderDefaultCellStyle = new GridViewCellStyle();
             m_HeaderDefaultCellStyle.Alignment = GridViewContentAlignment.MiddleCenter;
             m_HeaderDefaultCellStyle.BackColor = Color.FromArgb(170, 170, 170);
             m_HeaderDefaultCellStyle.ForeColor = Color.Black;
@@ -93,6 +93,17 @@ namespace CalroVel.UI.Grid
             panelHeader.MouseUp += new MouseEventHandler(PanelHeader_MouseUp);
             Paint += new PaintEventHandler(GridView_Paint);
             panelContainer.Paint += new PaintEventHandler(PanelContainer_Paint);
+            panelHeader.Paint += new PaintEventHandler(PanelHeader_Paint);
+            panelContainer.MouseDown += new MouseEventHandler(PanelContainer_MouseDown);
+            panelContainer.MouseDoubleClick += (sender, e) => OnMouseDoubleClick(ToGridEventArgs(e));
+            panelContainer.MouseWheel += new MouseEventHandler(GridView_MouseWheel);
+            MouseWheel += new MouseEventHandler(GridView_MouseWheel);
+            horizontalScroll.ValueChanged += new EventHandler(Scroll_ValueChanged);
+            verticalScroll.ValueChanged += new EventHandler(Scroll_ValueChanged);
+            m_LastPos = new Point(-1, -1);
+            m_HeaderDefaultCellStyle.Font = Font;
+            HeaderHeight = panelHeader.Height;
+            m_DefaultCellStyle = new GridViewCellStyle { Alignment = GridViewContentAlignment.MiddleCenter, BackColor = Color.Black, ForeColor = Color.White, SelectionBackColor = Color.FromArgb(64, 64, 64), LineColor = Color.FromArgb(48, 48, 48) };
             // ScrollStyle is stored on verticalScroll, so that scroll bar must already exist.
             ScrollStyle = ScrollStyle.Hoz | ScrollStyle.Vert;
             m_nFixedColumnCount = 0;
@@ -107,6 +118,8 @@ namespace CalroVel.UI.Grid
             m_bShowHeaderBorder = true;
             // This is the default border colour for the grid frame.
             m_BorderColor = Color.FromArgb(112, 174, 216);
+            m_penBorder = new Pen(m_BorderColor);
+            Padding = new Padding(1);
             m_bAutoResizeColumns = true;
             
         }
@@ -339,6 +352,7 @@ namespace CalroVel.UI.Grid
             set
             {
                 m_BorderColor = value;
+                m_penBorder.Color = value;
             }
         }
         [Browsable(false), EditorBrowsable(EditorBrowsableState.Advanced), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -351,7 +365,7 @@ namespace CalroVel.UI.Grid
             set
             {
                 verticalScroll.ScrollStyle = value;
-                verticalScroll.ScrollStyle = value;
+                horizontalScroll.ScrollStyle = value;
             }
         }
 
@@ -382,7 +396,7 @@ namespace CalroVel.UI.Grid
         {
             // The indexer is read before the Contains check, so ColumnIndex must already be in
             // range.
-            GridViewColumn column = Columns[ColumnIndex];
+            Column column = Columns[ColumnIndex];
             if (Columns.Contains(column))
             {
                 // The index is cleared before removal. Each row then removes its cell by the old
@@ -439,6 +453,8 @@ namespace CalroVel.UI.Grid
             {
                 Cursor = Cursors.Default;
                 m_LastPos = e.Location;
+                dd = 1;
+                ddLeftPos = nIndex;
                 // The event is raised only when the press lands on a column.
                 if (ColumnWidthChanged != null)
                     ColumnWidthChanged(nIndex, e.Location);
@@ -475,6 +491,7 @@ namespace CalroVel.UI.Grid
                         {
                             if (dd == 1)
                             {
+                                Columns[ddLeftPos].Width = Math.Max(0, Columns[ddLeftPos].Width + nWidth);
                                 ddWidth += Columns[ddLeftPos].Width;
                                 ddWidth *= 10;
                                 ddWidth /= 10;
@@ -482,7 +499,7 @@ namespace CalroVel.UI.Grid
 
                             m_LastPos = e.Location;
                         }
-                        Update();
+                        Refresh();
                     }
                     else
                     {
@@ -491,6 +508,7 @@ namespace CalroVel.UI.Grid
                         {
                             if (dd == 1)
                             {
+                                Columns[ddLeftPos].Width = Math.Max(0, Columns[ddLeftPos].Width + nWidth);
                                 ddWidth += Columns[ddLeftPos].Width;
                                 ddWidth *= 10;
                                 ddWidth /= 10;
@@ -503,7 +521,7 @@ namespace CalroVel.UI.Grid
                             }
                             m_LastPos = e.Location;
                         }
-                        Update();
+                        Refresh();
                     }
                 }
 
@@ -516,6 +534,7 @@ namespace CalroVel.UI.Grid
             if ((e.Button == MouseButtons.Left) && (m_LastPos.X >= 0))
             {
                 m_LastPos = new Point(-1, -1);
+                dd = 0;
                 // Listeners receive -1 as the column to mark the end of a drag.
                 if (ColumnWidthChanged != null)
                     ColumnWidthChanged(-1, e.Location);
@@ -526,7 +545,7 @@ namespace CalroVel.UI.Grid
         {
             int num1 = 0;
             int num2 = 0;
-            foreach (GridViewColumn column in Columns)
+            foreach (Column column in Columns)
             {
                 // Negative-width columns are neither drawn nor counted. The return value is the
                 // total width of the rest. Passing a null Graphics only computes that total, which
@@ -576,7 +595,7 @@ namespace CalroVel.UI.Grid
         {
             int num1 = 0;
             int num2 = 0;
-            foreach (GridViewColumn column in Columns)
+            foreach (Column column in Columns)
             {
                 if (column.Width < 0)
                     continue;
@@ -612,16 +631,15 @@ namespace CalroVel.UI.Grid
         //刷新数据
         public void UpdateData()
         {
-            // The flag marks the content for redrawing. Update() then paints only regions already
-            // invalidated.
+            // The flag marks the content for redrawing; Refresh invalidates and repaints at once.
             m_bRefreshContentPanel = true;
-            Update();
+            Refresh();
         }
         //刷新页面
         public void UpdateView(bool HorizontalLeftFromFixedColumRight = true)
         {
             m_bRefreshContentPanel = true;
-            Update();
+            Refresh();
         }
 
         public int FixedHorizontalContentSize
@@ -636,7 +654,7 @@ namespace CalroVel.UI.Grid
                 // reading this property can change FixedColumnCount.
                 if ((m_nFixedColumnCount > Columns.Count) || (m_nFixedColumnCount < 0))
                     m_nFixedColumnCount = Columns.Count;
-                foreach (GridViewColumn column in Columns)
+                foreach (Column column in Columns)
                 {
                     // This sums the widths of the first m_nFixedColumnCount columns. For example,
                     // widths 80, 120, 60 with one fixed column give 80.
@@ -644,7 +662,7 @@ namespace CalroVel.UI.Grid
                         num1 += column.Width;
                     num2++;
                 }
-                foreach (GridViewColumn column in Columns)
+                foreach (Column column in Columns)
                 {
                     if (num4 >= m_nFixedColumnCount)
                         num3 += column.Width;
@@ -664,13 +682,13 @@ namespace CalroVel.UI.Grid
                 int num4 = 0;
                 if ((m_nFixedColumnCount > Columns.Count) || (m_nFixedColumnCount < 0))
                     m_nFixedColumnCount = Columns.Count;
-                foreach (GridViewColumn column in Columns)
+                foreach (Column column in Columns)
                 {
                     if (num2 < m_nFixedColumnCount)
                         num1 += column.Width;
                     num2++;
                 }
-                foreach (GridViewColumn column in Columns)
+                foreach (Column column in Columns)
                 {
                     // This sums the columns after the fixed ones. For the widths 80, 120, 60 with
                     // one fixed column, it gives 180.
@@ -700,31 +718,34 @@ namespace CalroVel.UI.Grid
         {
             // A scroll bar move triggers the same redraw as a data refresh.
             m_bRefreshContentPanel = true;
-            Update();
+            Refresh();
         }
 
         #region 计算水平垂直方向方法
         private void UpdateScrollBars()
         {
             m_bRefreshContentPanel = true;
-            // The panel's own vertical scroll is kept in step with the custom bar.
-            panelContainer.VerticalScroll.Value = verticalScroll.Value;
+            horizontalScroll.m_ContainerSize = panelContainer.Width - FixedHorizontalContentSize;
 
 
+            // When columns resize automatically, the horizontal bar is hidden whatever the flags
+            // decide; each bar's visibility is set once, so a paint does not toggle it.
             // Only the non-fixed columns scroll, so their width is compared with the space left
             // after the fixed ones. For example, with a 440 container and 100 of fixed columns,
             // 500 of scrolling columns exceeds 340, so the content size becomes 500.
             if (HorizontalContentSize > panelContainer.Width - FixedHorizontalContentSize)
             {
                 horizontalScroll.m_ContentSize = (int)HorizontalContentSize;
-                horizontalScroll.Visible = m_bAlwaysShowHorizontalScroll | m_bShowHorizontalScroll;
+                horizontalScroll.Visible = (m_bAlwaysShowHorizontalScroll | m_bShowHorizontalScroll) && !m_bAutoResizeColumns;
+                if (horizontalScroll.Visible)
+                    horizontalScroll.InitSize(horizontalScroll.m_ContentSize, horizontalScroll.m_ContainerSize, horizontalScroll.Value);
             }
             else
             {
                 // When everything fits, the content size equals the free width, so the bar has
                 // nothing to scroll.
                 horizontalScroll.m_ContentSize = (int)panelContainer.Width - FixedHorizontalContentSize;
-                horizontalScroll.Visible = m_bAlwaysShowHorizontalScroll;
+                horizontalScroll.Visible = m_bAlwaysShowHorizontalScroll && !m_bAutoResizeColumns;
             }
             // This estimates how many rows fit by dividing the scroll bar height by the first
             // row's height. For example, 350 / 25 = 14 rows. The RowCount > 0 check must come
@@ -733,17 +754,13 @@ namespace CalroVel.UI.Grid
             {
                 verticalScroll.m_ContentSize = (int)RowCount * Rows[0].Height;
                 verticalScroll.Visible = m_bAlwaysShowVerticalScroll | m_bShowVerticalScroll;
+                verticalScroll.InitSize(verticalScroll.m_ContentSize, panelContainer.Height, verticalScroll.Value);
             }
             else
             {
                 verticalScroll.m_ContentSize = panelContainer.Height;
                 verticalScroll.Visible = m_bAlwaysShowVerticalScroll;
-            }
-            // When columns resize automatically, the horizontal bar is hidden whatever the flags
-            // above decided.
-            if (m_bAutoResizeColumns)
-            {
-                horizontalScroll.Visible = false;
+                verticalScroll.Value = 0;
             }
         }
         private void SetHorizontalOffset(int index)
@@ -779,6 +796,8 @@ namespace CalroVel.UI.Grid
         {
             // Scroll bar sizes are recomputed on every paint of the control.
             UpdateScrollBars();
+            if (m_bShowBorder)
+                e.Graphics.DrawRectangle(m_penBorder, 0, 0, Width - 1, Height - 1);
         }
         //重绘柜体
         private void PanelContainer_Paint(object sender, PaintEventArgs e)
@@ -801,14 +820,13 @@ namespace CalroVel.UI.Grid
             horizontalScroll.m_VirtualContainerSize = (int)(panelContainer.Width + FixedHorizontalContentSize);
 
             // Rows are placed at fixed 25-pixel steps, so row 3 starts at y = 75 whatever
-            // row.Height is.
+            // row.Height is, less the vertical scroll position.
             foreach (Row row in Rows)
             {
-                horizontalScroll.Visible = false;
                 if (num2 < m_nFixedColumnCount)
-                    DrawRow(e.Graphics, row, 0, 25 * num2, FixedHorizontalContentSize + (nScrollWidth - 16), m_nFixedColumnCount);
+                    DrawRow(e.Graphics, row, 0, 25 * num2 - verticalScroll.Value, FixedHorizontalContentSize + (nScrollWidth - 16), m_nFixedColumnCount);
                 else
-                    DrawRow(e.Graphics, row, -horizontalScroll.Value, 25 * num2, FixedHorizontalContentSize + ((nScrollWidth - 16) - horizontalScroll.Value), m_nFixedColumnCount);
+                    DrawRow(e.Graphics, row, -horizontalScroll.Value, 25 * num2 - verticalScroll.Value, FixedHorizontalContentSize + ((nScrollWidth - 16) - horizontalScroll.Value), m_nFixedColumnCount);
                 num2++;
             }
         }
@@ -817,9 +835,10 @@ namespace CalroVel.UI.Grid
         {
             // Row hit-testing divides Y by the first row's height, so it assumes every row is that
             // tall. For example, Y = 53 with 25-pixel rows gives row 2. With no rows the result is
-            // -1 and the click is ignored.
-            int nHitTest = (Rows.Count > 0) ? e.Location.Y / Rows[0].Height : -1;
-            
+            // -1 and the click is ignored. The vertical scroll position is added first.
+            Focus();
+            int nHitTest = (Rows.Count > 0) ? (e.Location.Y + verticalScroll.Value) / Rows[0].Height : -1;
+
             if (nHitTest >= 0)
             {
                 // Clicking the row that is already selected clears the selection.
@@ -827,6 +846,7 @@ namespace CalroVel.UI.Grid
                 if (nHitTest == m_SelectedIndex)
                 {
                     m_SelectedIndex = -1;
+                    Refresh();
                 }
                 else
                 {
@@ -844,9 +864,10 @@ namespace CalroVel.UI.Grid
                             SelectedIndexChanged(m_SelectedIndex, e);
                         }
                     }
-                    Update();
+                    Refresh();
                 }
             }
+            OnMouseDown(ToGridEventArgs(e));
         }
     }
 }

@@ -20,6 +20,16 @@ namespace CalroVel.UI.Grid
         private Color selectionForeColor;
         private Color valueChangedBackColor;
         private Color lineColor;
+        private int height;
+
+        /// <summary>
+        /// 高度（表头样式用作表头高度）
+        /// </summary>
+        public int Height
+        {
+            get { return this.height; }
+            set { this.height = value; }
+        }
 
         public GridViewContentAlignment Alignment
         {

@@ -7,6 +7,15 @@ namespace CalroVel.UI.Grid
 	{
 		Left,
 		Middle,
-		Right
+		Right,
+		TopLeft,
+		MiddleLeft,
+		BottomLeft,
+		TopCenter,
+		MiddleCenter,
+		BottomCenter,
+		TopRight,
+		MiddleRight,
+		BottomRight
 	}
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace CalroVel.UI.Grid
 {
-	public class RowCollection
+	public class RowCollection : IEnumerable<Row>
 	{
 		GridView grid;
 		ArrayList rows=new ArrayList();
@@ -22,10 +22,11 @@ namespace CalroVel.UI.Grid
 		}
 		public int Add()
 		{
-			return rows.Add(new Row());
+			return Add(new Row(grid));
 		}
 		public int Add(Row row)
 		{
+			row.Bind(grid, rows.Count);
 			return rows.Add(row);
 		}
 
@@ -34,26 +35,49 @@ namespace CalroVel.UI.Grid
 			rows.Clear();
 		}
 		
-		public void Remove(Column row)
+		public void Remove(Row row)
 		{
 			rows.Remove(row);
+			Reindex();
 		}
 		
 		public void RemoveAt(int index)
 		{
 			rows.RemoveAt(index);
+			Reindex();
 		}
 		/// <summary>
 		/// Only Automatic mode reorders the rows; any other mode leaves them as they are.
-		/// ArrayList.Sort is unstable, so rows with equal keys may swap places. Row Index values
-		/// are not updated here.
+		/// ArrayList.Sort is unstable, so rows with equal keys may swap places.
 		/// </summary>
 		public void Sort(SortMode sort,int sortColumn)
 		{
 			if(sort==SortMode.Automatic)
 			{
 				rows.Sort(new RowCompare{ColumnIndex=sortColumn});
+				Reindex();
 			}
+		}
+
+		private void Reindex()
+		{
+			for(int i=0;i<rows.Count;i++)
+			{
+				((Row)rows[i]).Index=i;
+			}
+		}
+
+		public IEnumerator<Row> GetEnumerator()
+		{
+			foreach(Row row in rows)
+			{
+				yield return row;
+			}
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
 		}
 
 	}

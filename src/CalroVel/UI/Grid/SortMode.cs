@@ -7,6 +7,7 @@ namespace CalroVel.UI.Grid
 	{
 		None,
 		Asc,
-		Desc
+		Desc,
+		Automatic
 	}
 }

@@ -7,6 +7,8 @@ namespace CalroVel.UI.Scroll
 	{
 		Left,
 		Right,
+		LEFT = Left,
+		RIGHT = Right,
 		Up,
 		Down,
 		Horizontal,

@@ -82,6 +82,8 @@ namespace CalroVel.UI.Scroll
                     return;
                 }
                 this.Visible = true;
+                m_ContentSize = contentSize;
+                m_ContainerSize = containerSize;
 
                 trackWidth = this.Width - arrowWidth * 2;
 
@@ -202,6 +204,13 @@ namespace CalroVel.UI.Scroll
         /// </summary>
         private void HorizontalScroll_MouseMove(object sender, MouseEventArgs e)
         {
+            // Dragging between the arrows keeps the thumb centred on the cursor.
+            if (e.Button == MouseButtons.Left && !isMouseDown && e.X > arrowWidth && e.X < this.Width - arrowWidth)
+            {
+                contentLocation = Math.Max(0, Math.Min(e.X - arrowWidth - middleWidth / 2, this.Width - this.middleWidth - arrowWidth * 2));
+                Invalidate();
+                FireScrolled(Direction.LEFT);
+            }
         }
         private void timerOverScroll_Tick(object sender, EventArgs e)
         {
@@ -280,9 +289,10 @@ namespace CalroVel.UI.Scroll
         private void FireScrolled(Direction direction)
         {
             // Listeners are optional; with none attached a scroll only repaints.
+            Value = LocationToValue();
             if (ScrolledEvent != null)
             {
-                ScrolledEvent(direction);
+                ScrolledEvent(Value);
             }
         }
     }

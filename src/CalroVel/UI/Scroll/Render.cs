@@ -16,7 +16,7 @@ namespace CalroVel.UI.Scroll
         {
             //计算三角形位置
             Point line01, line02, line03;
-            Brush brush = new SolidBrush(style.ArrowColor);
+            Brush brush = new SolidBrush(style.ScrollHeaderArrowColor);
             // Arrow height is 80% of the control height; the triangle's points are measured from
             // this.
             int len = (int)(scroller.Height * 0.8);
@@ -27,7 +27,7 @@ namespace CalroVel.UI.Scroll
                 // Each arrow paints its own half of the control in the thumb colour as background
                 // before the triangle.
                 Rectangle rect = new Rectangle(0, 0, scroller.Width / 2, scroller.Height);
-                g.FillRectangle(new SolidBrush(style.ScrollerColor), rect);
+                g.FillRectangle(new SolidBrush(style.ScrollerHanderColorBegin), rect);
 
                 line01 = new Point(addX + (int)(scroller.Width * 0.3), len / 2);
                 line02 = new Point((int)(scroller.Width * 0.3) + addX - 2, (int)((scroller.Height - len / 2)));
@@ -41,7 +41,7 @@ namespace CalroVel.UI.Scroll
                 // triangle sits inside its half.
                 int addX = 13;
                 Rectangle rect = new Rectangle(scroller.Width / 2, 0, scroller.Width / 2, scroller.Height);
-                g.FillRectangle(new SolidBrush(style.ScrollerColor), rect);
+                g.FillRectangle(new SolidBrush(style.ScrollerHanderColorBegin), rect);
 
                 line01 = new Point(scroller.Width - addX - (int)(scroller.Width * 0.3), len / 2);
                 line02 = new Point(scroller.Width - addX - (int)(scroller.Width * 0.3), (int)((scroller.Height - len / 2)));
@@ -58,8 +58,8 @@ namespace CalroVel.UI.Scroll
             // Must match the arrow width set in HorizontalScroll, because the track starts and
             // ends at this inset.
             int arrowWidth = 20;
-            Pen trackPen = new Pen(style.TrackerColor, style.TrackerSize);
-            Pen scrollerPen = new Pen(style.ScrollerColor, style.ScrollerSize);
+            Pen trackPen = new Pen(style.ScrollerBorderColor, style.TrackerSize);
+            Pen scrollerPen = new Pen(style.ScrollerHanderColorBegin, style.ScrollerSize);
             if (direction == Direction.LEFT)
             {
                 // The thumb is drawn as a vertical line of pen width ScrollerSize, shifted by half

@@ -62,7 +62,7 @@ namespace CalroVel.UI.Scroll
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             if (style != null)
             {
-                BackColor = (Color)style.BackColor;
+                BackColor = (Color)style.ScrollBackColorBegin;
             }
             Invalidate();
         }
@@ -126,6 +126,7 @@ namespace CalroVel.UI.Scroll
                     // Inverse of InitSize, e.g. location 50, Height 200, content 800 gives 200;
                     // without a known content length the raw pixel position is passed.
                     int value = (contentLength > 0) ? ((int)Math.Round((double)location / (double)Height * (double)contentLength)) : location;
+                    Value = value;
                     ScrolledEventHandle scrolledEvent = ScrolledEvent;
                     scrolledEvent?.Invoke(value);
                 }

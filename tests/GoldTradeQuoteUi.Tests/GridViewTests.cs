@@ -1,0 +1,112 @@
+using System.Drawing;
+using System.Windows.Forms;
+using CalroVel.UI.Grid;
+using Xunit;
+
+namespace GoldTradeQuoteUi.Tests
+{
+    public class GridViewTests
+    {
+        private static GridView ShowGrid(Form form, int rows)
+        {
+            GridView grid = new GridView { Dock = DockStyle.Fill };
+            form.ClientSize = new Size(600, 200);
+            form.Controls.Add(grid);
+            grid.Columns.Add("Name", "名称", 0, GridViewLevelAlignment.Near, 100);
+            grid.Columns.Add("Price", "价格", 0, GridViewLevelAlignment.Center, 80);
+            for (int i = 0; i < rows; i++)
+            {
+                grid.Rows.Add(new Row(new object[] { "name" + i, (decimal)(i * 10) }));
+            }
+            form.Show();
+            return grid;
+        }
+
+        [Fact]
+        public void ClickOnRowSelectsItAndRaisesSelectedIndexChanged()
+        {
+            using (Form form = new Form())
+            {
+                GridView grid = ShowGrid(form, 3);
+                object sender = null;
+                grid.SelectedIndexChanged += (s, e) => sender = s;
+                Control content = UiHelper.Field<Panel>(grid, "panelContainer");
+
+                UiHelper.Raise(content, "OnMouseDown", UiHelper.Mouse(10, 30));
+
+                Assert.Equal(1, grid.SelectedIndex);
+                Assert.Equal(1, sender);
+                Assert.Equal("name1", grid.SelectedRows[0].Cells["Name"].Value);
+                Assert.Equal(1, grid.SelectedRows.Length);
+
+                // A click on the selected row clears the selection.
+                UiHelper.Raise(content, "OnMouseDown", UiHelper.Mouse(10, 30));
+                Assert.Equal(-1, grid.SelectedIndex);
+                Assert.Empty(grid.SelectedRows);
+            }
+        }
+
+        [Fact]
+        public void SortOrdersByTheCellType()
+        {
+            GridView grid = new GridView();
+            grid.Columns.Add("Code", "", 0, GridViewLevelAlignment.Near);
+            grid.Columns.Add("Price", "", 0, GridViewLevelAlignment.Center);
+            foreach (int n in new[] { 9, 10, 2 })
+            {
+                grid.Rows.Add(new Row(new object[] { n.ToString(), (decimal)n }));
+            }
+
+            grid.Rows.Sort(SortMode.Automatic, 1);
+            Assert.Equal(new object[] { 2m, 9m, 10m }, new object[] { grid.Rows[0][1].Value, grid.Rows[1][1].Value, grid.Rows[2][1].Value });
+            Assert.Equal(new[] { 0, 1, 2 }, new[] { grid.Rows[0].Index, grid.Rows[1].Index, grid.Rows[2].Index });
+
+            grid.Rows.Sort(SortMode.Automatic, 0);
+            Assert.Equal("10", grid.Rows[0][0].Value);
+            Assert.Equal("9", grid.Rows[2][0].Value);
+        }
+
+        [Fact]
+        public void HeaderPressFindsTheColumnAndDragResizesIt()
+        {
+            using (Form form = new Form())
+            {
+                GridView grid = ShowGrid(form, 1);
+                Control header = UiHelper.Field<Panel>(grid, "panelHeader");
+                int pressed = -2;
+                grid.ColumnWidthChanged += (index, location) => pressed = index;
+
+                UiHelper.Raise(header, "OnMouseDown", UiHelper.Mouse(150, 5));
+                Assert.Equal(1, pressed);
+                UiHelper.Raise(header, "OnMouseMove", UiHelper.Mouse(170, 5));
+                Assert.Equal(100, grid.Columns[1].Width);
+                UiHelper.Raise(header, "OnMouseUp", UiHelper.Mouse(170, 5));
+                Assert.Equal(-1, pressed);
+
+                UiHelper.Raise(header, "OnMouseDown", UiHelper.Mouse(500, 5));
+                Assert.Equal(-1, pressed);
+            }
+        }
+
+        [Fact]
+        public void OverflowingRowsScrollAndTheHitTestFollows()
+        {
+            using (Form form = new Form())
+            {
+                GridView grid = ShowGrid(form, 30);
+                form.Refresh();
+                Application.DoEvents();
+                Control bar = UiHelper.Field<Control>(grid, "verticalScroll");
+                Assert.True(bar.Visible);
+                Assert.Equal(30 * 25, UiHelper.Field<int>(bar, "m_ContentSize"));
+
+                grid.FirstDisplayedScrollingRowIndex = 5;
+                Assert.Equal(5, grid.HitTest(10, grid.HeaderHeight + 3).RowIndex);
+
+                UiHelper.Raise(grid, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 50, -120));
+                Assert.True(grid.FirstDisplayedScrollingRowIndex > 5);
+                Assert.Equal(-1, grid.HitTest(10, 1).RowIndex);
+            }
+        }
+    }
+}
