@@ -1,6 +1,8 @@
 namespace GraphicsLib
 {
     using System;
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;
     using System.Xml;
@@ -63,6 +65,7 @@ namespace GraphicsLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnClick(EventArgs e)
         {
+            base.OnClick(e);
         }
 
         /// <summary>
@@ -97,6 +100,47 @@ namespace GraphicsLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnPaint(PaintEventArgs e)
         {
+            if (!this.m_FirstPaint)
+            {
+                this.m_FirstPaint = true;
+                this.OnFirstPaint(e);
+                if (this.FirstPaintEvent != null)
+                {
+                    this.FirstPaintEvent(this, e);
+                }
+            }
+            else
+            {
+                this.OnRePaint(e);
+            }
+            this.OnPaintAlways(e);
+        }
+
+        /// <summary>
+        /// Dotted pen of the focus rectangle.
+        /// </summary>
+        protected static readonly Pen focusedPen = new Pen(Color.Black) { DashStyle = DashStyle.Dot };
+
+        /// <summary>
+        /// A disabled control is drawn greyed and shifted.
+        /// </summary>
+        public bool DisplayAsDisabled { get; set; } = true;
+
+        /// <summary>
+        /// Frames the focus rectangle with the plain pen, then the focus pen over it.
+        /// </summary>
+        protected void DrawFocusedBounds(Graphics g, Rectangle rect, Pen pen, Pen focusPen)
+        {
+            g.DrawRectangle(pen, rect);
+            g.DrawRectangle(focusPen, rect);
+        }
+
+        protected static class MeasureTextRenderer
+        {
+            public static Size measureText(Graphics g, string text, Font font, Size proposedSize)
+            {
+                return TextRenderer.MeasureText(g, text, font, proposedSize);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -126,10 +170,12 @@ namespace GraphicsLib
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
+                this.FirstPaintEvent += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
+                this.FirstPaintEvent -= value;
             }
         }
 

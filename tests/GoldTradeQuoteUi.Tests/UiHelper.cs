@@ -1,6 +1,9 @@
 using System.Reflection;
 using System.Windows.Forms;
 
+// WinForms and libgdiplus under Mono are not safe across threads: one test class at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace GoldTradeQuoteUi.Tests
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using CalroVel.UI;
 using System.Drawing;
 using System.Windows.Forms;
-using CalroVel.Quote;
 namespace CalroVel.UI{
     /// <summary>
     /// NTToolStrip
@@ -154,6 +153,8 @@ namespace CalroVel.UI{
             // Lines are not drawn between root nodes. Root appearance comes only from the images
             // in the node painters.
             ShowRootLines = false;
+            // DrawNode is raised only when DrawMode is not Normal.
+            DrawMode = TreeViewDrawMode.OwnerDrawAll;
             // All node painting goes through this handler. The base TreeView draws nothing itself
             // while DrawMode is OwnerDrawAll.
             DrawNode += new DrawTreeNodeEventHandler(TreeView_DrawNode);

@@ -10,6 +10,9 @@ namespace CalroVel.UI
 		Orange,
 		Trade,
 		LoginButton,
-		Proxy
+		Proxy,
+		Style2,
+		Both,
+		Flat
 	}
 }

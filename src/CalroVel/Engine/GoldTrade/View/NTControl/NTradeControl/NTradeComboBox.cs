@@ -12,7 +12,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
     public class NTradeComboBox : NTComboBox
     {
         #region   变量
-        private Style style = Style.Style02;
+        private Style style = Style.Style2;
         private ControlState enumControlState = ControlState.Normal;
         private System.ComponentModel.IContainer components = null;
         #endregion
@@ -41,6 +41,13 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
         public NTradeComboBox()
         {
             InitializeComponent();
+            // The state images are missing art: blank placeholders of the button's size.
+            imgBoxImageN = new Bitmap(20, 20);
+            imgBoxImageH = new Bitmap(20, 20);
+            imgBoxImageD = new Bitmap(20, 20);
+            imgComboxImageN = new Bitmap(20, 20);
+            imgComboxImageH = new Bitmap(20, 20);
+            imgComboxImageD = new Bitmap(20, 20);
             this.DoubleBuffered = true;
             SetStyle(ControlStyles.DoubleBuffer | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw, true);
             // OwnerDrawFixed is what makes the control raise OnDrawItem. Without it the list items
@@ -88,7 +95,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            this.ControlState = ControlState.Down;
+            this.ControlState = ControlState.Pressed;
             this.Invalidate();
             base.OnMouseDown(e);
         }
@@ -172,7 +179,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
         }
 
 
-        protected override void WndProc(ref Message m)
+        protected override void WndProc(ref System.Windows.Forms.Message m)
         {
             base.WndProc(ref m);
             // 0xF is WM_PAINT. The base handler paints first, and this code then draws the border,
@@ -183,10 +190,10 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
                 Graphics gp = null; IntPtr hdc = IntPtr.Zero;
                 try
                 {
-                    // GetWindowDC covers the whole window, not just the client area. Coordinates
-                    // here are therefore relative to the window's top-left corner.
-                    hdc = GetWindowDC(Handle);
-                    gp = Graphics.FromHdc(hdc);
+                    // The control's own Graphics: a combo box has no non-client area, so this is
+                    // the area GetWindowDC gives on Windows, and it also works where user32 is
+                    // missing.
+                    gp = this.CreateGraphics();
                     gp.SmoothingMode = SmoothingMode.HighSpeed;
                     Pen p = new Pen(Color.FromArgb(86, 125, 187));
 
@@ -195,12 +202,12 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
                     // Each state draws in the same order: outer border, then the button background
                     // image, then the white interior fill, then the arrow image on top. Reordering
                     // would let the fill or the background cover the arrow.
-                    if (this.ControlState == ControlState.Down)
+                    if (this.ControlState == ControlState.Pressed)
                     {
 
                         gp.DrawRectangle(p, new Rectangle(rect.X, rect.Y, rect.Width, rect.Height));
 
-                        if (this.Styles == Style.Style01)
+                        if (this.Styles == Style.Style1)
                         {
                             gp.DrawImage(imgBoxImageD, Comborect);
 
@@ -241,7 +248,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
 
                         gp.DrawRectangle(p, new Rectangle(rect.X, rect.Y, rect.Width, rect.Height));
 
-                        if (this.Styles == Style.Style01)
+                        if (this.Styles == Style.Style1)
                         {
                             gp.DrawImage(imgBoxImageN, Comborect);
                             LinearGradientBrush liBrush = new LinearGradientBrush(new Point(1, 1), new Point(Width, Height), SystemColors.Window, SystemColors.Window);
@@ -267,7 +274,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
 
                         gp.DrawRectangle(p, new Rectangle(rect.X, rect.Y, rect.Width, rect.Height));
 
-                        if (this.Styles == Style.Style01)
+                        if (this.Styles == Style.Style1)
                         {
                             gp.DrawImage(imgBoxImageH, Comborect);
 
@@ -289,10 +296,6 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
                     gp.Dispose();
                 }
                 catch { }
-                // This pairs with GetWindowDC above. It sits outside the try so it still runs
-                // after a swallowed exception, although hdc is still zero if GetWindowDC was never
-                // reached.
-                ReleaseDC(Handle, hdc); //释放内存 
             }
         }
 
@@ -314,7 +317,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
         private void GetBounds(out Rectangle rect, out Rectangle Comborect)
         {
             rect = new Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y, this.ClientRectangle.Width, this.ClientRectangle.Height);
-            if (this.Styles == Style.Style01)
+            if (this.Styles == Style.Style1)
             {
                 Comborect = new Rectangle(base.Width - 20, 1, 20, this.Height - 2);
             }

@@ -107,6 +107,18 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
             MouseLeave += new EventHandler(EditorMouseLeave);
         }
 
+        /// <summary>
+        /// Loads the drop-down images of the style; the art is missing, so they are blank
+        /// placeholders, and shows the normal one.
+        /// </summary>
+        private void StylesSet(Style style)
+        {
+            _imgDropDownNormal = new Bitmap(_iDefaultHeight, _iDefaultHeight);
+            _imgDropDownHover = new Bitmap(_iDefaultHeight, _iDefaultHeight);
+            _imgDropDownPressed = new Bitmap(_iDefaultHeight, _iDefaultHeight);
+            Image = _imgDropDownNormal;
+        }
+
         protected override void OnPaint(PaintEventArgs pe)
         {
             // While the list is open, the editor is widened to the drop-down's width.
@@ -186,7 +198,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
             base.OnResize(e);
         }
 
-        protected override void WndProc(ref Message m)
+        protected override void WndProc(ref System.Windows.Forms.Message m)
         {
             base.WndProc(ref m);
             
