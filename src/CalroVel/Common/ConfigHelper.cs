@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using CalroVel.Engine.GoldTrade.Message.Trade;
 using CalroVel.Domain.GoldTrade;
 using CalroVel.Common;
@@ -41,8 +43,26 @@ namespace CalroVel.Common
         /// <returns></returns>
         public static ServerInfo GetServerInfo(ServerType type)
         {
-           
-            return null;
+            lock (ServerInfoDic)
+            {
+                if (!ServerInfoDic.ContainsKey(type))
+                {
+                    // config\servers.ini 中的一行 GOLDMARKET_SERVER=主机:端口，没有时为本机和默认端口
+                    ServerInfo info = new ServerInfo { Host = "127.0.0.1", Port = Session.SessionState.DefaultPort.ToString() };
+                    string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config", "servers.ini");
+                    foreach (string line in File.Exists(file) ? File.ReadAllLines(file) : new string[0])
+                    {
+                        string[] kv = line.Split('=');
+                        if (kv.Length == 2 && kv[0].Trim() == type.ToString())
+                        {
+                            info.Host = kv[1].Split(':')[0].Trim();
+                            info.Port = kv[1].Split(':')[1].Trim();
+                        }
+                    }
+                    ServerInfoDic[type] = info;
+                }
+                return ServerInfoDic[type];
+            }
         }
 
       

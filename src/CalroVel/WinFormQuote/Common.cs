@@ -1,3 +1,4 @@
+using CalroVel.Engine.GoldTrade.Service;
 using PublicLib;
 
 namespace CalroVel.WinFormQuote
@@ -12,6 +13,7 @@ namespace CalroVel.WinFormQuote
         /// </summary>
         public static void ReceiveMessage(object message)
         {
+            QuoManager.SetRefresh((byte[])message);
         }
 
         /// <summary>

@@ -14,6 +14,7 @@ using CalroVel.Net;
 
 using CalroVel.Engine;
 using CalroVel.Engine.Component;
+using CalroVel.Engine.GoldTrade.Service;
 using CalroVel.Engine.GoldTrade.View;
 using CalroVel.Engine.GoldTrade.View.NTForm;
 using CalroVel.Engine.GoldTrade.ViewModel;
@@ -146,6 +147,7 @@ namespace CalroVel.WinFormQuote
 
         public void LoadMarket()
         {
+            QuoManagerService.Run();
         }
 
         public string QueryRealtimePrice(string sInCcyPairs)
@@ -189,6 +191,10 @@ namespace CalroVel.WinFormQuote
         /// <param name="PassWord">密码</param>
         public static void SetProxyInf(int ProxyType, string ProxyHost, int ProxyPort, string UserName, string PassWord)
         {
+            ConfigHelper.GetServerInfo(ServerType.GOLDMARKET_SERVER).ProxyInfo = new ProxyInfo
+            {
+                Type = (CalroVel.Net.ProxyType)ProxyType, Host = ProxyHost, Port = ProxyPort, UserName = UserName, PassWord = PassWord
+            };
         }
         #endregion
 

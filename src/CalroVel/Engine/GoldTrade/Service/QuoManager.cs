@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using QuoMessages;
 using PublicLib;
 using PublicLib.Struct;
 using PublicLib.Struct.QuoEnum;
@@ -25,79 +27,197 @@ namespace CalroVel.Engine.GoldTrade.Service
 
         public static void ClearUpdateForChange()
         {
+            lock (mLockForChange)
+            {
+                mUpdateListForChange.Clear();
+            }
         }
 
+        /// <summary>
+        /// 重连后重新发送全部订阅
+        /// </summary>
         public static void ResetUpdate()
         {
+            CompareUpdate(null);
+            foreach (DataUpdate d in mUpdateListForChange.ToArray())
+                if (d.isSubscribe)
+                    RefreshData(d);
         }
 
+        /// <summary>
+        /// 取当前订阅的副本，遍历时不必持锁
+        /// </summary>
         private static void CompareUpdate(object a)
         {
+            lock (mLockForChange)
+            {
+                mUpdateListForChange.Clear();
+                mUpdateListForChange.AddRange(mUpdateList);
+            }
         }
 
         public static void AddUpdate(DataUpdate data)
         {
+            lock (mLockForChange)
+            {
+                mUpdateList.Add(data);
+                if (data.Control != null)
+                    Subscribers[data.iSubscribeId] = data.Control;
+            }
         }
 
         public static void AddUpdate(DataUpdate data, int iSubscribeId)
         {
+            data.iSubscribeId = iSubscribeId;
+            AddUpdate(data);
         }
 
+        /// <summary>
+        /// 删除符合条件的订阅，订阅过的向服务器取消
+        /// </summary>
         private static void RemoveUpdate(object a)
         {
+            Predicate<DataUpdate> match = (Predicate<DataUpdate>)a;
+            List<DataUpdate> removed;
+            lock (mLockForChange)
+            {
+                removed = mUpdateList.FindAll(match);
+                mUpdateList.RemoveAll(match);
+                foreach (DataUpdate d in removed)
+                    Subscribers.Remove(d.iSubscribeId);
+            }
+            foreach (DataUpdate d in removed)
+                if (d.isSubscribe)
+                    QuoManagerService.AddReq(new QuoRequest(RequstType.cancelSUBSCRIBE, d.iSubscribeId, new byte[0]));
         }
 
         public static bool DeleteUpdate(IintPtr UpForm)
         {
+            RemoveByForm(UpForm);
             return true;
         }
 
         public static bool DeleteUpdate(IintPtr UpForm, PublicLib.Struct.RequstType requstType)
         {
+            RemoveUpdate(new Predicate<DataUpdate>(d => d.Control == UpForm && d.bdataType == requstType));
             return true;
         }
 
         public static bool DeleteUpdate(IintPtr UpForm, int iSubscribeId)
         {
+            RemoveUpdate(new Predicate<DataUpdate>(d => d.Control == UpForm && d.iSubscribeId == iSubscribeId));
             return true;
         }
 
         public static int DeleteReq(int iSubscribeId)
         {
-            return 0;
+            int count;
+            lock (mLockForChange)
+            {
+                count = mUpdateList.FindAll(d => d.iSubscribeId == iSubscribeId).Count;
+            }
+            RemoveBySubscribeId(iSubscribeId);
+            return count;
         }
 
+        /// <summary>
+        /// 登记订阅并向服务器发送请求，返回订阅号
+        /// </summary>
         public static int AddReq(DataUpdate inDataUpdate)
         {
-            return 0;
+            AddUpdate(inDataUpdate);
+            return RefreshData(inDataUpdate);
         }
 
         public static int GetRefresh(DataUpdate inDataUpdate)
         {
-            return 0;
+            return RefreshData(inDataUpdate);
         }
 
         private static int RefreshData(DataUpdate a)
         {
-            return 0;
+            byte[] body = new byte[0];
+            if (a.bdataType == RequstType.DetailSUBSCRIBE)
+                body = QuoBody.WriteCodes(a.ob is Requst_0x21 ? ((Requst_0x21)a.ob).scode : new string[] { a.CodeIndex.code });
+            else if (a.bdataType == RequstType.KLineData)
+                body = QuoBody.WriteKLineRequest(a.ob is Requst_0x13 ? (Requst_0x13)a.ob : new Requst_0x13 { sCode = a.CodeIndex.code, cycle = CycleType.Day });
+            QuoManagerService.AddReq(new QuoRequest(a.bdataType, a.iSubscribeId, body));
+            return a.iSubscribeId;
         }
 
+        /// <summary>
+        /// 处理服务器的应答和推送：行情写入全局行情，再交给订阅的控件，返回通知的控件数
+        /// </summary>
         public static int SetRefresh(byte[] bytes)
         {
-            return 0;
+            QuoResponse rsp = new QuoResponse();
+            rsp.Parse(bytes);
+            object ob;
+            if (rsp.Type == RequstType.KLineData)
+            {
+                Requst_0x13 req = QuoBody.ReadKLineRequest(rsp.Body);
+                byte[] bars = new byte[rsp.Body.Length - QuoBody.WriteKLineRequest(req).Length];
+                Array.Copy(rsp.Body, rsp.Body.Length - bars.Length, bars, 0, bars.Length);
+                ob = new MessageForUpdate { bDataType = (byte)rsp.Type, sCode = req.sCode, Data = QuoBody.ReadBars(bars) };
+            }
+            else
+            {
+                List<GoldMarket> quotes = QuoBody.ReadQuotes(rsp.Body);
+                lock (PublicUnit.allQuos)
+                {
+                    foreach (GoldMarket q in quotes)
+                    {
+                        int i = 0;
+                        while (i < PublicUnit.allQuos.Count && PublicUnit.allQuos[i].QuoInfo.InstCode != q.QuoInfo.InstCode)
+                            i++;
+                        if (i < PublicUnit.allQuos.Count)
+                            PublicUnit.allQuos[i] = q;
+                        else
+                            PublicUnit.allQuos.Add(q);
+                        if (rsp.Type == RequstType.MarketProductListQuery && !PublicUnit.productCollection.Exists(p => p.InstCode == q.QuoInfo.InstCode))
+                            PublicUnit.productCollection.Add(new InstrumentObject { InstCode = q.QuoInfo.InstCode, InstName = q.QuoInfo.InstName, Visibale = "true", InstClass = InstumentClass.行情, SType = q.MarketCode.Substring(0, 1) });
+                    }
+                    if (PublicUnit.currentProductCollection.Count == 0)
+                        PublicUnit.currentProductCollection.AddRange(PublicUnit.productCollection);
+                }
+                ob = PublicUnit.allQuos;
+            }
+            IintPtr control;
+            lock (mLockForChange)
+            {
+                if (!Subscribers.TryGetValue(rsp.SubscribeId, out control))
+                    return 0;
+            }
+            if (CheckStatus(new DataUpdate { Control = control, iSubscribeId = rsp.SubscribeId }) < 0)
+                return 0;
+            System.Windows.Forms.Control ui = control as System.Windows.Forms.Control;
+            if (ui != null && ui.IsHandleCreated)
+                ui.BeginInvoke(new Action<object>(control.SetM), ob);
+            else
+                control.SetM(ob);
+            return 1;
         }
 
         private static void RemoveByForm(object a)
         {
+            RemoveUpdate(new Predicate<DataUpdate>(d => d.Control == a));
         }
 
         private static void RemoveBySubscribeId(object a)
         {
+            RemoveUpdate(new Predicate<DataUpdate>(d => d.iSubscribeId == (int)a));
         }
 
+        /// <summary>
+        /// 控件已释放时删除它的订阅并返回 -1
+        /// </summary>
         private static int CheckStatus(DataUpdate a)
         {
-            return 0;
+            System.Windows.Forms.Control ui = a.Control as System.Windows.Forms.Control;
+            if (ui == null || !ui.IsDisposed)
+                return 0;
+            RemoveByForm(a.Control);
+            return -1;
         }
 
         /// <summary>

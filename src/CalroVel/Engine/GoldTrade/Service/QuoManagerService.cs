@@ -9,6 +9,9 @@ using PublicLib.Struct;
 using PublicLib.Struct.QuoEnum;
 using System.Reflection;
 using QuoMessages;
+using CalroVel.Common;
+using CalroVel.Domain.GoldTrade.QuoInfo;
+using CalroVel.Engine.Component;
 
 namespace CalroVel.Engine.GoldTrade.Service
 {
@@ -39,39 +42,205 @@ namespace CalroVel.Engine.GoldTrade.Service
         private static readonly object heartBeaterLock;
         private static void QuoManagerService_resetConnect(object state)
         {
+            lock (mRsetConnectLock)
+            {
+                if (isConnecting)
+                    return;
+                isConnecting = true;
+            }
+            try
+            {
+                if (Connect())
+                {
+                    hResetConnectTimer.Change(-1, 6000);
+                    // 重连后重新发送全部订阅
+                    QuoManager.ResetUpdate();
+                }
+            }
+            finally
+            {
+                isConnecting = false;
+            }
         }
 
         public static void AddRsp(object ob)
         {
+            lock (m_qQuoBcMsg)
+            {
+                m_qQuoBcMsg.Enqueue(ob);
+                Monitor.Pulse(m_qQuoBcMsg);
+            }
+        }
+
+        /// <summary>
+        /// 把请求放入发送队列
+        /// </summary>
+        public static void AddReq(QuoRequest req)
+        {
+            m_listSend.enqueue(req);
+            m_autoResetEventSend.Set();
         }
 
         private static void heartBeater(object stateInfo)
         {
+            lock (heartBeaterLock)
+            {
+                if (isConnecting || m_quoLink == null || !m_quoLink.Connected)
+                    return;
+                hbCount++;
+                if (Environment.TickCount - lastTickCount > QuoConstant.TIMEOUT_TIME)
+                {
+                    LogHelper.GetLogger().WriteLog("行情链路超时，断开重连");
+                    LinkLost();
+                    return;
+                }
+                hbSendcount++;
+                AddReq(new QuoRequest(RequstType.ConnectInfo, 0, new byte[0]));
+            }
         }
 
         public static int Run()
         {
-            return 0;
+            if (m_quoHandler == null)
+            {
+                m_bRecvQuoIsRun = true;
+                m_bSendQuoIsRun = true;
+                m_quoSend = new Thread(quoSendThreadMethod) { IsBackground = true, Name = "quoSend" };
+                m_quoHandler = new Thread(quoHandlerThreadMethod) { IsBackground = true, Name = "quoHandler" };
+                m_quoSend.Start();
+                m_quoHandler.Start();
+                hbStateTimer = new Timer(new TimerCallback(heartBeater), null, QuoConstant.HEARTBEAT_TIME * 1000, QuoConstant.HEARTBEAT_TIME * 1000);
+            }
+            isFirstConnection = true;
+            if (Connect())
+                return (int)LinkState.Connected;
+            hResetConnectTimer.Change(6000, 6000);
+            return (int)LinkState.Failed;
+        }
+
+        private static bool Connect()
+        {
+            ServerInfo server = ConfigHelper.GetServerInfo(ServerType.GOLDMARKET_SERVER);
+            SocketChannel link = new SocketChannel { Host = server.Host, Port = server.Port, ProxyInfo = server.ProxyInfo, MessageMapper = new QuoMessageMapper() };
+            try
+            {
+                link.Connect();
+            }
+            catch (Exception ex)
+            {
+                LogHelper.GetLogger().WriteLog("行情服务器 " + server.Host + ":" + server.Port + " 连接失败: " + ex.Message);
+                return false;
+            }
+            m_quoLink = link;
+            lastTickCount = Environment.TickCount;
+            LogHelper.GetLogger().WriteLog("行情服务器 " + server.Host + ":" + server.Port + " 已连接");
+            m_quoReceive = new Thread(quoRecvThreadMethod) { IsBackground = true, Name = "quoReceive" };
+            m_quoReceive.Start();
+            if (isFirstConnection)
+            {
+                isFirstConnection = false;
+                AddReq(new QuoRequest(RequstType.MarketProductListQuery, 0, new byte[0]));
+            }
+            return true;
+        }
+
+        private static void LinkLost()
+        {
+            SocketChannel link = m_quoLink;
+            m_quoLink = null;
+            if (link != null)
+                link.Close();
+            if (m_bRecvQuoIsRun)
+                hResetConnectTimer.Change(6000, 6000);
         }
 
         public static void CloseServer()
         {
+            m_bRecvQuoIsRun = false;
+            m_bSendQuoIsRun = false;
+            hResetConnectTimer.Change(-1, 6000);
+            if (hbStateTimer != null)
+                hbStateTimer.Dispose();
+            hbStateTimer = null;
+            m_autoResetEventSend.Set();
+            lock (m_qQuoBcMsg)
+                Monitor.PulseAll(m_qQuoBcMsg);
+            LinkLost();
+            m_quoHandler = null;
         }
 
         private static void quoSendThreadMethod()
         {
+            while (m_bSendQuoIsRun)
+            {
+                m_autoResetEventSend.WaitOne();
+                QuoRequest req = null;
+                while (m_bSendQuoIsRun && m_quoLink != null && m_listSend.deque(ref req))
+                {
+                    try
+                    {
+                        m_quoLink.Write(req.FormateValue);
+                    }
+                    catch (Exception ex)
+                    {
+                        LogHelper.GetLogger().WriteLog("行情请求发送失败: " + ex.Message);
+                        LinkLost();
+                    }
+                }
+            }
         }
 
         private static void quoRecvThreadMethod()
         {
+            SocketChannel channel = m_quoLink;
+            try
+            {
+                while (m_bRecvQuoIsRun && channel == m_quoLink)
+                {
+                    byte[] bytes = channel.Read();
+                    lastTickCount = Environment.TickCount;
+                    if (bytes[0] != (byte)RequstType.ConnectInfo)
+                        AddRsp(bytes);
+                }
+            }
+            catch (Exception ex)
+            {
+                if (channel == m_quoLink)
+                {
+                    LogHelper.GetLogger().WriteLog("行情链路断开: " + ex.Message);
+                    LinkLost();
+                }
+            }
         }
 
         private static void quoHandlerThreadMethod()
         {
+            while (m_bRecvQuoIsRun)
+            {
+                object ob;
+                lock (m_qQuoBcMsg)
+                {
+                    while (m_qQuoBcMsg.Count == 0 && m_bRecvQuoIsRun)
+                        Monitor.Wait(m_qQuoBcMsg);
+                    if (m_qQuoBcMsg.Count == 0)
+                        return;
+                    ob = m_qQuoBcMsg.Dequeue();
+                }
+                try
+                {
+                    CommonWorker.Intance.UIAsyncDataProcess(ob);
+                }
+                catch (Exception ex)
+                {
+                    LogHelper.GetLogger().WriteLog("行情处理失败: " + ex);
+                }
+            }
         }
 
         public static void ReSetLink()
         {
+            LinkLost();
+            QuoManagerService_resetConnect(null);
         }
 
         public static event EventHandler SystemBusyEvent;

@@ -1,0 +1,95 @@
+namespace PublicLib
+{
+    /// <summary>
+    /// 一个合约的行情：基本信息和收到的行情数据
+    /// </summary>
+    public class Quotation
+    {
+        public QuoInfo QuoInfo { get; set; }
+
+        public RecvRtnMarketData RecvRtnMarketData { get; set; }
+    }
+
+    public class QuoInfo
+    {
+        public string InstCode { get; set; }
+        public string InstName { get; set; }
+        public EnumMarketState MarketState { get; set; }
+        /// <summary>最高价</summary>
+        public double dbZGJ { get; set; }
+        /// <summary>最低价</summary>
+        public double dbZDJ { get; set; }
+        /// <summary>昨收价</summary>
+        public double dbSJZSP { get; set; }
+        /// <summary>最新价</summary>
+        public double dbSXJ { get; set; }
+    }
+
+    public class RecvRtnMarketData
+    {
+        public double ClosePrice { get; set; }
+        public double HighestPrice { get; set; }
+        public double LowestPrice { get; set; }
+        public double LastPrice { get; set; }
+        public decimal UpperLimitPrice { get; set; }
+        public decimal LowerLimitPrice { get; set; }
+    }
+
+    /// <summary>
+    /// 合约行情，带五档实时数据和静态数据
+    /// </summary>
+    public class GoldMarket : Quotation
+    {
+        public Q_NowBase NowBase;
+        public Q_NowStatic NowStatic;
+
+        public string MarketCode { get; set; }
+
+        public float CurPrice
+        {
+            get { return NowBase.LastPrice; }
+        }
+
+        public float LowerLimit
+        {
+            get { return NowStatic.LimitDownPrice; }
+        }
+
+        public float UpLimit
+        {
+            get { return NowStatic.LimitUpPrice; }
+        }
+    }
+
+    public enum EnumMarketState : byte
+    {
+        Open,
+        Trade,
+        Close
+    }
+
+    public enum InstumentClass
+    {
+        持仓查询,
+        设置,
+        行情,
+        范围合约
+    }
+
+    /// <summary>
+    /// 合约
+    /// </summary>
+    public class InstrumentObject
+    {
+        public string InstCode { get; set; }
+        public string InstName { get; set; }
+        public string Visibale { get; set; }
+        public InstumentClass InstClass { get; set; }
+        public string Sctype { get; set; }
+        public string SType { get; set; }
+        public double dbZGJ { get; set; }
+        public double dbZDJ { get; set; }
+        public string ztstate { get; set; }
+        public double dw { get; set; }
+    }
+}
