@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using CalroVel.WinFormQuote;
+using PublicLib.Struct;
 
 namespace QuoteHost
 {
@@ -18,7 +19,14 @@ namespace QuoteHost
             Form form = new Form { Text = "QuoteHost", ClientSize = new Size(1200, 700) };
             QuoteMainContainer container = new QuoteMainContainer { Dock = DockStyle.Fill };
             form.Controls.Add(container);
-            container.LoadMarket();
+            form.Shown += delegate
+            {
+                container.LoadMarket();
+                container.SetCustomizeCodes("Ag(T+D),Au(T+D),mAu(T+D),AUD/USD,EUR/USD");
+                container.ShowSingleQuote("Au(T+D)", CycleType.Day);
+            };
+            Timer prices = new Timer { Interval = 1000, Enabled = true };
+            prices.Tick += delegate { form.Text = "QuoteHost  " + container.QueryRealtimePrice("AUD/USD,EUR/USD"); };
             Application.Run(form);
         }
     }

@@ -14,5 +14,18 @@ namespace PublicLib
         /// 最近一次异常信息
         /// </summary>
         public static string ExceptionString = "";
+
+        private static int _subscribeId = 0;
+        public static int SubscribeId
+        {
+            // Each read increments the counter, so reading the property twice gives two different
+            // ids. The first id returned is 1. There is no lock, so reads from two threads at once
+            // can return the same value.
+            get
+            {
+                ++_subscribeId;
+                return _subscribeId;
+            }
+        }
     }
 }

@@ -128,19 +128,6 @@ namespace PublicLib
             catch { }
         }
 
-        private static int _subscribeId = 0;
-        public static int SubscribeId
-        {
-            // Each read increments the counter, so reading the property twice gives two different
-            // ids. The first id returned is 1. There is no lock, so reads from two threads at once
-            // can return the same value.
-            get
-            {
-                ++_subscribeId;
-                return _subscribeId;
-            }
-        }
-
         public static IintPtr _TopContainerIintPtr;
         public static IntPtr _TopContainerPtr;
 

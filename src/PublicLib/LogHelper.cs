@@ -16,6 +16,11 @@ namespace PublicLib
             return logger;
         }
 
+        public void WriteLog(string message, Exception ex)
+        {
+            WriteLog(message + " " + ex);
+        }
+
         public void WriteLog(string message)
         {
             string dir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log");

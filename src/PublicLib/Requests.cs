@@ -143,6 +143,9 @@ namespace PublicLib.Struct
         Season = 18,
         Year = 19,
         Minute = 20,
+        CT_UnKnown = 0,
+        CT_TICK = Minute,
+        CT0_1Day = Day,
     }
 
     /// <summary>

@@ -82,6 +82,22 @@ namespace PublicLib
 
         public int index;
 
+        /// <summary>图表的指标类型</summary>
+        public const int 分时线 = 0;
+        public const int K线图 = 1;
+
+        public string Code
+        {
+            get { return code; }
+            set { code = value; }
+        }
+
+        public string Market
+        {
+            get { return marketname; }
+            set { marketname = value; }
+        }
+
         public override string ToString()
         {
             return null;

@@ -119,9 +119,13 @@ namespace QuoteServer
                     switch (req.Type)
                     {
                         case RequstType.DetailSUBSCRIBE:
+                            // No codes subscribes every instrument.
+                            string[] codes = QuoBody.ReadCodes(req.Body);
+                            if (codes.Length == 0)
+                                codes = rows.Keys.ToArray();
                             lock (c.Subscriptions)
-                                c.Subscriptions[req.SubscribeId] = QuoBody.ReadCodes(req.Body);
-                            Send(c, req.Type, req.SubscribeId, QuoBody.WriteQuotes(Snapshots(QuoBody.ReadCodes(req.Body))));
+                                c.Subscriptions[req.SubscribeId] = codes;
+                            Send(c, req.Type, req.SubscribeId, QuoBody.WriteQuotes(Snapshots(codes)));
                             break;
                         case RequstType.cancelSUBSCRIBE:
                             lock (c.Subscriptions)

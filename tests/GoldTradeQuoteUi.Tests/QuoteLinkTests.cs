@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.ObjectModel;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -26,7 +27,8 @@ namespace GoldTradeQuoteUi.Tests
         {
             Server.Start();
             ConfigHelper.GetServerInfo(ServerType.GOLDMARKET_SERVER).Port = Server.Port.ToString();
-            new QuoteMainContainer().LoadMarket();
+            new QuoteMainContainer();
+            QuoManagerService.Run();
         }
 
         public void Dispose()
@@ -57,7 +59,13 @@ namespace GoldTradeQuoteUi.Tests
         }
     }
 
-    public class QuoteLinkTests : IClassFixture<QuoteLinkFixture>
+    [CollectionDefinition("QuoteLink")]
+    public class QuoteLinkCollection : ICollectionFixture<QuoteLinkFixture>
+    {
+    }
+
+    [Collection("QuoteLink")]
+    public class QuoteLinkTests
     {
         private static int nextId = 1000;
         private readonly QuoteLinkFixture link;
@@ -72,7 +80,7 @@ namespace GoldTradeQuoteUi.Tests
             return QuoManager.AddReq(new DataUpdate { bdataType = type, CodeIndex = new Q_Index { code = code }, isSubscribe = type == RequstType.DetailSUBSCRIBE, iSubscribeId = Interlocked.Increment(ref nextId), Control = s, ob = ob });
         }
 
-        private static string[][] Rows(string code)
+        internal static string[][] Rows(string code)
         {
             return File.ReadAllLines(QuoteLinkFixture.DataFile).Skip(1).Select(l => l.Split(',')).Where(f => f[1] == code).ToArray();
         }
@@ -84,8 +92,8 @@ namespace GoldTradeQuoteUi.Tests
             Subscribe(s, "AUD/USD", RequstType.DetailSUBSCRIBE);
             s.Next(10);
             s.Next(5);
-            Assert.Same(PublicUnit.allQuos, s.Next(5));
-            GoldMarket q = PublicUnit.allQuos.OfType<GoldMarket>().Single(x => x.QuoInfo.InstCode == "AUD/USD");
+            ObservableCollection<Quotation> pushed = (ObservableCollection<Quotation>)s.Next(5);
+            GoldMarket q = pushed.OfType<GoldMarket>().Single(x => x.QuoInfo.InstCode == "AUD/USD");
             Assert.Contains(Rows("AUD/USD"), f => Math.Abs(double.Parse(f[4], CultureInfo.InvariantCulture) - q.RecvRtnMarketData.LastPrice) < 1e-5);
             Assert.Equal("外汇", q.MarketCode);
             Assert.True(q.NowBase.BuyPrice1 < q.CurPrice && q.CurPrice < q.NowBase.SellPrice1);

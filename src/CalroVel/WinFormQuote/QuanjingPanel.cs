@@ -1,11 +1,4 @@
-using IntegratedAuction.Base;
-using DevComponents.DotNetBar;
-using CalroVel.CTP.API;
 using CalroVel.Engine.GoldTrade.Core;
-using CalroVel.Engine.GoldTrade.Core.Global;
-using CalroVel.Engine.GoldTrade.Core.Module;
-using CalroVel.Engine.GoldTrade.Model;
-using CalroVel.Engine.GoldTrade.Model.PublicStruct;
 using CalroVel.Engine.GoldTrade.View.NTControl;
 using System;
 using System.ComponentModel;
@@ -41,7 +34,7 @@ namespace CalroVel.WinFormQuote
         private void InitializeChart()
         {
             //图表
-            multiquoteChart1.ReSetChart();
+            multiquoteChart1.QuoteInitCompleted();
         }
 
         public void RefreshUI()
@@ -62,6 +55,8 @@ namespace CalroVel.WinFormQuote
             splitContainer1.Panel1.Controls.Add(SingleQuote2);
             splitContainer1.Panel1.Controls.Add(SingleQuote1);
             splitContainer1.Panel1.Controls.Add(SingleQuote);
+            // 合约代码表的选中合约交给走势图
+            SingleQuote.Attach(multiquoteChart1);
         }
 
         /// <summary> 合约代码Control </summary>
@@ -79,10 +74,10 @@ namespace CalroVel.WinFormQuote
         {
             try
             {
-                SingleQuote.RequestData();
-                SingleQuote1.RequestData();
-                SingleQuote2.RequestData();
-                multiquoteChart1.RequestData();
+                SingleQuote.AddRequst();
+                SingleQuote1.AddRequst();
+                SingleQuote2.AddRequst();
+                multiquoteChart1.AddRequst();
                 if (m_init == false)
                 {
 
@@ -102,9 +97,9 @@ namespace CalroVel.WinFormQuote
         {
             try
             {
-                SingleQuote.CancelRequst();
-                SingleQuote1.CancelRequst();
-                SingleQuote2.CancelRequst();
+                SingleQuote.CancleRequst();
+                SingleQuote1.CancleRequst();
+                SingleQuote2.CancleRequst();
                 multiquoteChart1.CancelRequst();
                 m_init = false;
             }

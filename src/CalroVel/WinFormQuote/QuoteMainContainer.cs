@@ -143,16 +143,27 @@ namespace CalroVel.WinFormQuote
 
         public void LoadZiX()
         {
+            showFormType = FormType.Customize;
+            ShowPage(_funcIndex);
         }
 
         public void LoadMarket()
         {
-            QuoManagerService.Run();
+            showFormType = FormType.Market;
+            ShowPage(_funcIndex);
         }
 
+        /// <summary>
+        /// 查询货币对的最新价，如 "AUD/USD,EUR/USD" 返回 "AUD/USD=0.6612,EUR/USD=1.0843"，没有行情的不返回
+        /// </summary>
         public string QueryRealtimePrice(string sInCcyPairs)
         {
-            return null;
+            List<string> prices = new List<string>();
+            foreach (string pair in sInCcyPairs.Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (Quotation q in PublicUnit.allQuos)
+                    if (q.QuoInfo.InstCode == pair.Trim())
+                        prices.Add(q.QuoInfo.InstCode + "=" + q.RecvRtnMarketData.LastPrice);
+            return string.Join(",", prices);
         }
         #endregion
 
@@ -251,6 +262,18 @@ namespace CalroVel.WinFormQuote
         /// <param name="FuncIndex"></param>
         public void ShowPage(int FuncIndex)
         {
+            _funcIndex = FuncIndex;
+            if (list.Count == 0)
+            {
+                // 第一次显示页面时连接行情服务器
+                QuoManagerService.Run();
+                QuanjingPanel page = new QuanjingPanel { Dock = DockStyle.Fill };
+                list.Add(page);
+                Controls.Add(page);
+                page.ParentInitCompleted();
+            }
+            list[0].BringToFront();
+            list[0].RequestData();
         }
 
         /// <summary>
@@ -259,6 +282,14 @@ namespace CalroVel.WinFormQuote
         /// <param name="sCustomizeCodes">自选</param>
         public void SetCustomizeCodes(string sCustomizeCodes)
         {
+            string[] codes = sCustomizeCodes.Split(new[] { ',', ';', '#', '|' }, StringSplitOptions.RemoveEmptyEntries);
+            PublicUnit.config.Insts = codes.Length == 0 ? "" : "#" + string.Join("#", codes);
+            PublicUnit.SelectCurrentProducts();
+            foreach (QuanjingPanel page in list)
+            {
+                page.SingleQuote2.GridView.Rows.Clear();
+                page.SingleQuote2.AddRequst();
+            }
         }
 
         /// <summary>
@@ -289,6 +320,8 @@ namespace CalroVel.WinFormQuote
 
         public void ShowSingleQuote(string code, CycleType cycle, object context = null)
         {
+            foreach (QuanjingPanel page in list)
+                page.SingleQuote.Notify(code);
         }
 
         #region 快捷键
@@ -331,6 +364,12 @@ namespace CalroVel.WinFormQuote
 
         public void SetM(object ob)
         {
+            foreach (QuanjingPanel page in list)
+            {
+                page.SingleQuote.SetM(ob);
+                page.SingleQuote1.SetM(ob);
+                page.SingleQuote2.SetM(ob);
+            }
         }
 
         /// <summary>
@@ -338,10 +377,14 @@ namespace CalroVel.WinFormQuote
         /// </summary>
         public void AddRequst()
         {
+            foreach (QuoteChildPanel page in list)
+                page.RequestData();
         }
 
         public void CancleRequst(int iTag)
         {
+            foreach (QuoteChildPanel page in list)
+                page.CancelRequst();
         }
         #endregion
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using QuoMessages;
 using PublicLib;
 using PublicLib.Struct;
@@ -163,23 +164,23 @@ namespace CalroVel.Engine.GoldTrade.Service
             else
             {
                 List<GoldMarket> quotes = QuoBody.ReadQuotes(rsp.Body);
-                lock (PublicUnit.allQuos)
+                // 界面线程不加锁地遍历全局行情，所以改在副本上，再整体换上
+                ObservableCollection<Quotation> quos = new ObservableCollection<Quotation>(PublicUnit.allQuos);
+                foreach (GoldMarket q in quotes)
                 {
-                    foreach (GoldMarket q in quotes)
-                    {
-                        int i = 0;
-                        while (i < PublicUnit.allQuos.Count && PublicUnit.allQuos[i].QuoInfo.InstCode != q.QuoInfo.InstCode)
-                            i++;
-                        if (i < PublicUnit.allQuos.Count)
-                            PublicUnit.allQuos[i] = q;
-                        else
-                            PublicUnit.allQuos.Add(q);
-                        if (rsp.Type == RequstType.MarketProductListQuery && !PublicUnit.productCollection.Exists(p => p.InstCode == q.QuoInfo.InstCode))
-                            PublicUnit.productCollection.Add(new InstrumentObject { InstCode = q.QuoInfo.InstCode, InstName = q.QuoInfo.InstName, Visibale = "true", InstClass = InstumentClass.行情, SType = q.MarketCode.Substring(0, 1) });
-                    }
-                    if (PublicUnit.currentProductCollection.Count == 0)
-                        PublicUnit.currentProductCollection.AddRange(PublicUnit.productCollection);
+                    int i = 0;
+                    while (i < quos.Count && quos[i].QuoInfo.InstCode != q.QuoInfo.InstCode)
+                        i++;
+                    if (i < quos.Count)
+                        quos[i] = q;
+                    else
+                        quos.Add(q);
+                    if (rsp.Type == RequstType.MarketProductListQuery && !PublicUnit.productCollection.Exists(p => p.InstCode == q.QuoInfo.InstCode))
+                        PublicUnit.productCollection.Add(new InstrumentObject { InstCode = q.QuoInfo.InstCode, InstName = q.QuoInfo.InstName, Visibale = "true", InstClass = InstumentClass.行情, SType = q.MarketCode.Substring(0, 1) });
                 }
+                PublicUnit.allQuos = quos;
+                if (rsp.Type == RequstType.MarketProductListQuery)
+                    PublicUnit.SelectCurrentProducts();
                 ob = PublicUnit.allQuos;
             }
             IintPtr control;
@@ -190,11 +191,22 @@ namespace CalroVel.Engine.GoldTrade.Service
             }
             if (CheckStatus(new DataUpdate { Control = control, iSubscribeId = rsp.SubscribeId }) < 0)
                 return 0;
+            // 控件在自己的界面线程上收到数据，窗口未创建时等到创建后再交给它
             System.Windows.Forms.Control ui = control as System.Windows.Forms.Control;
-            if (ui != null && ui.IsHandleCreated)
+            if (ui == null)
+                control.SetM(ob);
+            else if (ui.IsHandleCreated)
                 ui.BeginInvoke(new Action<object>(control.SetM), ob);
             else
-                control.SetM(ob);
+            {
+                EventHandler created = null;
+                created = (sender, e) =>
+                {
+                    ui.HandleCreated -= created;
+                    ui.BeginInvoke(new Action<object>(control.SetM), ob);
+                };
+                ui.HandleCreated += created;
+            }
             return 1;
         }
 

@@ -111,6 +111,8 @@ namespace CalroVel.Engine.GoldTrade.Service
                 m_quoHandler.Start();
                 hbStateTimer = new Timer(new TimerCallback(heartBeater), null, QuoConstant.HEARTBEAT_TIME * 1000, QuoConstant.HEARTBEAT_TIME * 1000);
             }
+            if (m_quoLink != null && m_quoLink.Connected)
+                return (int)LinkState.Connected;
             isFirstConnection = true;
             if (Connect())
                 return (int)LinkState.Connected;

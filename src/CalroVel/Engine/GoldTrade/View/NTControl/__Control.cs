@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using CalroVel.Engine.GoldTrade.Service;
 using CalroVel.Engine.GoldTrade.View.NTDialog;
 using CalroVel.UI;
 using CalroVel.UI.Grid;
@@ -32,6 +33,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
         private readonly IList<IObserver> m_subjects;
         private UpdateConfigHandle bt;
         private string m_selectedCode = null;
+        private int m_iSubscribeId;
         private readonly object[,] columnstyle;
 
         private IContainer components;
@@ -181,7 +183,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             {
                 bool isTradeMode = false;
 
-                foreach (var row in PublicUnit.currentProductCollection)
+                foreach (var row in PublicUnit.currentProductCollection.ToList())
                 {
                     if (!isTradeMode)
                     {
@@ -331,9 +333,9 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                 {
                     // Cell 10 is built as "" and so matches no case. The foreground changes only
                     // if cell 10 has been filled with a state text before this loop runs.
-                    if (r[10] != null)
+                    if (r[10].Value != null)
                     {
-                        switch (r[10].ToString())
+                        switch (r[10].Value.ToString())
                         {
                             case "正常":
                                 r.Foreground = Color.White;
@@ -404,6 +406,18 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
         /// </summary>
         public void AddRequst()
         {
+            // 订阅自选合约（config.Insts，“#代码”连接）的行情，没有自选时订阅全部行情
+            if (m_iSubscribeId == 0)
+            {
+                m_iSubscribeId = QuoManager.AddReq(new DataUpdate
+                {
+                    bdataType = PublicLib.Struct.RequstType.DetailSUBSCRIBE, isSubscribe = true, iSubscribeId = Data.SubscribeId, Control = this,
+                    ob = new Requst_0x21 { scode = PublicUnit.config.Insts.Split(new[] { '#' }, StringSplitOptions.RemoveEmptyEntries) }
+                });
+            }
+            // 表头在第一次请求时建立
+            if (dgvInstListQuo.Columns.Count == 0)
+                InitDgvInstListQuo();
             string noccurtext = "--";
             string nodecimaltext = "0.0";
 
@@ -412,15 +426,15 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             bool isOpen = false;
 
             // currentProductCollection is the same list object as
-            // PublicUnit.currentProductCollection, not a copy, so Add writes into the global list
-            // being iterated.
+            // PublicUnit.currentProductCollection, not a copy, so Add writes into the global list;
+            // the loop walks a copy of it.
             IList<InstrumentObject> currentProductCollection = PublicUnit.currentProductCollection;
 
             if (PublicUnit.user != null && PublicUnit.nowProduct != null)
             {
                 bool isTradeMode = false;
 
-                foreach (var row in PublicUnit.currentProductCollection)
+                foreach (var row in PublicUnit.currentProductCollection.ToList())
                 {
                     if (!isTradeMode)
                     {
@@ -530,9 +544,9 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
 
                 foreach (Row r in dgvInstListQuo.Rows)
                 {
-                    if (r[10] != null)
+                    if (r[10].Value != null)
                     {
-                        switch (r[10].ToString())
+                        switch (r[10].Value.ToString())
                         {
                             case "正常":
                                 r.Foreground = Color.White;
@@ -570,6 +584,8 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
         /// </summary>
         public void CancleRequst()
         {
+            QuoManager.DeleteReq(m_iSubscribeId);
+            m_iSubscribeId = 0;
             string noccurtext = "--";
             string nodecimaltext = "0.0";
 
@@ -699,9 +715,9 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                 }
                 foreach (Row r in dgvInstListQuo.Rows)
                 {
-                    if (r[10] != null)
+                    if (r[10].Value != null)
                     {
-                        switch (r[10].ToString())
+                        switch (r[10].Value.ToString())
                         {
                             case "正常":
                                 r.Foreground = Color.White;
@@ -746,7 +762,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             return null;
         }
 
-        protected override void WndProc(ref Message m)
+        protected override void WndProc(ref System.Windows.Forms.Message m)
         {
             // The code passed to Notify is the decimal text of LParam, not a string read from
             // memory.
@@ -778,7 +794,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
         {
             // Removes the first row whose Tag equals iTag. First throws InvalidOperationException
             // when no row matches. Rows built in this class all carry Tag 0.
-            dgvInstListQuo.Rows.Remove(dgvInstListQuo.Rows.Where(r => r.Tag == iTag).First());
+            dgvInstListQuo.Rows.Remove(dgvInstListQuo.Rows.Where(r => Equals(r.Tag, iTag)).First());
         }
 
         public void SetM(object ob)
@@ -786,6 +802,11 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             // The object must be an ObservableCollection<Quotation>. Anything else throws
             // InvalidCastException, and null is stored as null.
             PublicUnit.allQuos = (ObservableCollection<Quotation>) ob;
+            // 首次收到行情时建行，之后逐行刷新
+            if (dgvInstListQuo.Rows.Count == 0)
+                AddRequst();
+            foreach (Row r in dgvInstListQuo.Rows.ToList())
+                Notify(PublicUnit.fromMarket(r.Cells[0].Value.ToString())[1]);
         }
 
         #region 颜色和图标维护信息
@@ -959,7 +980,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                                             }
                                             // r[10] is read without a null check here. A null cell
                                             // throws and ends the update through the outer catch.
-                                            switch (r[10].ToString())
+                                            switch (r[10].Value.ToString())
                                             {
                                                 case "正常":
                                                     r.Foreground = Color.White;
@@ -1135,7 +1156,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
 
         #endregion
 
-        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, Keys keyData)
         {
             // F5 with a selected row stores the full cell 0 text, name and code, before opening
             // the user form modally.
@@ -1239,6 +1260,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                 ntMenuStrip.Items["配置ToolStripMenuItem"].Enabled = false;
                 ntMenuStrip.Items["tsmiHideColumn"].Visible = true;
                 ntMenuStrip.Items["tsmiHideColumn"].Enabled = true;
+                sColumnName = "合约";
                 if (!Login.IsTrade) //产权单位登录是，默认合约设置
                 {
                     // When not in trade login, a missing last product defaults to "白银T+D". An

@@ -13,6 +13,7 @@ using CalroVel.UI;
 using System.Reflection;
 using CalroVel.Engine.GoldTrade.Framework;
 using PublicLib;
+using CalroVel.Engine.GoldTrade.Service;
 using CalroVel.Engine.GoldTrade.View.NTDialog;
 
 
@@ -50,6 +51,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
         readonly Object m_obLock = new Object();
         readonly Object[,] columnstyle;
         string sColumnName = null;
+        int m_iSubscribeId;
 
         private System.ComponentModel.IContainer components = null;
         private NTContextMenuStrip contextMenuStrip1;
@@ -346,9 +348,14 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
 
         public void AddRequst()
         {
+            // 向行情服务器请求合约表，应答经 SetM 填入表格
+            if (m_iSubscribeId == 0)
+                m_iSubscribeId = QuoManager.AddReq(new DataUpdate { bdataType = PublicLib.Struct.RequstType.MarketProductListQuery, iSubscribeId = Data.SubscribeId, Control = this });
         }
         public void CancleRequst()
         {
+            QuoManager.DeleteReq(m_iSubscribeId);
+            m_iSubscribeId = 0;
         }
 
         public IntPtr GetHandle()
@@ -361,7 +368,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             return Text;
         }
 
-        protected override void WndProc(ref Message m)
+        protected override void WndProc(ref System.Windows.Forms.Message m)
         {
             base.WndProc(ref m);
         }
@@ -379,6 +386,18 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
 
         public void SetM(object ob)
         {
+            // 贵金属合约各占一行：代码、名称
+            foreach (Quotation q in (IEnumerable<Quotation>)ob)
+            {
+                GoldMarket quo = q as GoldMarket;
+                if (quo == null || quo.MarketCode != "贵金属" || goodDictionary.ContainsKey(quo.QuoInfo.InstCode))
+                    continue;
+                Row row = new Row(new object[] { quo.QuoInfo.InstCode, quo.QuoInfo.InstName, "" });
+                goodDictionary[quo.QuoInfo.InstCode] = row;
+                dgvInstListQuo.Rows.Add(row);
+            }
+            RefreshUIData();
+            dgvInstListQuo.Refresh();
         }
         /// <summary>
         /// 市场合约表格 单击事件
@@ -466,7 +485,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
 
 
 
-        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, Keys keyData)
         {
 
             // Ctrl+D is swallowed when the handle value is 1. Every other key also returns true,
@@ -501,6 +520,10 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
         {
             try
             {
+                if (e.Button == MouseButtons.Right)
+                {
+                    sColumnName = dgvInstListQuo.Columns[GetColumnIndex(e.X)].Name;
+                }
                 if(e.Button == MouseButtons.Left)
                 {
                     // A left click runs the selection handling directly, so clicking the row that

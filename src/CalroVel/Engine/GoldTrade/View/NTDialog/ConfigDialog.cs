@@ -1,6 +1,6 @@
 namespace CalroVel.Engine.GoldTrade.View.NTDialog {
-    using Core;
-    using Core.View;
+    using CalroVel.Core;
+    using CalroVel.Core.View;
     using CalroVel.Engine.GoldTrade.View.NTControl;
     using CalroVel.Engine.GoldTrade.View.NTControl.ConfigItemsControl;
     using CalroVel.UI;
@@ -181,7 +181,9 @@ namespace CalroVel.Engine.GoldTrade.View.NTDialog {
             行情文字 = 10,
             外汇行情定制 = 13,
             外汇品种定制 = 14,
-            外汇行情文字 = 20
+            外汇行情文字 = 20,
+            品种设置 = 贵金属品种定制,
+            list = 贵金属行情定制
         }
     }
 }

@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using CalroVel.Engine.GoldTrade.View.NTControl;
+using CalroVel.UI.Grid;
+using CalroVel.WinFormQuote;
+using PublicLib;
+using Xunit;
+
+namespace GoldTradeQuoteUi.Tests
+{
+    class CodeObserver : IObserver
+    {
+        public readonly List<string> Codes = new List<string>();
+
+        public void Update(string code) { Codes.Add(code); }
+    }
+
+    /// <summary>
+    /// The page in the container in a host window, its lists filled by the link from the stand-in server.
+    /// </summary>
+    [Collection("QuoteLink")]
+    public class QuoteListTests
+    {
+        private static void Pump(Func<bool> until, int seconds = 15)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!until() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            Assert.True(until(), "condition not reached");
+        }
+
+        private static void WithPage(Action<QuanjingPanel> test)
+        {
+            using (Form form = new Form { ClientSize = new Size(1200, 700) })
+            {
+                QuoteMainContainer container = new QuoteMainContainer { Dock = DockStyle.Fill };
+                form.Controls.Add(container);
+                form.Show();
+                container.LoadMarket();
+                QuanjingPanel page = container.Controls.OfType<QuanjingPanel>().Single();
+                try
+                {
+                    test(page);
+                }
+                finally
+                {
+                    container.CancleRequst(0);
+                }
+            }
+        }
+
+        private static string Cell(GridView grid, string code, int column)
+        {
+            Row row = grid.Rows.FirstOrDefault(r => r.Cells[0].Value.ToString().EndsWith(code));
+            return row == null ? null : row.Cells[column].Value.ToString();
+        }
+
+        [Fact]
+        public void PageShowsTheThreeListsFromTheLinkAndPushesUpdateTheForexRow()
+        {
+            WithPage(page =>
+            {
+                Pump(() => page.SingleQuote.GridView.RowCount == 4 && page.SingleQuote1.GridView.RowCount == 4 && page.SingleQuote2.GridView.RowCount == 8);
+                Assert.Equal(new[] { "Ag(T+D)", "Au(T+D)", "mAu(T+D)", "Au99.99" }, page.SingleQuote.GridView.Rows.Select(r => r.Cells["colMarketCode"].Value.ToString()));
+                string last = Cell(page.SingleQuote1.GridView, "AUD/USD", 1);
+                Pump(() => Cell(page.SingleQuote1.GridView, "AUD/USD", 1) != last);
+                double shown = double.Parse(Cell(page.SingleQuote1.GridView, "AUD/USD", 1), CultureInfo.InvariantCulture);
+                Assert.Contains(QuoteLinkTests.Rows("AUD/USD"), f => Math.Abs(double.Parse(f[4], CultureInfo.InvariantCulture) - shown) < 1e-6);
+            });
+        }
+
+        [Fact]
+        public void WatchListColoursRowsByDirectionAndRiskState()
+        {
+            WithPage(page =>
+            {
+                GridView grid = page.SingleQuote2.GridView;
+                Pump(() => grid.RowCount == 8);
+                // The rows are built from the quotes of one push: the link swaps the whole collection.
+                ObservableCollection<Quotation> quos;
+                do
+                {
+                    quos = PublicUnit.allQuos;
+                    page.SingleQuote2.AddRequst();
+                } while (quos != PublicUnit.allQuos);
+                {
+                    foreach (Quotation q in quos)
+                    {
+                        Row row = grid.Rows.First(r => r.Cells[0].Value.ToString().EndsWith("\r" + q.QuoInfo.InstCode));
+                        Color expected = q.QuoInfo.dbSXJ > q.QuoInfo.dbSJZSP ? Color.Red : q.QuoInfo.dbSXJ < q.QuoInfo.dbSJZSP ? Color.Lime : Color.White;
+                        Assert.Equal(expected, row.ForeColor);
+                    }
+                }
+                PublicUnit.isTradeEveryDay = true;
+                try
+                {
+                    grid.Rows[0][10].Value = "警示";
+                    grid.Rows[1][10].Value = "正常";
+                    page.SingleQuote2.Notify(PublicUnit.fromMarket(grid.Rows[0].Cells[0].Value.ToString())[1]);
+                    page.SingleQuote2.Notify(PublicUnit.fromMarket(grid.Rows[1].Cells[0].Value.ToString())[1]);
+                    Assert.Equal(Color.Yellow, grid.Rows[0].ForeColor);
+                    Assert.Equal(Color.White, grid.Rows[1].ForeColor);
+                }
+                finally
+                {
+                    PublicUnit.isTradeEveryDay = false;
+                }
+            });
+        }
+
+        [Fact]
+        public void SelectingAContractNotifiesTheObserversOnce()
+        {
+            WithPage(page =>
+            {
+                CodeObserver observer = new CodeObserver();
+                page.SingleQuote.Attach(observer);
+                Pump(() => page.SingleQuote.GridView.RowCount == 4);
+                page.SingleQuote.GridView.Select(1);
+                page.SingleQuote.GridView.Select(1);
+                Assert.Equal(new[] { "Au(T+D)" }, observer.Codes);
+            });
+        }
+
+        [Fact]
+        public void HidingAContractColumnRewritesTheLayoutFile()
+        {
+            string layout = File.ReadAllText(PFConfig.Config_InstListPreStruct);
+            try
+            {
+                WithPage(page =>
+                {
+                    GridView grid = page.SingleQuote.GridView;
+                    Pump(() => grid.RowCount == 4);
+                    UiHelper.Raise(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, grid.Columns[0].Width + 5, 30, 0));
+                    UiHelper.Field<ContextMenuStrip>(page.SingleQuote, "ntMenuStrip").Items["tsmiHideColumn"].PerformClick();
+                    Assert.False(grid.Columns[1].Visible);
+                    string[] lines = File.ReadAllLines(PFConfig.Config_InstListPreStruct);
+                    Assert.Equal("false", lines[3].Split('|')[1]);
+                    Assert.Equal("true", lines[2].Split('|')[1]);
+                });
+            }
+            finally
+            {
+                File.WriteAllText(PFConfig.Config_InstListPreStruct, layout);
+            }
+        }
+    }
+}
