@@ -2,26 +2,24 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using PublicLib;
-using CalroVel.Infrastructure;
 using CalroVel.UI;
 using CalroVel.Domain.GoldTrade.QuoInfo;
-using CalroVel.Domain.Business.QuoInfo;
 
 namespace GoldTradeQuoteUi
 {
     /// <summary>
-    /// Static registry shared by the whole quote display; every list is created once at type load
-    /// and never replaced, so callers clear or fill these instances rather than assign new ones.
+    /// Static registry shared by the whole quote display: the lists are QuoteConfigStore's lists
+    /// under other names, so callers clear or fill these instances rather than assign new ones.
     /// </summary>
     static internal class QuoteConfigRegistry
     {
-        public static readonly List<MarketConfig> MarketConfigsPrimary = new List<MarketConfig>();
+        public static readonly List<MarketConfig> MarketConfigsPrimary = QuoteConfigs.QuoteConfigStore.MarketConfigList;
 
-        public static readonly List<MarketConfig> MarketConfigsSecondary = new List<MarketConfig>();
-        public static readonly List<FontConfig> FontConfigsPrimary = new List<FontConfig>();
-        public static readonly List<FontConfig> FontConfigsSecondary = new List<FontConfig>();
-        public static readonly List<CodeConfig> CodeConfigsPrimary = new List<CodeConfig>();
-        public static readonly List<CodeConfig> CodeConfigsSecondary = new List<CodeConfig>();
+        public static readonly List<MarketConfig> MarketConfigsSecondary = QuoteConfigs.QuoteConfigStore.ExtraMarketConfigList;
+        public static readonly List<FontConfig> FontConfigsPrimary = QuoteConfigs.QuoteConfigStore.FontConfigList;
+        public static readonly List<FontConfig> FontConfigsSecondary = QuoteConfigs.QuoteConfigStore.FallbackFontConfigList;
+        public static readonly List<CodeConfig> CodeConfigsPrimary = QuoteConfigs.QuoteConfigStore.CodeConfigList;
+        public static readonly List<CodeConfig> CodeConfigsSecondary = QuoteConfigs.QuoteConfigStore.PendingCodeConfigList;
         static XmlManager xmlManager = new XmlManager();
         /// <summary>
         /// Read once when the class is first touched, so later changes to the "Quotation" settings
@@ -37,14 +35,15 @@ namespace GoldTradeQuoteUi
 
         public static void ResetState()
         { 
+            QuoteConfigs.QuoteConfigStore.ResetConfigs();
         }
 
         public static void RefreshQuotes()
         {  
         } 
 
-        public static Color ToColor(object a) { return default(Color); }
-        public static FontConfig FindFontConfig(object a) { return null; }
+        public static Color ToColor(object a) { return QuoteConfigs.QuoteConfigStore.ParseColor(a); }
+        public static FontConfig FindFontConfig(object a) { return QuoteConfigs.QuoteConfigStore.GetPriceFont(a); }
         public static void HandleTick(int a) { }
         public static void ApplyBinding(object ending, object s) { }
         public static void ProcessMessage(object s) { }

@@ -134,6 +134,7 @@ namespace CalroVel.Engine.GoldTrade.Service
                 return false;
             }
             m_quoLink = link;
+            QuoGlobal.guoSocketChannel = link;
             lastTickCount = Environment.TickCount;
             LogHelper.GetLogger().WriteLog("行情服务器 " + server.Host + ":" + server.Port + " 已连接");
             m_quoReceive = new Thread(quoRecvThreadMethod) { IsBackground = true, Name = "quoReceive" };

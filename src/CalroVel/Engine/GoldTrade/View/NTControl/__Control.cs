@@ -140,6 +140,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
 
             dgvInstListQuo.HeaderHeight = PublicUnit.ZiXuanHeight;
             dgvInstListQuo.ColumnHeaderMergeCount = 5;
+            dgvInstListQuo.Columns.Clear();
 
 
             dgvInstListQuo.Columns.Add("MarketName", "", 0, GridViewLevelAlignment.Near, marketNameWidth);
@@ -379,8 +380,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             }
 
             dgvInstListQuo.ClearSelected();
-            // InitDgvInstListQuo adds its columns again on every call, so each update appends
-            // another set of columns to the grid.
+            // InitDgvInstListQuo rebuilds the columns and rows with the new settings.
             InitDgvInstListQuo();
 
             dgvInstListQuo.MultiSelect = false;
