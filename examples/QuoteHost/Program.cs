@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using CalroVel.Engine.GoldTrade.View.NTControl;
 using CalroVel.WinFormQuote;
 using PublicLib.Struct;
 
@@ -18,6 +19,20 @@ namespace QuoteHost
             Application.EnableVisualStyles();
             Form form = new Form { Text = "QuoteHost", ClientSize = new Size(1200, 700) };
             QuoteMainContainer container = new QuoteMainContainer { Dock = DockStyle.Fill };
+            // QuoteHost RDControl <code>: the trend tile the host embeds, beside its container
+            if (args.Length == 2 && args[0] == "RDControl")
+            {
+                RDControl tile = new RDControl { Dock = DockStyle.Fill };
+                form.ClientSize = new Size(280, 300);
+                form.Controls.Add(tile);
+                form.Shown += delegate
+                {
+                    tile.SetCode(args[1]);
+                    tile.AddRequst();
+                };
+                Application.Run(form);
+                return;
+            }
             form.Controls.Add(container);
             form.Shown += delegate
             {

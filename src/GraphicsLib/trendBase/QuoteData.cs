@@ -1,7 +1,7 @@
 namespace GraphicsLib.trendBase
 {
 	/// <summary>
-	/// One quote tick with last, previous close, ask, bid and volume.
+	/// One quote tick with last, previous close, ask, bid and volume, and the nodes that show it.
 	/// </summary>
 	public struct QuoteData
 	{
@@ -11,5 +11,6 @@ namespace GraphicsLib.trendBase
 		public decimal ask;
 		public decimal bid;
 		public long vol;
+		public System.Collections.Generic.List<GraphicsNode> Nodes;
 	}
 }

@@ -197,7 +197,7 @@ namespace GraphicsLib.trendBase
 
         public void Reload()
         {
-
+            ResetTabsBoundsAndReDrawAll(true, true);
         }
 
         protected override void OnPaintBackground(PaintEventArgs pevent)
@@ -210,28 +210,100 @@ namespace GraphicsLib.trendBase
         //重排所有tab的位置信息以及区域信息
         public void ResetTabsBoundsAndReDrawAll(bool needClearByBackColor, bool needRender)
         {
+            mTabs = new List<QuoteData>();
+            if (_globMarket != null)
+            {
+                Q_NowBase now = _globMarket.NowBase;
+                QuoteData tab = new QuoteData
+                {
+                    quoteTime = DateTime.Now.ToString("HH:mm:ss"), last = (decimal)now.LastPrice, lastClose = (decimal)_globMarket.NowStatic.PrevClose,
+                    ask = (decimal)now.SellPrice1, bid = (decimal)now.BuyPrice1, vol = (long)now.Volume, Nodes = new List<GraphicsNode>()
+                };
+                _borderTop = _borderLeft = _borderBottom = _fViewborder;
+                GraphicsNode node = new GraphicsNode { NodeBounds = new RectangleF(_borderLeft, _borderTop, Width - 2 * _borderLeft, Height - _borderTop - _borderBottom) };
+                int rowHeight = 20, y = (int)_borderTop, left = (int)_borderLeft;
+                int priceWidth = Math.Max(60, GetBidAskFiveMaxLength() * 8), volumeWidth = Math.Max(40, GetVolumeMaxLength() * 8);
+                // 名称和最新价，涨跌
+                node.DataTiles.Add(new DataTile2(new Rectangle(left, y, _TabLenght, rowHeight), _globMarket.QuoInfo.InstName, DataType.None, 0) { Format = _sfLeftCenter });
+                node.DataTiles.Add(new DataTile2(new Rectangle(left + _TabLenght, y, priceWidth, rowHeight), PriceText(tab.last), DataType.Price, tab.last) { Brush = GetPriceBrush(tab.last, tab.lastClose), Format = _sfRightCenter });
+                y += rowHeight;
+                decimal change = tab.last - tab.lastClose;
+                node.DataTiles.Add(new DataTile2(new Rectangle(left, y, _TabLenght + priceWidth, rowHeight),
+                    (change > 0 ? "+" : "") + PriceText(change) + (tab.lastClose == 0 ? "" : string.Format("  {0:+0.00;-0.00;0.00}%", change / tab.lastClose * 100)), DataType.None, 0) { Brush = GetPriceBrush(tab.last, tab.lastClose), Format = _sfRightCenter });
+                y += rowHeight + 4;
+                // 卖五到卖一，买一到买五
+                float[] prices = { now.SellPrice5, now.SellPrice4, now.SellPrice3, now.SellPrice2, now.SellPrice1, now.BuyPrice1, now.BuyPrice2, now.BuyPrice3, now.BuyPrice4, now.BuyPrice5 };
+                float[] volumes = { now.SellVolume5, now.SellVolume4, now.SellVolume3, now.SellVolume2, now.SellVolume1, now.BuyVolume1, now.BuyVolume2, now.BuyVolume3, now.BuyVolume4, now.BuyVolume5 };
+                DataType[] types = { DataType.Ask_5, DataType.Ask_4, DataType.Ask_3, DataType.Ask_2, DataType.Ask, DataType.Bid, DataType.Bid_2, DataType.Bid_3, DataType.Bid_4, DataType.Bid_5 };
+                string[] labels = { "卖五", "卖四", "卖三", "卖二", "卖一", "买一", "买二", "买三", "买四", "买五" };
+                for (int i = 0; i < 10; i++)
+                {
+                    decimal price = (decimal)prices[i];
+                    node.DataTiles.Add(new DataTile2(new Rectangle(left, y, _TabLenght, rowHeight), labels[i], DataType.None, 0) { Format = _sfLeftCenter });
+                    node.DataTiles.Add(new DataTile2(new Rectangle(left + _TabLenght, y, priceWidth, rowHeight), PriceText(price), types[i], price) { Brush = GetPriceBrush(price, tab.lastClose), Format = _sfRightCenter });
+                    node.DataTiles.Add(new DataTile2(new Rectangle(left + _TabLenght + priceWidth, y, volumeWidth, rowHeight), ((long)volumes[i]).ToString(), DataType.None, 0) { Brush = Brushes.Yellow, Format = _sfRightCenter });
+                    y += rowHeight + (i == 4 ? 4 : 0);
+                }
+                tab.Nodes.Add(node);
+                mTabs.Add(tab);
+                _volumeMaxCount = tab.vol;
+            }
+            if (needClearByBackColor || needRender)
+                Invalidate();
+        }
 
+        private static string PriceText(decimal value)
+        {
+            return value.ToString("F" + FloorHelper.GetFloorLength(value));
         }
 
         public int GetBidAskFiveMaxLength()
         {
-            return 0;
+            if (_globMarket == null)
+                return 0;
+            Q_NowBase now = _globMarket.NowBase;
+            float[] prices = { now.SellPrice5, now.SellPrice4, now.SellPrice3, now.SellPrice2, now.SellPrice1, now.BuyPrice1, now.BuyPrice2, now.BuyPrice3, now.BuyPrice4, now.BuyPrice5 };
+            int max = 0;
+            foreach (float price in prices)
+                max = Math.Max(max, PriceText((decimal)price).Length);
+            return max;
         }
 
         public int GetVolumeMaxLength()
         {
-            return 0;
+            if (_globMarket == null)
+                return 0;
+            Q_NowBase now = _globMarket.NowBase;
+            float[] volumes = { now.SellVolume5, now.SellVolume4, now.SellVolume3, now.SellVolume2, now.SellVolume1, now.BuyVolume1, now.BuyVolume2, now.BuyVolume3, now.BuyVolume4, now.BuyVolume5 };
+            int max = 0;
+            foreach (float volume in volumes)
+                max = Math.Max(max, ((long)volume).ToString().Length);
+            return max;
         }
 
         //重建缓存
         protected override void OnBufferedGraphicsReseted()
         {
+            ResetTabsBoundsAndReDrawAll(false, true);
         }
 
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            e.Graphics.Clear(BackColor);
+            if (mTabs == null || _isFreeze)
+                return;
+            foreach (QuoteData tab in mTabs)
+                foreach (GraphicsNode node in tab.Nodes)
+                    foreach (DataTile2 tile in node.DataTiles)
+                        e.Graphics.DrawString(tile.Text, Font, tile.Brush, tile.Bounds, tile.Format);
+        }
 
+        /// <summary>
+        /// 高于参照价为红，低于为绿，相等为白
+        /// </summary>
         private Brush GetPriceBrush(decimal priceBid, decimal priceAsk)
         {
-            return null;
+            return priceBid > priceAsk ? Brushes.Red : priceBid < priceAsk ? Brushes.Lime : Brushes.White;
         }
     }
 
@@ -272,7 +344,7 @@ namespace GraphicsLib.trendBase
             int floor = maxFloorLength - noNeedFloor;
 
             //如果尾数位数不够重新设定补充0
-            tmp = PublicParam.parseDecimal("0." + "000000".Substring(0, floor));
+            tmp = PublicParam.parseDecimal("0." + "000001".Substring(6 - floor));
             // If the value has more precision than the computed places, one more decimal place is
             // kept.
             if (value % tmp != 0)

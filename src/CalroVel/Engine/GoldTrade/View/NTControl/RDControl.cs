@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using GraphicsLib.trendBase;
 using PublicLib;
+using CalroVel.Engine.GoldTrade.Service;
 
 namespace CalroVel.Engine.GoldTrade.View.NTControl
 {
@@ -131,7 +132,9 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
         /// </summary>
         public void CancleRequst(int iTag)
         {
-            
+            QuoManager.DeleteReq(iTag);
+            if (listRequstID != null)
+                listRequstID.Remove(iTag);
         }
 
         /// <summary>
@@ -140,8 +143,10 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
         /// <param name="ob"></param>
         public void SetM(object ob)
         {
-            // The feed object is only stored here; no member shown reads it back.
+            // The feed object is stored and the chart redraws from the latest quote.
             dataUpdate = ob;
+            if (this.trendTtile != null)
+                this.trendTtile.UpDateQuote(true);
         }
 
         /// <summary>
@@ -149,7 +154,10 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
         /// </summary>
         public void AddRequst()
         {
-           
+            QuoManagerService.Run();
+            if (listRequstID == null)
+                listRequstID = new List<int>();
+            listRequstID.Add(QuoManager.AddReq(new DataUpdate { bdataType = PublicLib.Struct.RequstType.DetailSUBSCRIBE, isSubscribe = true, iSubscribeId = Data.SubscribeId, Control = this, ob = new Requst_0x21 { scode = new[] { strProductID } } }));
         }
         /// <summary>
         /// 释放控件资源
@@ -174,11 +182,15 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
         /// </summary>
         public void CancleRequst()
         {
-           
+            if (listRequstID == null)
+                return;
+            foreach (int id in listRequstID)
+                QuoManager.DeleteReq(id);
+            listRequstID.Clear();
         }
         #endregion
 
-        protected override void WndProc(ref Message m)
+        protected override void WndProc(ref System.Windows.Forms.Message m)
         {
             base.WndProc(ref m);
         }
