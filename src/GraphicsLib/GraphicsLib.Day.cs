@@ -6,8 +6,6 @@ using PublicLib;
 using PublicLib.Struct;
 using GraphicsLib.trendBase;
 
-using HslCommunication.Core;
-using HslCommunication.BasicFramework;
 
 namespace GraphicsLib
 {
@@ -43,7 +41,7 @@ namespace GraphicsLib
         private PublicLib.Q_Index _index= null;
         private PublicLib.Q_NowBase _nowBase;
         private PublicLib.Q_NowCompute _nowCompute;
-        private PublicLib.Q_NowStatic _tip;
+        private KTipState _tip = new KTipState();
         private KlineMinuteTips _Ktip;
 
         /// <summary>

@@ -11,9 +11,12 @@ namespace GraphicsLib
     {
         public override void InitLineData(graphicRegionView grv, Point p)
         {
+            ULI.alEvents.Add(p);
+            ULI.alEvents.Add(p);
         }
         public override void Draw(graphicRegionView grv, Graphics gr, Pen p, Pen p2)
         {
+            DrawLevels(grv, gr, p, new[] { 0f, 0.25f, 0.5f, 0.75f, 1f });
         }
         public override bool PointAtLine(graphicRegionView grv, Point point, ref hitInfo info)
         {

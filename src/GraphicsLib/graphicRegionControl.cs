@@ -5,7 +5,7 @@ using PublicLib;
 
 namespace GraphicsLib
 {
-    public class graphicRegionControl
+    public partial class graphicRegionControl
     {
         private List<graphicRegionView>       _list_region;              //区域显示队列
         private graphicView                   _parent;

@@ -45,6 +45,9 @@ namespace PublicLib
 
         public string MarketCode { get; set; }
 
+        /// <summary>图表要显示的指数，最后一个是当前的</summary>
+        public System.Collections.Generic.List<Q_Index> listIndex = new System.Collections.Generic.List<Q_Index>();
+
         public float CurPrice
         {
             get { return NowBase.LastPrice; }

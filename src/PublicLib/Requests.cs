@@ -146,6 +146,18 @@ namespace PublicLib.Struct
         CT_UnKnown = 0,
         CT_TICK = Minute,
         CT0_1Day = Day,
+        分时 = Minute,
+        日线 = Day,
+        周线 = Week,
+        月线 = Month,
+        年线 = Year,
+        分钟60 = Mins60,
+        分钟30 = Mins30,
+        分钟15 = Mins15,
+        分钟5 = Mins5,
+        分钟1 = Mins1,
+        MIN_5 = Mins5,
+        DAY = Day,
     }
 
     /// <summary>

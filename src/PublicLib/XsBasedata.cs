@@ -3,7 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace PublicLib
 {
-    public struct Q_minBase
+    [StructLayout(LayoutKind.Sequential)]
+    public class Q_minBase
     {
         /// <summary>
         /// Marshalled size of the record, computed once; changing field order or types changes the
@@ -19,9 +20,18 @@ namespace PublicLib
         /// </summary>
         public float AveragePrice;  //每单位价格（乘以了10000）
         public int Count; //买卖
+
+        /// <summary>
+        /// 这一分钟的价格，开收高低都是最新价
+        /// </summary>
+        public Struct.day[] descript
+        {
+            get { return new[] { new Struct.day { mOpen = LastPrice, mClose = LastPrice, mTop = LastPrice, mBottom = LastPrice } }; }
+        }
     }
 
-    public struct q_dayBase : IComparable<q_dayBase>
+    [StructLayout(LayoutKind.Sequential)]
+    public class q_dayBase : IComparable<q_dayBase>
     {
 
         public static readonly int Size = System.Runtime.InteropServices.Marshal.SizeOf(typeof(q_dayBase));
@@ -38,6 +48,29 @@ namespace PublicLib
         public float Turnover;
         public float TradeCount;// 成交均价
         //比较date的大小来实现排序
+
+        /// <summary>成交量，同 Volume</summary>
+        public float VOL
+        {
+            get { return Volume; }
+            set { Volume = value; }
+        }
+
+        /// <summary>
+        /// 这根K线的开收高低
+        /// </summary>
+        public Struct.day[] descript
+        {
+            get { return new[] { new Struct.day { mOpen = Open, mClose = Close, mTop = High, mBottom = Low } }; }
+        }
+
+        /// <summary>
+        /// 提示的内容：日期、开高低收和量；paneCount 个窗格各自再加指标行
+        /// </summary>
+        public void fillKTipFixed(int paneCount, out Struct.ktip tip)
+        {
+            tip = new Struct.ktip { date = date, open = Open, high = High, low = Low, close = Close, volume = Volume };
+        }
 
         public int CompareTo(q_dayBase other)
         {
@@ -62,7 +95,8 @@ namespace PublicLib
     }
 
 
-    public struct Q_Index
+    [StructLayout(LayoutKind.Sequential)]
+    public class Q_Index
     {
         public static readonly int Size = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Q_Index));
 
@@ -97,6 +131,9 @@ namespace PublicLib
             get { return marketname; }
             set { marketname = value; }
         }
+
+        /// <summary>上证指数，图表的默认指数</summary>
+        public static readonly Q_Index SH = new Q_Index { code = "SH", name = "上证指数" };
 
         public override string ToString()
         {

@@ -19,6 +19,14 @@ namespace PublicLib
     public struct outputLines
     {
         /// <summary>
+        /// Lines for the given bars, starting with no output line.
+        /// </summary>
+        public outputLines(List<q_dayBase> bars) : this()
+        {
+            reset();
+        }
+
+        /// <summary>
         /// A default struct leaves every list null; reset must run before any list is used.
         /// </summary>
         public void reset() {

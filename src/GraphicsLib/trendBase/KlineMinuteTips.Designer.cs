@@ -6,7 +6,7 @@ namespace GraphicsLib.trendBase
     using System.Drawing;
     using System.Windows.Forms;
 
-    public class KlineMinuteTips : UserControl
+    public partial class KlineMinuteTips : UserControl
     {
         private static SolidBrush _backBrush = null;
         private static SolidBrush _downBrush = null;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace GraphicsLib.trendBase
 {
-    public class UCZiBiaoToolBar : GraphicsControl
+    public partial class UCZiBiaoToolBar : GraphicsControl
     {
         #region TabClicked
         public struct TabClicked
@@ -23,8 +23,9 @@ namespace GraphicsLib.trendBase
             isContentButton_Template = 3
         }
 
-        public struct TabStructure
+        public class TabStructure
         {
+            public int LeftMenuIndex;
             public string name;
             public Rectangle rect;
             public TabKind TabKind;
@@ -158,9 +159,8 @@ namespace GraphicsLib.trendBase
                     //如果当前选项卡的名称正好是我们要找的就将当前选项卡设置为焦点
                     if (this[i].name == tabName)
                     {
-                        // TabStructure is a struct, so the indexer returns a copy. The changed
-                        // copy has to be written back with this[i] = tabS, or the list would not
-                        // change. The same holds for every setter in this class.
+                        // The changed tab is written back with this[i] = tabS, as every setter in
+                        // this class does.
                         TabStructure tabS = new TabStructure();
                         tabS = this[i];
                         tabS.isFocused = true;

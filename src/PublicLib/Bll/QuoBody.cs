@@ -115,7 +115,7 @@ namespace PublicLib.Bll
             return data;
         }
 
-        private static byte[] ToBytes<T>(T value) where T : struct
+        private static byte[] ToBytes<T>(T value)
         {
             byte[] bytes = new byte[Marshal.SizeOf(typeof(T))];
             GCHandle handle = GCHandle.Alloc(bytes, GCHandleType.Pinned);
@@ -124,7 +124,7 @@ namespace PublicLib.Bll
             return bytes;
         }
 
-        private static T FromBytes<T>(byte[] bytes) where T : struct
+        private static T FromBytes<T>(byte[] bytes)
         {
             GCHandle handle = GCHandle.Alloc(bytes, GCHandleType.Pinned);
             T value = (T)Marshal.PtrToStructure(handle.AddrOfPinnedObject(), typeof(T));

@@ -1,21 +1,27 @@
-using System.Windows.Forms;
 using PublicLib.Struct;
 
 namespace CalroVel.Engine.GoldTrade.View.NTControl
 {
     /// <summary>
-    /// 走势图控件
+    /// 走势图控件：K线图，按周期整体初始化，指标可在两图间共用
     /// </summary>
-    public class GraphicControl : Control
+    public class GraphicControl : GraphicsLib.KlineControl
     {
-        public CycleType Cycle { get; private set; }
+        /// <summary>
+        /// 图表的指标
+        /// </summary>
+        public string IndicInfo
+        {
+            get { return GetIndiName(); }
+            set { SetIndic(value); }
+        }
 
-        public object IndicInfo { get; set; }
-
+        /// <summary>
+        /// 按周期重建窗格并重新加载
+        /// </summary>
         public void FullInitKLine(CycleType cycle)
         {
-            Cycle = cycle;
-            Invalidate();
+            ChangeCycle(cycle);
         }
     }
 }

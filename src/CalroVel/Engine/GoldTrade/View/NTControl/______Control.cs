@@ -30,6 +30,8 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
 
         private void 多品种走势图Control_Load(object sender, EventArgs e)
         {
+            this.InitKLine(null, Track.curCycle);
+            this.loadCmpltd = true;
         }
 
         public SplitContainer SPContainer
@@ -138,8 +140,14 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             base.Invalidate();
         }
 
+        /// <summary>
+        /// 前 count 个图表显示合约 instCode
+        /// </summary>
         private void UpdateVolume(string instCode, int count)
         {
+            this.GC1.Load(instCode, Track.curCycle);
+            if (count > 1)
+                this.GC2.Load(instCode, Track.curCycle);
         }
 
         private void InitKLine(string code, CycleType cycle)
