@@ -139,6 +139,7 @@ namespace GraphicsLib
             this.ChartView.MouseDown += _gview_MouseDown;
             this.ChartView.MouseMove += _gview_MouseMove;
             this.ChartView.MouseUp += _gview_MouseUp;
+            this.ChartView.DoubleClick += (sender, e) => { if (m_DelDBClick != null) m_DelDBClick(sender, e); };
 
             this._ZBtoolBar = new UCZiBiaoToolBar(KLine);
             this._ZBtoolBar.Parent = this;
@@ -184,6 +185,8 @@ namespace GraphicsLib
             ContextMenu menu2 = new ContextMenu();
             menu2.MenuItems.Add("分时图");
             menu2.MenuItems.Add("日线");
+            foreach (MenuItem item in menu.MenuItems) item.Click += OnCycleMenuClick;
+            foreach (MenuItem item in menu2.MenuItems) item.Click += OnCycleMenuClick;
 
              
 

@@ -104,6 +104,25 @@ namespace GraphicsLib
         }
 
         /// <summary>
+        /// 右键菜单选中的周期
+        /// </summary>
+        private void OnCycleMenuClick(object sender, System.EventArgs e)
+        {
+            switch (((MenuItem)sender).Text)
+            {
+                case "分时图": ChangeCycle(CycleType.分时); break;
+                case "周线": ChangeCycle(CycleType.周线); break;
+                case "月线": ChangeCycle(CycleType.月线); break;
+                case "60分钟线": ChangeCycle(CycleType.分钟60); break;
+                case "30分钟线": ChangeCycle(CycleType.分钟30); break;
+                case "15分钟线": ChangeCycle(CycleType.分钟15); break;
+                case "5分钟线": ChangeCycle(CycleType.分钟5); break;
+                case "1分钟线": ChangeCycle(CycleType.分钟1); break;
+                default: ChangeCycle(CycleType.日线); break;
+            }
+        }
+
+        /// <summary>
         /// 三秒后收起提示
         /// </summary>
         private void DelayShutdown()

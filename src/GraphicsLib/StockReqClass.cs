@@ -63,10 +63,27 @@ namespace GraphicsLib
             callback(index, GetBars(code, address, mode));
         }
 
+        /// <summary>
+        /// 回调里又请求同样数据（图表在回调中切换周期）时不再回调，免得无穷递归
+        /// </summary>
         public void QDayBuxi(Q_Index index, 使用缓存模式 mode, bool append, string address, string code, Action<Q_Index, List<q_dayBase>> callback)
         {
-            callback(index, GetBars(code, address, mode));
+            if (inDayCallback)
+                return;
+            List<q_dayBase> bars = GetBars(code, address, mode);
+            inDayCallback = true;
+            try
+            {
+                callback(index, bars);
+            }
+            finally
+            {
+                inDayCallback = false;
+            }
         }
+
+        [ThreadStatic]
+        private static bool inDayCallback;
 
         /// <summary>
         /// 缓存里已有数据时返回 true，由调用者用现有数据；否则请求后交给回调

@@ -1,0 +1,112 @@
+using System;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CalroVel.Engine.GoldTrade.View.NTControl;
+using CalroVel.WinFormQuote;
+using GraphicsLib;
+using PublicLib.Struct;
+using Xunit;
+
+namespace GoldTradeQuoteUi.Tests
+{
+    /// <summary>
+    /// The K-line chart on the bars the link brings from the stand-in server.
+    /// </summary>
+    [Collection("QuoteLink")]
+    public class ChartTests
+    {
+        private static void WithChart(Action<GraphicControl> test)
+        {
+            using (Form form = new Form { ClientSize = new Size(800, 600) })
+            {
+                GraphicControl chart = new GraphicControl { Dock = DockStyle.Fill };
+                form.Controls.Add(chart);
+                form.Show();
+                chart.Load("Au(T+D)", CycleType.日线);
+                test(chart);
+            }
+        }
+
+        [Fact]
+        public void BarsFromTheLinkReachTheChartAndACycleChangeLoadsThatCycle()
+        {
+            WithChart(chart =>
+            {
+                float[] firstDay = QuoteLinkTests.Rows("Au(T+D)").Take(8).Select(f => float.Parse(f[4], CultureInfo.InvariantCulture)).ToArray();
+                Assert.True(chart._ListQDays.Count >= 15);
+                Assert.Equal(20261109u, chart._ListQDays[0].date);
+                Assert.Equal(new[] { firstDay.First(), firstDay.Max(), firstDay.Min(), firstDay.Last() }, new[] { chart._ListQDays[0].Open, chart._ListQDays[0].High, chart._ListQDays[0].Low, chart._ListQDays[0].Close });
+                chart.ChangeCycle(CycleType.周线);
+                Assert.Equal(CycleType.周线, chart.Cycle);
+                Assert.All(chart._ListQDays, bar => Assert.Equal(DayOfWeek.Monday, DateTime.ParseExact(bar.date.ToString(), "yyyyMMdd", CultureInfo.InvariantCulture).DayOfWeek));
+            });
+        }
+
+        [Fact]
+        public void ArrowKeysMoveTheSelectedBarFromNoSelection()
+        {
+            WithChart(chart =>
+            {
+                Message msg = new Message();
+                Assert.Equal(-1, chart.SelectedKIndex);
+                chart.SetCmdKey(ref msg, Keys.Right);
+                Assert.Equal(1, chart.SelectedKIndex);
+                chart.SetCmdKey(ref msg, Keys.Left);
+                chart.SetCmdKey(ref msg, Keys.Left);
+                chart.SetCmdKey(ref msg, Keys.Left);
+                Assert.Equal(-2, chart.SelectedKIndex);
+            });
+        }
+
+        [Fact]
+        public void DoubleClickInTheIntradayViewSwitchesToDailyAndADragDrawsAUserLine()
+        {
+            WithChart(chart =>
+            {
+                chart.ChangeCycle(CycleType.分时);
+                UiHelper.Raise(chart.ChartView, "OnDoubleClick", EventArgs.Empty);
+                Assert.Equal(CycleType.日线, chart.Cycle);
+
+                chart.isShowUserLine = true;
+                UiHelper.Raise(chart.ChartView, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0));
+                UiHelper.Raise(chart.ChartView, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 200, 150, 0));
+                graphicRegionView main = (graphicRegionView)chart.ChartView._mapping[0];
+                Assert.Equal(new Point(200, 150), (Point)main.UserLines.Single().ULI.alEvents[1]);
+            });
+        }
+
+        [Fact]
+        public void SetIndicsWritesOnePngPerIndicator()
+        {
+            WithChart(chart =>
+            {
+                string[] files = new[] { "WR", "CCI" }.Select(n => CommonMethod.GetExePath("img_up_gzip\\" + n + "GoldGZIP.png")).ToArray();
+                foreach (string file in files)
+                    File.Delete(file);
+                chart.SetIndics(new System.Collections.Generic.List<string> { "WR", "CCI" });
+                Assert.All(files, file => Assert.True(new FileInfo(file).Length > 0));
+                Assert.Equal("CCI", chart.GetIndiName());
+            });
+        }
+
+        [Fact]
+        public void ShowSingleQuoteShowsTheCodeInThePageChart()
+        {
+            using (Form form = new Form { ClientSize = new Size(1200, 700) })
+            {
+                QuoteMainContainer container = new QuoteMainContainer { Dock = DockStyle.Fill };
+                form.Controls.Add(container);
+                form.Show();
+                container.LoadMarket();
+                container.ShowSingleQuote("Ag(T+D)", CycleType.日线);
+                QuanjingPanel page = container.Controls.OfType<QuanjingPanel>().Single();
+                GraphicControl chart = UiHelper.Field<GraphicControl>(UiHelper.Field<多品种走势图Control>(page, "multiquoteChart1"), "graphicControl1");
+                Assert.Equal(5797f, chart._ListQDays[0].Open);
+                container.CancleRequst(0);
+            }
+        }
+    }
+}
