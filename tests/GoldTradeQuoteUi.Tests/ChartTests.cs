@@ -58,6 +58,12 @@ namespace GoldTradeQuoteUi.Tests
                 chart.SetCmdKey(ref msg, Keys.Left);
                 chart.SetCmdKey(ref msg, Keys.Left);
                 Assert.Equal(-2, chart.SelectedKIndex);
+
+                graphicView main = chart.ChartView._mapping[0];
+                UiHelper.Raise(chart.ChartView, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, main.XOf(3), main.Top + 50, 0));
+                Assert.Equal(3, chart.SelectedKIndex);
+                Assert.Equal(main.XOf(3), main.K_CI_XRTemp);
+                Assert.True(chart.Controls.OfType<GraphicsLib.trendBase.KlineMinuteTips>().Single().Visible);
             });
         }
 
