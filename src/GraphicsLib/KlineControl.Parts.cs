@@ -148,6 +148,30 @@ namespace GraphicsLib
         {
             list = StockReqClass.Instance.GetBars(PublicLib.hislib.StockCode.Parse(index.Code).Code, AddressOf(cycle), 使用缓存模式.使用);
             output = new outputLines(list);
+            ComputeIndicators(list);
+        }
+
+        /// <summary>
+        /// 各窗格的线：主图为 MA，量图为 VOL，指标窗格为它的指标；均线周期写入前两个窗格
+        /// </summary>
+        private void ComputeIndicators(List<q_dayBase> list)
+        {
+            iManager.cgDatas data = new iManager.cgDatas { dayBases = list.ToArray() };
+            iManager.irConfig config = new iManager.irConfig { endIndex = list.Count - 1, type = Formular_Kind.normal, computeType = IndicatorComputeType.FTYPE_DAY };
+            foreach (graphicView g in ChartView._mapping)
+            {
+                string name = g.m_lActType == gMapping_TYPE.Type_VOL ? "VOL" : g.m_lActType == gMapping_TYPE.Type_Indic ? g.K_ID : "MA";
+                outputLines lines;
+                bool calcedAll = false;
+                if (iManager.indicatorManager.Instance.computeIndicatorNew(name, data, config, out lines, ref calcedAll, _index, 0, list.Count, _Cycle) == iManager.F_RESULT.RESULT_SUCCESS)
+                    g.outputFunction = lines;
+            }
+            iManager.indicatorContent ma;
+            if (ChartView._mapping.Length > 1 && iManager.indicatorManager.Instance.getIndicatorContent(Formular_Kind.normal, "MA", _Cycle, out ma))
+            {
+                ChartView._mapping[0].K_CL_R = ma.argValueSet[0];
+                ChartView._mapping[1].K_CL_R = ma.argValueSet[1];
+            }
         }
 
         private static string AddressOf(CycleType cycle)
@@ -171,6 +195,7 @@ namespace GraphicsLib
             if (cycle != _Cycle || list == null)
                 return;
             _ListQDays = list;
+            ComputeIndicators(list);
             foreach (graphicView g in ChartView._mapping)
                 _regionKLines.LoadClip(list, g, index == null ? "" : index.Code, ChartView.Width, ChartView.Height);
             UpDataFocus();

@@ -27,12 +27,16 @@ namespace IndicatorCache
 
         public Dictionary<string, indicatorContent> GetIndicators(Formular_Kind kind)
         {
-            return null;
+            Dictionary<string, indicatorContent> result = new Dictionary<string, indicatorContent>();
+            foreach (KeyValuePair<string, indicatorContent> pair in this.indicators)
+                if (pair.Value != null && pair.Value.kind == kind)
+                    result.Add(pair.Key, pair.Value);
+            return result;
         }
 
         public Dictionary<string, ComputeRequest> GetEntries(Formular_Kind kind)
         {
-            return null;
+            return this.entries;
         }
 
         /// <summary>
@@ -76,11 +80,21 @@ namespace IndicatorCache
 
         public ComputeRequest FindEntry(Formular_Kind kind, string id)
         {
-            return null;
+            ComputeRequest entry;
+            return this.entries.TryGetValue(id, out entry) ? entry : null;
         }
 
         public void SetEntry(Formular_Kind kind, ComputeRequest entry)
         {
+            this.entries[entry.IndicatorName] = entry;
+        }
+
+        /// <summary>
+        /// 登记或替换一个指标
+        /// </summary>
+        public void SetIndicator(indicatorContent icontent)
+        {
+            this.indicators[icontent.name_id] = icontent;
         }
     }
 }

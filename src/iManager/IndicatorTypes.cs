@@ -108,8 +108,11 @@ namespace iManager
         public string[] names;
         public SolidBrush[] brush;
     }
-    public struct indicatorContent
+    public class indicatorContent
     {
+        public Formular_Kind kind;
+        // 存储键，同名称
+        public string name_id;
         /// <summary>
         /// 名称
         /// </summary>
