@@ -53,6 +53,17 @@ namespace PublicLib
             get { return NowBase.LastPrice; }
         }
 
+        public float LastPrice
+        {
+            get { return NowBase.LastPrice; }
+        }
+
+        /// <summary>合约的中文名</summary>
+        public string GetCnName()
+        {
+            return QuoInfo.InstName;
+        }
+
         public float LowerLimit
         {
             get { return NowStatic.LimitDownPrice; }

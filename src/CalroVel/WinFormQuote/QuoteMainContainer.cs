@@ -14,6 +14,7 @@ using CalroVel.Net;
 
 using CalroVel.Engine;
 using CalroVel.Engine.Component;
+using CalroVel.Engine.GoldTrade.Message.Thread;
 using CalroVel.Engine.GoldTrade.Service;
 using CalroVel.Engine.GoldTrade.View;
 using CalroVel.Engine.GoldTrade.View.NTForm;
@@ -72,6 +73,8 @@ namespace CalroVel.WinFormQuote
         private bool _isLoginBuilding = false;
 
         private int _marketSeq;
+
+        private AlarmThread alarmThread;
 
         private IContainer components;
 
@@ -265,8 +268,10 @@ namespace CalroVel.WinFormQuote
             _funcIndex = FuncIndex;
             if (list.Count == 0)
             {
-                // 第一次显示页面时连接行情服务器
+                // 第一次显示页面时连接行情服务器，预警检查随之启动
                 QuoManagerService.Run();
+                alarmThread = new AlarmThread(new FrmAlarm());
+                alarmThread.Start();
                 QuanjingPanel page = new QuanjingPanel { Dock = DockStyle.Fill };
                 list.Add(page);
                 Controls.Add(page);

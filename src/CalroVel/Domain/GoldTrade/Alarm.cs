@@ -6,7 +6,7 @@ namespace CalroVel.Domain.GoldTrade
     /// <summary>
     /// 报警提示信息类
     /// </summary>
-    public class Alarm
+    public partial class Alarm
     {
         string code;// 品种代码
         AlarmCondition condition;//报警条件

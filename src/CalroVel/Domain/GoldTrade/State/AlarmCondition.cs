@@ -10,6 +10,10 @@ namespace CalroVel.Domain.GoldTrade.State
 		YJ003今日涨幅大于,
 		YJ004今日涨幅小于,
 		YJ005今日跌幅大于,
-		YJ006今日跌幅小于
+		YJ006今日跌幅小于,
+		// 预警的状态：条件已满足待提示、稍后提醒、已关闭
+		Notice = 100,
+		Delay,
+		Remove
 	}
 }

@@ -1,6 +1,5 @@
 namespace CalroVel.Engine.GoldTrade.View.NTForm
 {
-    using Iesi.Collections;
     using CalroVel.Applicaton.GoldTrade;
     using CalroVel.Domain.GoldTrade;
     using CalroVel.Domain.GoldTrade.State;
@@ -181,8 +180,10 @@ namespace CalroVel.Engine.GoldTrade.View.NTForm
                         }
                         else
                         {
-                            // With nothing left to show, the popup fades out.
+                            // With nothing left to show, the popup fades out; checking stops so the
+                            // fade is not restarted on every tick.
                             this.currentAlarm = null;
+                            this.checkTimer.Stop();
                             this.fadeTimer.Start();
                         }
                         this.fadeTimer.Enabled = true;
@@ -219,12 +220,10 @@ namespace CalroVel.Engine.GoldTrade.View.NTForm
 
         private void FrmAlarm_Activated(object sender, EventArgs e)
         {
-            // A disabled check timer is disposed and set to null, so a later tick handler that
-            // reads checkTimer would hit a null reference.
+            // A stopped check timer is started again, so the next pending alarm is shown.
             if (!this.checkTimer.Enabled)
             {
-                this.checkTimer.Dispose();
-                this.checkTimer = null;
+                this.checkTimer.Start();
             }
             this.fadingIn = false;
             if (this.currentAlarm != null)
@@ -413,6 +412,18 @@ namespace CalroVel.Engine.GoldTrade.View.NTForm
             this.lblMore.Click += new EventHandler(this.Delay_Click);
             this.pnlMore.MouseHover += new EventHandler(this.PnlMore_MouseHover);
             base.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// Checking for pending alarms starts whenever the popup is shown.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (base.Visible)
+            {
+                this.checkTimer.Start();
+            }
         }
 
         /// <summary>
