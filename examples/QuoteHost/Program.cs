@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using CalroVel.Engine.GoldTrade.Model;
 using CalroVel.Engine.GoldTrade.View.NTControl;
+using CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig;
 using CalroVel.WinFormQuote;
 using PublicLib.Struct;
 
@@ -13,6 +15,13 @@ namespace QuoteHost
     /// </summary>
     static class Program
     {
+        private static readonly Tuple<string, Type>[] Panels =
+        {
+            Tuple.Create("BIAS", typeof(BIAS)), Tuple.Create("BOLL", typeof(BOLL)), Tuple.Create("CCI", typeof(CciIndicatorConfigControl)),
+            Tuple.Create("DMA", typeof(DMA)), Tuple.Create("DMI", typeof(DMI)), Tuple.Create("MA", typeof(MovingAverageConfig)),
+            Tuple.Create("OBV", typeof(OBV)), Tuple.Create("WR", typeof(IndicatorConfigControl2)),
+        };
+
         [STAThread]
         static void Main(string[] args)
         {
@@ -30,6 +39,17 @@ namespace QuoteHost
                     tile.SetCode(args[1]);
                     tile.AddRequst();
                 };
+                Application.Run(form);
+                return;
+            }
+            // QuoteHost <indicator> [cycle]: the indicator settings panel a host settings dialog embeds
+            Tuple<string, Type> panel = args.Length > 0 ? Array.Find(Panels, t => t.Item1 == args[0]) : null;
+            if (panel != null)
+            {
+                CycleType cycle = args.Length > 1 ? (CycleType)Enum.Parse(typeof(CycleType), args[1]) : CycleType.Day;
+                form.Text = "配码设置(" + cycle.ToCycleString() + ")";
+                form.ClientSize = new Size(360, 260);
+                form.Controls.Add((Control)Activator.CreateInstance(panel.Item2, args[0], cycle));
                 Application.Run(form);
                 return;
             }

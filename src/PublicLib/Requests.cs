@@ -158,6 +158,19 @@ namespace PublicLib.Struct
         分钟1 = Mins1,
         MIN_5 = Mins5,
         DAY = Day,
+        Minute1 = Mins1,
+        Minute3 = 21,
+        Minute5 = Mins5,
+        Minute15 = Mins15,
+        Minute30 = Mins30,
+        Minute60 = Mins60,
+        Minute120 = Mins120,
+        Daily = Day,
+        FenShi = Minute,
+        M1 = Mins1,
+        M5 = Mins5,
+        M15 = Mins15,
+        M30 = Mins30,
     }
 
     /// <summary>

@@ -48,6 +48,10 @@ namespace iManager
 				foreach (System.Xml.XmlElement args in node.ChildNodes)
 					user.args[(PublicLib.Struct.CycleType)System.Enum.Parse(typeof(PublicLib.Struct.CycleType), args.GetAttribute("cycle"))] =
 						System.Array.ConvertAll(args.InnerText.Split(','), v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
+				if (node.HasAttribute("all"))
+					user.allCycleArgs = System.Array.ConvertAll(node.GetAttribute("all").Split(','), v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
+				if (node.HasAttribute("colors"))
+					user.outColor = System.Array.ConvertAll(node.GetAttribute("colors").Split(','), int.Parse);
 				ProperUserDic[user.name] = user;
 			}
 		}
@@ -77,6 +81,10 @@ namespace iManager
 						cycle.InnerText = string.Join(",", System.Array.ConvertAll(args.Value, v => v.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 						node.AppendChild(cycle);
 					}
+				if (user.allCycleArgs != null)
+					node.SetAttribute("all", string.Join(",", System.Array.ConvertAll(user.allCycleArgs, v => v.ToString(System.Globalization.CultureInfo.InvariantCulture))));
+				if (user.outColor != null)
+					node.SetAttribute("colors", string.Join(",", user.outColor));
 				root.AppendChild(node);
 			}
 			System.IO.Directory.CreateDirectory(文件夹位置配置.配置文件夹);
@@ -97,11 +105,20 @@ namespace iManager
 		{
 			if (!Store.TryGetIndicator(type, name, out cnt))
 				return false;
+			// 在副本上设参数，存着的指标不变
+			cnt = new indicatorContent
+			{
+				kind = cnt.kind, name_id = cnt.name_id, name = cnt.name, sort = cnt.sort, isSystem = cnt.isSystem, isMainGraphic = cnt.isMainGraphic,
+				argCount = cnt.argCount, argNames = cnt.argNames, argValueDef = cnt.argValueDef, argValueSet = (float[])cnt.argValueDef.Clone(),
+				argValueMin = cnt.argValueMin, argValueMax = cnt.argValueMax, sourceCode = cnt.sourceCode, type = cnt.type,
+			};
 			// 参数依次取：用户为这个周期存的，运行时改的，默认的
 			userIndicatorContent user;
 			float[] args;
 			if (Store.TryGetUserIndicator(name, out user) && user.args != null && user.args.TryGetValue(cycle, out args))
 				cnt.argValueSet = (float[])args.Clone();
+			else if (Store.TryGetUserIndicator(name, out user) && user.allCycleArgs != null)
+				cnt.argValueSet = (float[])user.allCycleArgs.Clone();
 			else
 				indiColl.Recalculate(type, ref cnt);
 			return true;

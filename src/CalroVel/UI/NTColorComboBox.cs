@@ -10,6 +10,7 @@ namespace CalroVel.UI
     {
         public NTColorComboBox()
         {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             DrawMode = DrawMode.OwnerDrawFixed;
             DropDownStyle = ComboBoxStyle.DropDownList;
             ShowColor = true;

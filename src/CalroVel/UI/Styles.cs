@@ -13,6 +13,7 @@ namespace CalroVel.UI
 		Proxy,
 		Style2,
 		Both,
-		Flat
+		Flat,
+		OBV
 	}
 }

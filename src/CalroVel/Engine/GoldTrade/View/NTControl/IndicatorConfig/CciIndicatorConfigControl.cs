@@ -1,12 +1,6 @@
 using CalroVel.Engine.GoldTrade.View.NTControl.NTQueryControl;
 using CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl;
 using CalroVel.UI;
-using PublicLib.Entity.GoldQuote;
-using PublicLib.Entity.Quote;
-using PublicLib.Global;
-using PublicLib.Net.Common;
-using PublicLib.Net.QuoteForward.RequestType;
-using PublicLib.Queue;
 using PublicLib.Struct;
 using System;
 using System.ComponentModel;
@@ -17,7 +11,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
 {
     public partial class CciIndicatorConfigControl : UserControl
     {
-        public CciIndicatorConfigControl() { }
+        public CciIndicatorConfigControl() { InitializeComponent(); WireButtons(); }
         private string indicatorName;
         /// <summary>
         /// Held as decimal to match periodNumericUpDown.Value, which the designer limits to at most
@@ -41,52 +35,105 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         }
         public CciIndicatorConfigControl(string _indiname, CycleType _cycletype)
         {
+            InitializeComponent();
+            WireButtons();
+            indicatorName = _indiname;
+            InitLineColors();
+            InitCycleType(_cycletype);
+        }
+        private void WireButtons()
+        {
+            cancelButton.Click += cancelButton_Click;
+            okButton.Click += okButton_Click;
+            applyButton.Click += applyButton_Click;
+            defaultButton.Click += defaultButton_Click;
+            helpButton.Click += helpButton_Click;
+            lineColorComboBox.SelectedIndexChanged += lineColorComboBox_SelectedIndexChanged;
         }
         private void InitCycleType(CycleType cycletype)
         {
+            cycleComboBox.CycleType = cycletype;
+            cycleComboBox.ChangeCycleEvent += SetCycleType;
+            SetCycleType(cycletype);
         }
         private void SetCycleType(CycleType cycletype)
         {
+            LoadConfig();
         }
+        /// <summary>
+        /// 选中周期保存过的周期参数，没有时为默认值
+        /// </summary>
         private void LoadConfig()
         {
+            LoadDefaultConfig();
+            SetPeriod((int)iManager.IndicatorParams.Get(indicatorName, cycleComboBox.CycleType)[0]);
         }
         private void LoadDefaultConfig()
         {
+            SetDefaultPeriod((int)iManager.IndicatorParams.Defaults(indicatorName)[0]);
         }
         private void InitLineColors()
         {
+            lineColorComboBox.Items.AddRange(new object[] { Color.White, Color.Yellow, Color.Magenta, Color.Lime, Color.Cyan, Color.Red });
+            lineColorComboBox.SelectedColor = iManager.IndicatorParams.GetColor(indicatorName, 0, Color.White);
         }
         private void SetPeriod(int month)
         {
+            currentPeriod = month;
+            periodNumericUpDown.Value = currentPeriod;
         }
         private void SetDefaultPeriod(int month)
         {
+            defaultPeriod = month;
         }
+        /// <summary>
+        /// 周期至少为 2（平均绝对偏差要两根K线），不超过 1000
+        /// </summary>
         private bool ValidateInput()
         {
-            return true;
+            return periodNumericUpDown.Value >= 2 && periodNumericUpDown.Value <= 1000;
         }
+        /// <summary>
+        /// 保存选中周期的参数和线色，并通知刷新
+        /// </summary>
         private void ApplyConfig()
         {
+            currentPeriod = periodNumericUpDown.Value;
+            iManager.IndicatorParams.Set(indicatorName, cycleComboBox.CycleType, new[] { (float)currentPeriod });
+            iManager.IndicatorParams.SetColor(indicatorName, 0, lineColorComboBox.SelectedColor);
+            if (refreshIndicatorConfig != null)
+                refreshIndicatorConfig();
         }
         private void cancelButton_Click(object sender, EventArgs e)
         {
+            periodNumericUpDown.Value = currentPeriod;
+            if (ParentForm != null)
+                ParentForm.DialogResult = DialogResult.Cancel;
         }
         private void okButton_Click(object sender, EventArgs e)
         {
+            if (!ValidateInput())
+                return;
+            ApplyConfig();
+            if (ParentForm != null)
+                ParentForm.DialogResult = DialogResult.OK;
         }
         private void applyButton_Click(object sender, EventArgs e)
         {
+            if (ValidateInput())
+                ApplyConfig();
         }
         private void defaultButton_Click(object sender, EventArgs e)
         {
+            periodNumericUpDown.Value = defaultPeriod;
         }
         private void helpButton_Click(object sender, EventArgs e)
         {
+            NTMessageBox.Show("CCI 顺势指标：典型价与其 N 周期均值之差，除以 0.015 倍的平均绝对偏差。");
         }
         private void lineColorComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
+            line1Label.ForeColor = lineColorComboBox.SelectedColor;
         }
         /// <summary>
         /// The designer creates the components container here, so disposing it releases the
@@ -94,6 +141,11 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
         #region 组件设计器生成的代码
 

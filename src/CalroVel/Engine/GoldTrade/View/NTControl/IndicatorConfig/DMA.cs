@@ -56,7 +56,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             // Day runs the toolbar before the values and every other period runs the values first;
             // initData loads by the passed period and saves read the toolbar's period, so the two
             // stay in step either way.
-            if (_cycletype.EnumCycle == ECycle.Day)                             //初始化选中的控件
+            if (_cycletype == CycleType.Day)                             //初始化选中的控件
             {
                 iniToolBar(_cycletype);
                 initData(_cycletype);
@@ -153,8 +153,18 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         /// 参数的值发生改变后
         /// </summary>
         /// <param name="num"></param>
+        /// <summary>
+        /// 第 num 个参数超出它的范围时拉回范围内
+        /// </summary>
         private void indicatorValue(int num)
         {
+            NumericUpDown box = num == 1 ? d1CNum : num == 2 ? d2CNum : glaCNum;
+            decimal min = num == 1 ? mlshort : num == 2 ? dmashort : ametashort;
+            decimal max = num == 1 ? mllong : num == 2 ? dmalong : ametalong;
+            if (max > min && box.Value < min)
+                box.Value = min;
+            else if (max > min && box.Value > max)
+                box.Value = max;
         }
 
         #endregion

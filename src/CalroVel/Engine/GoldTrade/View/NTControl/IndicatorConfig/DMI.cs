@@ -2,11 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using PublicLib.Common;
-using PublicLib.Common.Sys;
 using PublicLib.Global;
 using PublicLib.Struct;
-using PublicLib.TradingDoc;
 
 namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
 {
@@ -25,9 +22,9 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         public event ConfigRefresh RefreshIndicatorConfig
         {
             add
-            { _refresh = (ConfigRefresh)Delegate.Combine(_refresh, value); }
+            { _refresh = (ConfigRefresh)System.Delegate.Combine(_refresh, value); }
             remove
-            { _refresh = (ConfigRefresh)Delegate.Remove(_refresh, value); }
+            { _refresh = (ConfigRefresh)System.Delegate.Remove(_refresh, value); }
         }
         private IContainer components;
         private CalroVel.UI.NTTabControl tabControl1;
@@ -69,9 +66,10 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             int _cycle = Convert.CycleTypeToCycle(_cycletype);
             this.initCtr();
             this.cycleCbo.FormatingCycle(_cycle);
-            // The handler is attached after FormatingCycle. If that call raises a cycle change,
-            // the change does not reach init.
+            // The handler is attached after FormatingCycle, so the cycle's saved values are loaded
+            // here.
             this.cycleCbo.ChangeCycleEvent += new CycleEvent(cycleCbo_ChangeCycleEvent);
+            this.init(_cycletype);
         }
 
         /// <summary>

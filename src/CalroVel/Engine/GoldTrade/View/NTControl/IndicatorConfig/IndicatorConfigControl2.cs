@@ -1,6 +1,5 @@
 using CalroVel.Engine.GoldTrade;
 using CalroVel.Engine.GoldTrade.Common;
-using CalroVel.Engine.GoldTrade.Common.Extends;
 using PublicLib.Struct;
 using System;
 using System.ComponentModel;
@@ -168,9 +167,12 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         /// <summary>
         /// Always passes, so Save and OK always go on to store the values.
         /// </summary>
+        /// <summary>
+        /// WR 的周期至少为 2，位置线大于 0
+        /// </summary>
         private bool CheckData()
         {
-            return true;
+            return this.ntnumInd1.Value >= 2 && this.ntnumSLevel.Value > 0;
         }
 
         private void SaveData()

@@ -1,15 +1,11 @@
 using System;
 using System.Windows.Forms;
 using CalroVel.UI;
-using PublicLib.Script;
 using CalroVel.UI.SmartControl;
-using PublicLib.Function;
-using PublicLib.Helper;
 using PublicLib;
 using PublicLib.Struct;
 using System.Drawing;
 using System.ComponentModel;
-using CalroVel.Engine.GoldTrade.View.NTControl.IndicatorControl.InternalSymbol;
 using CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl;
 using CalroVel.Engine.GoldTrade.View.NTControl.NTQueryControl;
 
@@ -60,26 +56,65 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         {
             InitializeComponent();
             InitForm();
+            // The panel edits the named indicator for the given cycle.
+            _oldIndiName = _indiname;
+            cboCycleType.CycleType = _cycletype;
+            FormDefault();
         }
 
         #endregion
 
         #region Private Methods
 
+        private string IndicatorName
+        {
+            get { return _oldIndiName ?? "OBV"; }
+        }
+
+        /// <summary>
+        /// 系数：周期保存过的第二个参数（第一个是 OBV 的均线周期），没有时为 1
+        /// </summary>
         private void SetPara1(CycleType cycle)
         {
+            float[] args = iManager.IndicatorParams.Get(IndicatorName, cycle);
+            _oldParam1 = args.Length > 1 && args[1] >= 1 ? (decimal)args[1] : 1;
+            nudCoeffic.Value = _oldParam1;
         }
 
+        /// <summary>
+        /// 增仓线、减仓线的颜色
+        /// </summary>
         private void SetPara2(CycleType cycle)
         {
+            ccbColorH.SelectedColor = iManager.IndicatorParams.GetColor(IndicatorName, 0, Color.Red);
+            ccbColorL.SelectedColor = iManager.IndicatorParams.GetColor(IndicatorName, 1, Color.Lime);
         }
 
+        /// <summary>
+        /// 显示选中周期保存的参数
+        /// </summary>
         private void FormDefault()
         {
+            SetPara1(cboCycleType.CycleType);
+            SetPara2(cboCycleType.CycleType);
         }
 
+        /// <summary>
+        /// 保存系数和颜色，并通知刷新
+        /// </summary>
         private void FormOk()
         {
+            float[] args = iManager.IndicatorParams.Get(IndicatorName, cboCycleType.CycleType);
+            if (args.Length < 2)
+                Array.Resize(ref args, 2);
+            _oldParam2 = _oldParam1;
+            _oldParam1 = nudCoeffic.Value;
+            args[1] = (float)_oldParam1;
+            iManager.IndicatorParams.Set(IndicatorName, cboCycleType.CycleType, args);
+            iManager.IndicatorParams.SetColor(IndicatorName, 0, ccbColorH.SelectedColor);
+            iManager.IndicatorParams.SetColor(IndicatorName, 1, ccbColorL.SelectedColor);
+            if (_refreshConfig != null)
+                _refreshConfig();
         }
 
         /// <summary>
@@ -93,14 +128,27 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             FormDefault();
         }
 
+        /// <summary>
+        /// 控件的默认值：系数 1，增仓线红、减仓线绿
+        /// </summary>
         private void SetControl()
         {
+            foreach (NTColorComboBox combo in new[] { ccbColorH, ccbColorL })
+            {
+                if (combo.Items.Count == 0)
+                    combo.Items.AddRange(new object[] { Color.Red, Color.Lime, Color.Yellow, Color.White, Color.Cyan, "自定义" });
+            }
+            nudCoeffic.Value = 1;
+            ccbColorH.SelectedColor = Color.Red;
+            ccbColorL.SelectedColor = Color.Lime;
         }
 
-
+        /// <summary>
+        /// 增仓线和减仓线不能同色
+        /// </summary>
         private bool CheckParam()
         {
-            return true;
+            return ccbColorH.SelectedColor.ToArgb() != ccbColorL.SelectedColor.ToArgb();
         }
 
         void BtnDefaultClick(object sender, EventArgs e)
@@ -354,7 +402,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             this.ccbColorL.Location = new System.Drawing.Point(134, 180);
             this.ccbColorL.Name = "ccbColorL";
             this.ccbColorL.Size = new System.Drawing.Size(106, 23);
-            this.ccbColorL.Style = CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl.Style.OBV;
+            this.ccbColorL.Style = CalroVel.UI.Styles.OBV;
             this.ccbColorL.TabIndex = 166;
             this.ccbColorL.ValueMember = "Color";
             this.ccbColorL.SelectedIndexChanged += new System.EventHandler(this.ccbColorL_SelectedIndexChanged);
@@ -369,7 +417,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             this.ccbColorH.Location = new System.Drawing.Point(134, 139);
             this.ccbColorH.Name = "ccbColorH";
             this.ccbColorH.Size = new System.Drawing.Size(106, 23);
-            this.ccbColorH.Style = CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl.Style.OBV;
+            this.ccbColorH.Style = CalroVel.UI.Styles.OBV;
             this.ccbColorH.TabIndex = 167;
             this.ccbColorH.ValueMember = "Color";
             this.ccbColorH.SelectedIndexChanged += new System.EventHandler(this.ccbColorH_SelectedIndexChanged);
