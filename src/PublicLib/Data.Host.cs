@@ -6,6 +6,14 @@ namespace PublicLib
     public static partial class Data
     {
         /// <summary>
+        /// 绘图元素在第一次用到 Data 时建立
+        /// </summary>
+        static Data()
+        {
+            CompositePublicElement.SetOrChangePublicElement();
+        }
+
+        /// <summary>
         /// 页面加载到内存时的处理，由容器注册
         /// </summary>
         public static Action<FormType> FormPageLoadAction;

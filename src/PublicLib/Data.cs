@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using PublicLib.DoSomes;
 using System.Collections;
+using System.Linq;
 
 namespace PublicLib
 {
@@ -291,18 +292,26 @@ namespace PublicLib
         /// <summary>
         /// 获得单个指数对象
         /// </summary>
-        public static PublicLib.Struct.Q_Index GetQIndex(string sCode)
+        public static PublicLib.Q_Index GetQIndex(string sCode)
         {
-            return null;
+            // 合约表中的合约，没有时为 null
+            InstrumentObject item = PublicUnit.productCollection.Find(p => p.InstCode == sCode);
+            GoldMarket quote = GetMarket(sCode);
+            return item == null ? null : new PublicLib.Q_Index { code = item.InstCode, name = item.InstName, marketname = quote == null ? "" : quote.MarketCode };
         }
 
         /// <summary>
         /// 原：GetQuote 
         /// 单合约对象
         /// </summary>
-        public static PublicLib.Struct.GoldMarket GetMarket(string sCode)
+        public static PublicLib.GoldMarket GetMarket(string sCode)
         {
-            return null;
+            // 行情链路收到的最新行情，没有时为下载的价格
+            foreach (Quotation q in PublicUnit.allQuos)
+                if (q.QuoInfo.InstCode == sCode)
+                    return q as GoldMarket;
+            lock (_marketPriceLock)
+                return marketPriceList.Concat(forexPriceList).FirstOrDefault(g => g.QuoInfo.InstCode == sCode);
         }
         private static object _indexLock = new object();
         //删除所有内存中的数据，重新初始化

@@ -3,7 +3,7 @@ using System.Drawing;
 namespace PublicLib
 {
     // 绘图元素
-    public struct OtherCompositePublicElement
+    public partial struct OtherCompositePublicElement
     {        
         // 初始化背景图笔刷及价格涨、跌、平等 
         public System.Drawing.SolidBrush Brush_back;			
@@ -179,10 +179,62 @@ namespace PublicLib
         // 初始化配色方案颜色
         private void InitializeSchemeColors()
         {
+            Brush_back = new SolidBrush(Color.Black);
+            brush_foceBack = new SolidBrush(Color.FromArgb(0, 0, 128));
+            Brush_UpPrice = new SolidBrush(Color.Red);
+            Brush_DownPrice = new SolidBrush(Color.Lime);
+            Brush_BlancePrice = new SolidBrush(Color.White);
+            Brush_UpLine = new SolidBrush(Color.Red);
+            Brush_DownLine = new SolidBrush(Color.Cyan);
+            Brush_Code = new SolidBrush(Color.Yellow);
+            Brush_Name = new SolidBrush(Color.Yellow);
+            Brush_TotalVol = new SolidBrush(Color.Yellow);
+            Brush_SubVol = new SolidBrush(Color.Yellow);
+            Brush_TotalPrice = new SolidBrush(Color.Cyan);
+            Brush_CrossCursor = new SolidBrush(Color.White);
+            Brush_Time = new SolidBrush(Color.Gray);
+            Brush_UnknowVol = new SolidBrush(Color.White);
+            Brush_NowAdd = new SolidBrush(Color.Magenta);
+            flagText = new SolidBrush(Color.White);
+            Brush_ZSZ_LTSZ = new SolidBrush(Color.Yellow);
+            Brush_slidewindows_fore = new SolidBrush(Color.White);
+            Brush_slidewindows_back = new SolidBrush(Color.FromArgb(30, 30, 30));
+            Brush_GongShiIsInvalid = new SolidBrush(Color.Gray);
+            Brush_titlebarfade_fore = new SolidBrush(Color.White);
+            Brush_button_color = new SolidBrush(Color.FromArgb(64, 64, 64));
+            Brush_button_down_color = new SolidBrush(Color.FromArgb(96, 96, 96));
+            Brush_TrendTxt_color = new SolidBrush(Color.Silver);
+            Brush_TrendValue_ZF = new SolidBrush(Color.White);
+            Brush_TradeBK_color = new SolidBrush(Color.Black);
+            Pen_UpPrice = new Pen(Color.Red);
+            Pen_DownPrice = new Pen(Color.Cyan);
+            Pen_BanlancePrice = new Pen(Color.White);
+            Pen_border = new Pen(Color.DarkRed);
+            Pen_BackBrush = new Pen(Color.Black);
+            Pen_FocusBorder = new Pen(Color.White);
+            Pen_focusframe = new Pen(Color.Yellow);
+            Pen_TrendChart_DotLine = new Pen(Color.DarkRed) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dot };
+            Pen_OutLineArray = new[] { new Pen(Color.White), new Pen(Color.Yellow), new Pen(Color.Magenta), new Pen(Color.Lime), new Pen(Color.Cyan), new Pen(Color.Red) };
         }
 
+        /// <summary>
+        /// 建立（或按配色方案重建）画刷、画笔、字体和文字格式
+        /// </summary>
         public void SetOrChangePublicElement()
         {
+            InitializeSchemeColors();
+            Pen_userLineFocusePen = new Pen(Color.Orange, 2);
+            Pen_userLinePen = new Pen(Color.Yellow);
+            Pen_userLinePen2 = new Pen(Color.Yellow) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash };
+            Pen_tempUserLinePen = new Pen(Color.Gray);
+            Pen_tempUserLinePen2 = new Pen(Color.Gray) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash };
+            Pen_slidewindows_bord = new Pen(Color.Gray);
+            font_Coord = new Font("SimSun", 9f);
+            font_Formula = new Font("SimSun", 9f);
+            font_SI = new Font("SimSun", 10.5f);
+            sfCenter = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
+            sfRightCenter = new StringFormat { Alignment = StringAlignment.Far, LineAlignment = StringAlignment.Center };
+            sfLeftCenter = new StringFormat { Alignment = StringAlignment.Near, LineAlignment = StringAlignment.Center };
         }
     }
 }

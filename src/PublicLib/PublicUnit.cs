@@ -66,8 +66,13 @@ namespace PublicLib
             currentProductCollection = productCollection.FindAll(p => insts.Length == 0 || Array.IndexOf(insts, p.InstCode) >= 0);
         }
 
+        /// <summary>
+        /// 保存下载的贵金属和外汇价格
+        /// </summary>
         public static void SaveMarketPrice()
         {
+            Data.SaveMarketPriceInfo();
+            Data.SaveForexPriceInfo();
         }
 
         /// <summary>

@@ -43,7 +43,7 @@ public static object ConfigRoot;
         static QuoteConfigStore()
         {
             XmlManagerInstance = new XmlManager();
-            ConfigRoot = Path.Combine(文件夹位置配置.配置文件夹, "quoConfig.xml");
+            ConfigRoot = System.IO.Path.Combine(文件夹位置配置.配置文件夹, "quoConfig.xml");
             MarketConfigList = new List<CalroVel.Domain.GoldTrade.QuoInfo.MarketConfig>();
             ExtraMarketConfigList = new List<CalroVel.Domain.GoldTrade.QuoInfo.MarketConfig>();
             FontConfigList = new List<CalroVel.Domain.GoldTrade.QuoInfo.FontConfig>();
@@ -87,7 +87,7 @@ public static object ConfigRoot;
             Write(doc.DocumentElement, "MarketConfigs", MarketConfigList);
             Write(doc.DocumentElement, "ForexConfigs", ExtraMarketConfigList);
             Write(doc.DocumentElement, "FontConfigs", FontConfigList);
-            Directory.CreateDirectory(Path.GetDirectoryName((string)ConfigRoot));
+            Directory.CreateDirectory(System.IO.Path.GetDirectoryName((string)ConfigRoot));
             doc.Save((string)ConfigRoot);
         }
 

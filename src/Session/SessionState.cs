@@ -114,7 +114,7 @@ namespace Session
 
         public static bool IsLocked()
         {
-            return true;
+            return isLocked;
         }
 
         public static string GetServerUrl()

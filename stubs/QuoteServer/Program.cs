@@ -47,9 +47,40 @@ namespace QuoteServer
         private readonly List<Client> clients = new List<Client>();
         private readonly CycleCalendar calendar = new CycleCalendar();
         private TcpListener listener;
+        private TcpListener httpListener;
+        public int HttpPort;
         private Timer pushTimer;
 
         public int Port;
+
+        /// <summary>
+        /// GET /currentmarketprice or /currentforexprice answers the precious-metal or forex prices at
+        /// the cursor as the price table XML.
+        /// </summary>
+        private void ServePrices()
+        {
+            try
+            {
+                while (true)
+                    using (TcpClient http = httpListener.AcceptTcpClient())
+                    {
+                        StreamReader reader = new StreamReader(http.GetStream());
+                        string request = reader.ReadLine() ?? "";
+                        while (!string.IsNullOrEmpty(reader.ReadLine()))
+                        {
+                        }
+                        string market = request.Contains("currentforexprice") ? "外汇" : "贵金属";
+                        string[] codes = rows.Keys.Where(code => rows[code][0].Market == market).ToArray();
+                        byte[] body = System.Text.Encoding.UTF8.GetBytes(PublicLib.Tool.PriceWriter.Write(Snapshots(codes)).OuterXml);
+                        byte[] head = System.Text.Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: text/xml; charset=utf-8\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+                        http.GetStream().Write(head, 0, head.Length);
+                        http.GetStream().Write(body, 0, body.Length);
+                    }
+            }
+            catch (Exception)
+            {
+            }
+        }
 
         public Server(string dataFile, int port)
         {
@@ -74,6 +105,12 @@ namespace QuoteServer
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             new Thread(Accept) { IsBackground = true }.Start(listener);
+            // The price API: HTTP on the next port (any free one when the quote port is).
+            httpListener = new TcpListener(IPAddress.Loopback, Port == 0 ? 0 : Port + 1);
+            httpListener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+            httpListener.Start();
+            HttpPort = ((IPEndPoint)httpListener.LocalEndpoint).Port;
+            new Thread(ServePrices) { IsBackground = true }.Start();
             pushTimer = new Timer(Advance, null, 1000, 1000);
         }
 
@@ -81,6 +118,7 @@ namespace QuoteServer
         {
             pushTimer.Dispose();
             listener.Stop();
+            httpListener.Stop();
             lock (clients)
             {
                 foreach (Client c in clients)

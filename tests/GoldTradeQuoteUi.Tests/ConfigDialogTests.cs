@@ -11,7 +11,7 @@ namespace GoldTradeQuoteUi.Tests
 {
     public class ConfigDialogTests
     {
-        private static readonly string ConfigFile = Path.Combine(文件夹位置配置.配置文件夹, "quoConfig.xml");
+        private static readonly string ConfigFile = System.IO.Path.Combine(文件夹位置配置.配置文件夹, "quoConfig.xml");
 
         /// <summary>
         /// Opens the dialog at a page, unticks the page's first field, then presses one of its buttons.

@@ -20,7 +20,7 @@ namespace GoldTradeQuoteUi.Tests
     /// </summary>
     public class QuoteLinkFixture : IDisposable
     {
-        public static readonly string DataFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "quotes.csv");
+        public static readonly string DataFile = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "quotes.csv");
         public QuoteServer.Server Server = new QuoteServer.Server(DataFile, 0);
 
         public QuoteLinkFixture()

@@ -53,7 +53,7 @@ namespace CalroVel.Applicaton.GoldTrade
 
         public static string FilePath
         {
-            get { return Path.Combine(文件夹位置配置.配置文件夹, "alarms.xml"); }
+            get { return System.IO.Path.Combine(文件夹位置配置.配置文件夹, "alarms.xml"); }
         }
 
         public static LocalAlarmService GetInstance()
