@@ -58,6 +58,19 @@ namespace PublicLib
             get { return NowBase.LastPrice; }
         }
 
+        /// <summary>
+        /// 由五档和静态数据填出 QuoInfo、RecvRtnMarketData 的价格（两者都已建立）
+        /// </summary>
+        public void FillPrices()
+        {
+            QuoInfo.dbZGJ = RecvRtnMarketData.HighestPrice = NowBase.HighPrice;
+            QuoInfo.dbZDJ = RecvRtnMarketData.LowestPrice = NowBase.LowPrice;
+            QuoInfo.dbSXJ = RecvRtnMarketData.LastPrice = NowBase.LastPrice;
+            QuoInfo.dbSJZSP = RecvRtnMarketData.ClosePrice = NowStatic.PrevClose;
+            RecvRtnMarketData.UpperLimitPrice = (decimal)NowStatic.LimitUpPrice;
+            RecvRtnMarketData.LowerLimitPrice = (decimal)NowStatic.LimitDownPrice;
+        }
+
         /// <summary>合约的中文名</summary>
         public string GetCnName()
         {

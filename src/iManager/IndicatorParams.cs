@@ -23,6 +23,14 @@ namespace iManager
         /// </summary>
         public static float[] Get(string name, CycleType? cycle)
         {
+            return Saved(name, cycle) ?? Defaults(name);
+        }
+
+        /// <summary>
+        /// 保存过的参数（周期的，否则各周期共用的）的副本，没有时为 null
+        /// </summary>
+        public static float[] Saved(string name, CycleType? cycle)
+        {
             userIndicatorContent user;
             float[] args;
             if (indicatorManager.ProperUserDic.TryGetValue(name, out user))
@@ -32,7 +40,7 @@ namespace iManager
                 if (user.allCycleArgs != null)
                     return (float[])user.allCycleArgs.Clone();
             }
-            return Defaults(name);
+            return null;
         }
 
         /// <summary>

@@ -112,13 +112,10 @@ namespace iManager
 				argCount = cnt.argCount, argNames = cnt.argNames, argValueDef = cnt.argValueDef, argValueSet = (float[])cnt.argValueDef.Clone(),
 				argValueMin = cnt.argValueMin, argValueMax = cnt.argValueMax, sourceCode = cnt.sourceCode, type = cnt.type,
 			};
-			// 参数依次取：用户为这个周期存的，运行时改的，默认的
-			userIndicatorContent user;
-			float[] args;
-			if (Store.TryGetUserIndicator(name, out user) && user.args != null && user.args.TryGetValue(cycle, out args))
-				cnt.argValueSet = (float[])args.Clone();
-			else if (Store.TryGetUserIndicator(name, out user) && user.allCycleArgs != null)
-				cnt.argValueSet = (float[])user.allCycleArgs.Clone();
+			// 参数依次取：用户为这个周期存的（或各周期共用的），运行时改的，默认的
+			float[] saved = IndicatorParams.Saved(name, cycle);
+			if (saved != null)
+				cnt.argValueSet = saved;
 			else
 				indiColl.Recalculate(type, ref cnt);
 			return true;

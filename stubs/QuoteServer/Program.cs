@@ -174,9 +174,7 @@ namespace QuoteServer
                             break;
                         case RequstType.KLineData:
                             Requst_0x13 k = QuoBody.ReadKLineRequest(req.Body);
-                            byte[] head = QuoBody.WriteKLineRequest(k);
-                            byte[] bars = QuoBody.WriteBars(Bars(k));
-                            Send(c, req.Type, req.SubscribeId, head.Concat(bars).ToArray());
+                            Send(c, req.Type, req.SubscribeId, QuoBody.WriteBars(k, Bars(k)));
                             break;
                         default:
                             Send(c, req.Type, req.SubscribeId, new byte[0]);

@@ -56,24 +56,13 @@ namespace GoldTradeQuoteUi.Tests
             return popup;
         }
 
-        private static void Pump(Func<bool> until, int seconds)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!until() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(until(), "condition not reached");
-        }
-
         [Fact]
         public void TheMetAlarmShowsAndTheArrowSnoozesIt()
         {
             Alarm alarm = new Alarm { Id = 41, Code = "Ag(T+D)", Condition = AlarmCondition.YJ001最新价上破, Num = "5000", IsLocal = false, Delay = 2 };
             FrmAlarm popup = PopupWith(alarm);
             NTLabel name = UiHelper.Field<NTLabel>(popup, "lblName");
-            Pump(() => name.Text == "白银T+D", 5);
+            UiHelper.Pump(() => name.Text == "白银T+D", 5);
             Assert.Equal("最新价上破 5000", UiHelper.Field<NTLabel>(popup, "lblCondition").Text);
             UiHelper.Raise(UiHelper.Field<NTLabel>(popup, "lblMore"), "OnClick", EventArgs.Empty);
             Assert.Equal(AlarmCondition.Delay, alarm.State);
@@ -91,7 +80,7 @@ namespace GoldTradeQuoteUi.Tests
             {
                 Alarm alarm = new Alarm { Id = 42, Code = "Ag(T+D)", Condition = AlarmCondition.YJ001最新价上破, Num = "5000" };
                 FrmAlarm popup = PopupWith(alarm);
-                Pump(() => UiHelper.Field<NTLabel>(popup, "lblName").Text == "白银T+D", 5);
+                UiHelper.Pump(() => UiHelper.Field<NTLabel>(popup, "lblName").Text == "白银T+D", 5);
                 typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(popup, new object[] { EventArgs.Empty });
                 Assert.Equal(AlarmCondition.Remove, alarm.State);
                 Assert.Null(LocalAlarmService.GetInstance().FindOne(42));
@@ -109,7 +98,7 @@ namespace GoldTradeQuoteUi.Tests
         public void APopupWithNothingPendingFadesOut()
         {
             FrmAlarm popup = PopupWith(null);
-            Pump(() => !popup.Visible, 10);
+            UiHelper.Pump(() => !popup.Visible, 10);
             popup.Dispose();
         }
     }

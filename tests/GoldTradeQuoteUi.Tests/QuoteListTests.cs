@@ -28,17 +28,6 @@ namespace GoldTradeQuoteUi.Tests
     [Collection("QuoteLink")]
     public class QuoteListTests
     {
-        private static void Pump(Func<bool> until, int seconds = 15)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!until() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            Assert.True(until(), "condition not reached");
-        }
-
         private static void WithPage(Action<QuanjingPanel> test)
         {
             using (Form form = new Form { ClientSize = new Size(1200, 700) })
@@ -70,10 +59,10 @@ namespace GoldTradeQuoteUi.Tests
         {
             WithPage(page =>
             {
-                Pump(() => page.SingleQuote.GridView.RowCount == 4 && page.SingleQuote1.GridView.RowCount == 4 && page.SingleQuote2.GridView.RowCount == 8);
+                UiHelper.Pump(() => page.SingleQuote.GridView.RowCount == 4 && page.SingleQuote1.GridView.RowCount == 4 && page.SingleQuote2.GridView.RowCount == 8);
                 Assert.Equal(new[] { "Ag(T+D)", "Au(T+D)", "mAu(T+D)", "Au99.99" }, page.SingleQuote.GridView.Rows.Select(r => r.Cells["colMarketCode"].Value.ToString()));
                 string last = Cell(page.SingleQuote1.GridView, "AUD/USD", 1);
-                Pump(() => Cell(page.SingleQuote1.GridView, "AUD/USD", 1) != last);
+                UiHelper.Pump(() => Cell(page.SingleQuote1.GridView, "AUD/USD", 1) != last);
                 double shown = double.Parse(Cell(page.SingleQuote1.GridView, "AUD/USD", 1), CultureInfo.InvariantCulture);
                 Assert.Contains(QuoteLinkTests.Rows("AUD/USD"), f => Math.Abs(double.Parse(f[4], CultureInfo.InvariantCulture) - shown) < 1e-6);
             });
@@ -85,7 +74,7 @@ namespace GoldTradeQuoteUi.Tests
             WithPage(page =>
             {
                 GridView grid = page.SingleQuote2.GridView;
-                Pump(() => grid.RowCount == 8);
+                UiHelper.Pump(() => grid.RowCount == 8);
                 // The rows are built from the quotes of one push: the link swaps the whole collection.
                 ObservableCollection<Quotation> quos;
                 do
@@ -125,7 +114,7 @@ namespace GoldTradeQuoteUi.Tests
             {
                 CodeObserver observer = new CodeObserver();
                 page.SingleQuote.Attach(observer);
-                Pump(() => page.SingleQuote.GridView.RowCount == 4);
+                UiHelper.Pump(() => page.SingleQuote.GridView.RowCount == 4);
                 page.SingleQuote.GridView.Select(1);
                 page.SingleQuote.GridView.Select(1);
                 Assert.Equal(new[] { "Au(T+D)" }, observer.Codes);
@@ -141,7 +130,7 @@ namespace GoldTradeQuoteUi.Tests
                 WithPage(page =>
                 {
                     GridView grid = page.SingleQuote.GridView;
-                    Pump(() => grid.RowCount == 4);
+                    UiHelper.Pump(() => grid.RowCount == 4);
                     UiHelper.Raise(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, grid.Columns[0].Width + 5, 30, 0));
                     UiHelper.Field<ContextMenuStrip>(page.SingleQuote, "ntMenuStrip").Items["tsmiHideColumn"].PerformClick();
                     Assert.False(grid.Columns[1].Visible);

@@ -28,17 +28,6 @@ namespace GoldTradeQuoteUi.Tests
             return price == null ? null : price.Text;
         }
 
-        private static void Pump(Func<bool> until)
-        {
-            DateTime end = DateTime.Now.AddSeconds(15);
-            while (!until() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            Assert.True(until(), "condition not reached");
-        }
-
         [Fact]
         public void PushedQuotesChangeTheTileAndADoubleClickedPriceIsRaised()
         {
@@ -50,9 +39,9 @@ namespace GoldTradeQuoteUi.Tests
                 rd.SetCode("EUR/USD");
                 rd.AddRequst();
                 UCTrendTtile tile = UiHelper.Field<UCTrendTtile>(rd, "trendTtile");
-                Pump(() => LastPrice(tile) != null);
+                UiHelper.Pump(() => LastPrice(tile) != null);
                 string first = LastPrice(tile);
-                Pump(() => LastPrice(tile) != first);
+                UiHelper.Pump(() => LastPrice(tile) != first);
 
                 List<decimal> raised = new List<decimal>();
                 tile.PriceDoubleClick += (sender, market, index, price) => raised.Add(price);

@@ -1,4 +1,6 @@
+using System;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 
 // WinForms and libgdiplus under Mono are not safe across threads: one test class at a time.
@@ -12,6 +14,20 @@ namespace GoldTradeQuoteUi.Tests
     /// </summary>
     static class UiHelper
     {
+        /// <summary>
+        /// Runs the message loop until the condition holds, failing after the given seconds.
+        /// </summary>
+        public static void Pump(Func<bool> until, int seconds = 15)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!until() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Xunit.Assert.True(until(), "condition not reached");
+        }
+
         public static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);

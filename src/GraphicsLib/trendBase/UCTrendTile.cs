@@ -232,8 +232,8 @@ namespace GraphicsLib.trendBase
                     (change > 0 ? "+" : "") + PriceText(change) + (tab.lastClose == 0 ? "" : string.Format("  {0:+0.00;-0.00;0.00}%", change / tab.lastClose * 100)), DataType.None, 0) { Brush = GetPriceBrush(tab.last, tab.lastClose), Format = _sfRightCenter });
                 y += rowHeight + 4;
                 // 卖五到卖一，买一到买五
-                float[] prices = { now.SellPrice5, now.SellPrice4, now.SellPrice3, now.SellPrice2, now.SellPrice1, now.BuyPrice1, now.BuyPrice2, now.BuyPrice3, now.BuyPrice4, now.BuyPrice5 };
-                float[] volumes = { now.SellVolume5, now.SellVolume4, now.SellVolume3, now.SellVolume2, now.SellVolume1, now.BuyVolume1, now.BuyVolume2, now.BuyVolume3, now.BuyVolume4, now.BuyVolume5 };
+                float[] prices = LevelPrices(now);
+                float[] volumes = LevelVolumes(now);
                 DataType[] types = { DataType.Ask_5, DataType.Ask_4, DataType.Ask_3, DataType.Ask_2, DataType.Ask, DataType.Bid, DataType.Bid_2, DataType.Bid_3, DataType.Bid_4, DataType.Bid_5 };
                 string[] labels = { "卖五", "卖四", "卖三", "卖二", "卖一", "买一", "买二", "买三", "买四", "买五" };
                 for (int i = 0; i < 10; i++)
@@ -257,14 +257,23 @@ namespace GraphicsLib.trendBase
             return value.ToString("F" + FloorHelper.GetFloorLength(value));
         }
 
+        /// <summary>卖五到卖一、买一到买五的价格</summary>
+        private static float[] LevelPrices(Q_NowBase now)
+        {
+            return new[] { now.SellPrice5, now.SellPrice4, now.SellPrice3, now.SellPrice2, now.SellPrice1, now.BuyPrice1, now.BuyPrice2, now.BuyPrice3, now.BuyPrice4, now.BuyPrice5 };
+        }
+
+        private static float[] LevelVolumes(Q_NowBase now)
+        {
+            return new[] { now.SellVolume5, now.SellVolume4, now.SellVolume3, now.SellVolume2, now.SellVolume1, now.BuyVolume1, now.BuyVolume2, now.BuyVolume3, now.BuyVolume4, now.BuyVolume5 };
+        }
+
         public int GetBidAskFiveMaxLength()
         {
             if (_globMarket == null)
                 return 0;
-            Q_NowBase now = _globMarket.NowBase;
-            float[] prices = { now.SellPrice5, now.SellPrice4, now.SellPrice3, now.SellPrice2, now.SellPrice1, now.BuyPrice1, now.BuyPrice2, now.BuyPrice3, now.BuyPrice4, now.BuyPrice5 };
             int max = 0;
-            foreach (float price in prices)
+            foreach (float price in LevelPrices(_globMarket.NowBase))
                 max = Math.Max(max, PriceText((decimal)price).Length);
             return max;
         }
@@ -273,10 +282,8 @@ namespace GraphicsLib.trendBase
         {
             if (_globMarket == null)
                 return 0;
-            Q_NowBase now = _globMarket.NowBase;
-            float[] volumes = { now.SellVolume5, now.SellVolume4, now.SellVolume3, now.SellVolume2, now.SellVolume1, now.BuyVolume1, now.BuyVolume2, now.BuyVolume3, now.BuyVolume4, now.BuyVolume5 };
             int max = 0;
-            foreach (float volume in volumes)
+            foreach (float volume in LevelVolumes(_globMarket.NowBase))
                 max = Math.Max(max, ((long)volume).ToString().Length);
             return max;
         }

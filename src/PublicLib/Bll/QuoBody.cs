@@ -41,7 +41,11 @@ namespace PublicLib.Bll
 
         public static Requst_0x13 ReadKLineRequest(byte[] body)
         {
-            BinaryReader r = new BinaryReader(new MemoryStream(body));
+            return ReadKLineRequest(new BinaryReader(new MemoryStream(body)));
+        }
+
+        private static Requst_0x13 ReadKLineRequest(BinaryReader r)
+        {
             return new Requst_0x13 { sCode = r.ReadString(), cycle = (CycleType)r.ReadByte(), iDownLoadTag = r.ReadInt32() };
         }
 
@@ -75,18 +79,16 @@ namespace PublicLib.Bll
                 q.QuoInfo.MarketState = (EnumMarketState)r.ReadByte();
                 q.NowBase = FromBytes<Q_NowBase>(r.ReadBytes(Marshal.SizeOf(typeof(Q_NowBase))));
                 q.NowStatic = FromBytes<Q_NowStatic>(r.ReadBytes(Marshal.SizeOf(typeof(Q_NowStatic))));
-                q.QuoInfo.dbZGJ = q.RecvRtnMarketData.HighestPrice = q.NowBase.HighPrice;
-                q.QuoInfo.dbZDJ = q.RecvRtnMarketData.LowestPrice = q.NowBase.LowPrice;
-                q.QuoInfo.dbSXJ = q.RecvRtnMarketData.LastPrice = q.NowBase.LastPrice;
-                q.QuoInfo.dbSJZSP = q.RecvRtnMarketData.ClosePrice = q.NowStatic.PrevClose;
-                q.RecvRtnMarketData.UpperLimitPrice = (decimal)q.NowStatic.LimitUpPrice;
-                q.RecvRtnMarketData.LowerLimitPrice = (decimal)q.NowStatic.LimitDownPrice;
+                q.FillPrices();
                 quotes.Add(q);
             }
             return quotes;
         }
 
-        public static byte[] WriteBars(List<q_dayBase> bars)
+        /// <summary>
+        /// K线应答：请求原样在前，其后是 FileHead_0x13 和各根K线
+        /// </summary>
+        public static byte[] WriteBars(Requst_0x13 req, List<q_dayBase> bars)
         {
             FileHead_0x13 head = new FileHead_0x13 { iCount = bars.Count };
             if (bars.Count > 0)
@@ -96,22 +98,22 @@ namespace PublicLib.Bll
                 head.lEndTime = bars[bars.Count - 1].date;
             }
             MemoryStream ms = new MemoryStream();
+            byte[] request = WriteKLineRequest(req);
+            ms.Write(request, 0, request.Length);
             ms.Write(ToBytes(head), 0, FileHead_0x13.size);
             foreach (q_dayBase bar in bars)
                 ms.Write(ToBytes(bar), 0, q_dayBase.Size);
             return ms.ToArray();
         }
 
-        public static CycleData ReadBars(byte[] body)
+        public static CycleData ReadBars(byte[] body, out Requst_0x13 req)
         {
-            FileHead_0x13 head = FromBytes<FileHead_0x13>(body);
+            BinaryReader r = new BinaryReader(new MemoryStream(body));
+            req = ReadKLineRequest(r);
+            FileHead_0x13 head = FromBytes<FileHead_0x13>(r.ReadBytes(FileHead_0x13.size));
             CycleData data = new CycleData { iCount = head.iCount, listDay = new List<q_dayBase>() };
             for (int i = 0; i < head.iCount; i++)
-            {
-                byte[] bar = new byte[q_dayBase.Size];
-                System.Array.Copy(body, FileHead_0x13.size + i * q_dayBase.Size, bar, 0, bar.Length);
-                data.listDay.Add(FromBytes<q_dayBase>(bar));
-            }
+                data.listDay.Add(FromBytes<q_dayBase>(r.ReadBytes(q_dayBase.Size)));
             return data;
         }
 

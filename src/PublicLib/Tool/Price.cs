@@ -64,10 +64,7 @@ namespace PublicLib.Tool
                 GoldMarket quote = new GoldMarket { QuoInfo = new QuoInfo { InstCode = node.GetAttribute("code"), InstName = node.GetAttribute("name") }, MarketCode = node.GetAttribute("market"), RecvRtnMarketData = new RecvRtnMarketData() };
                 quote.NowBase = new Q_NowBase { LastPrice = value("last"), HighPrice = value("high"), LowPrice = value("low"), Volume = value("volume") };
                 quote.NowStatic = new Q_NowStatic { PrevClose = value("prevClose"), OpenPrice = value("open") };
-                quote.QuoInfo.dbSXJ = quote.RecvRtnMarketData.LastPrice = quote.NowBase.LastPrice;
-                quote.QuoInfo.dbSJZSP = quote.RecvRtnMarketData.ClosePrice = quote.NowStatic.PrevClose;
-                quote.QuoInfo.dbZGJ = quote.RecvRtnMarketData.HighestPrice = quote.NowBase.HighPrice;
-                quote.QuoInfo.dbZDJ = quote.RecvRtnMarketData.LowestPrice = quote.NowBase.LowPrice;
+                quote.FillPrices();
                 list.Add(quote);
             }
             return list;

@@ -106,9 +106,7 @@ namespace CalroVel.Applicaton.GoldTrade
 
         public Alarm FindOne(int id)
         {
-            HashedSet set = Config.GetInstance().getgoldAlarmList();
-            lock (set.SyncRoot)
-                return set.FirstOrDefault(a => a.Id == id);
+            return AlarmService.GetInstance().FindOne(id);
         }
 
         /// <summary>
@@ -116,9 +114,7 @@ namespace CalroVel.Applicaton.GoldTrade
         /// </summary>
         public void Remove(Alarm alarm)
         {
-            HashedSet set = Config.GetInstance().getgoldAlarmList();
-            lock (set.SyncRoot)
-                set.Remove(alarm);
+            AlarmService.GetInstance().Remove(alarm);
             Save();
         }
     }

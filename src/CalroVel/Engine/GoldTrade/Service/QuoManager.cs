@@ -156,10 +156,9 @@ namespace CalroVel.Engine.GoldTrade.Service
             object ob;
             if (rsp.Type == RequstType.KLineData)
             {
-                Requst_0x13 req = QuoBody.ReadKLineRequest(rsp.Body);
-                byte[] bars = new byte[rsp.Body.Length - QuoBody.WriteKLineRequest(req).Length];
-                Array.Copy(rsp.Body, rsp.Body.Length - bars.Length, bars, 0, bars.Length);
-                ob = new MessageForUpdate { bDataType = (byte)rsp.Type, sCode = req.sCode, Data = QuoBody.ReadBars(bars) };
+                Requst_0x13 req;
+                CycleData bars = QuoBody.ReadBars(rsp.Body, out req);
+                ob = new MessageForUpdate { bDataType = (byte)rsp.Type, sCode = req.sCode, Data = bars };
             }
             else
             {
