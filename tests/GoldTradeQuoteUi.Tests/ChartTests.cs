@@ -101,18 +101,12 @@ namespace GoldTradeQuoteUi.Tests
         [Fact]
         public void ShowSingleQuoteShowsTheCodeInThePageChart()
         {
-            using (Form form = new Form { ClientSize = new Size(1200, 700) })
+            QuoteListTests.WithPage(page =>
             {
-                QuoteMainContainer container = new QuoteMainContainer { Dock = DockStyle.Fill };
-                form.Controls.Add(container);
-                form.Show();
-                container.LoadMarket();
-                container.ShowSingleQuote("Ag(T+D)", CycleType.日线);
-                QuanjingPanel page = container.Controls.OfType<QuanjingPanel>().Single();
+                ((QuoteMainContainer)page.Parent).ShowSingleQuote("Ag(T+D)", CycleType.日线);
                 GraphicControl chart = UiHelper.Field<GraphicControl>(UiHelper.Field<多品种走势图Control>(page, "multiquoteChart1"), "graphicControl1");
                 Assert.Equal(5797f, chart._ListQDays[0].Open);
-                container.CancleRequst(0);
-            }
+            });
         }
     }
 }

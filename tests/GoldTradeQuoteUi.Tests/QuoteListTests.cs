@@ -28,7 +28,7 @@ namespace GoldTradeQuoteUi.Tests
     [Collection("QuoteLink")]
     public class QuoteListTests
     {
-        private static void WithPage(Action<QuanjingPanel> test)
+        internal static void WithPage(Action<QuanjingPanel> test)
         {
             using (Form form = new Form { ClientSize = new Size(1200, 700) })
             {
