@@ -63,12 +63,20 @@ namespace PublicLib
         /// </summary>
         public void FillPrices()
         {
-            QuoInfo.dbZGJ = RecvRtnMarketData.HighestPrice = NowBase.HighPrice;
-            QuoInfo.dbZDJ = RecvRtnMarketData.LowestPrice = NowBase.LowPrice;
-            QuoInfo.dbSXJ = RecvRtnMarketData.LastPrice = NowBase.LastPrice;
-            QuoInfo.dbSJZSP = RecvRtnMarketData.ClosePrice = NowStatic.PrevClose;
+            QuoInfo.dbZGJ = RecvRtnMarketData.HighestPrice = Widen(NowBase.HighPrice);
+            QuoInfo.dbZDJ = RecvRtnMarketData.LowestPrice = Widen(NowBase.LowPrice);
+            QuoInfo.dbSXJ = RecvRtnMarketData.LastPrice = Widen(NowBase.LastPrice);
+            QuoInfo.dbSJZSP = RecvRtnMarketData.ClosePrice = Widen(NowStatic.PrevClose);
             RecvRtnMarketData.UpperLimitPrice = (decimal)NowStatic.LimitUpPrice;
             RecvRtnMarketData.LowerLimitPrice = (decimal)NowStatic.LimitDownPrice;
+        }
+
+        /// <summary>
+        /// 单精度价格按其十进制写法转成双精度（0.6459f 得 0.6459，不是 0.645900011062622）
+        /// </summary>
+        private static double Widen(float price)
+        {
+            return (double)(decimal)price;
         }
 
         /// <summary>合约的中文名</summary>

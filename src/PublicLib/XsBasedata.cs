@@ -135,6 +135,20 @@ namespace PublicLib
         /// <summary>上证指数，图表的默认指数</summary>
         public static readonly Q_Index SH = new Q_Index { code = "SH", name = "上证指数" };
 
+        /// <summary>
+        /// 按各字段的值比较，另建的同值键也能在字典中找到
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            Q_Index other = obj as Q_Index;
+            return other != null && code == other.code && name == other.name && marketname == other.marketname && index == other.index;
+        }
+
+        public override int GetHashCode()
+        {
+            return (code ?? "").GetHashCode() ^ (name ?? "").GetHashCode() ^ (marketname ?? "").GetHashCode() ^ index;
+        }
+
         public override string ToString()
         {
             return null;

@@ -99,13 +99,15 @@ namespace GoldTradeQuoteUi.Tests
         }
 
         [Fact]
-        public void ShowSingleQuoteShowsTheCodeInThePageChart()
+        public void ShowSingleQuoteShowsTheCodeInThePageChartAtTheCycleAskedFor()
         {
             QuoteListTests.WithPage(page =>
             {
-                ((QuoteMainContainer)page.Parent).ShowSingleQuote("Ag(T+D)", CycleType.日线);
+                ((QuoteMainContainer)page.Parent).ShowSingleQuote("Ag(T+D)", CycleType.Week);
                 GraphicControl chart = UiHelper.Field<GraphicControl>(UiHelper.Field<多品种走势图Control>(page, "multiquoteChart1"), "graphicControl1");
+                Assert.Equal(CycleType.周线, chart.Cycle);
                 Assert.Equal(5797f, chart._ListQDays[0].Open);
+                Assert.Equal(DayOfWeek.Monday, DateTime.ParseExact(chart._ListQDays[1].date.ToString(), "yyyyMMdd", CultureInfo.InvariantCulture).DayOfWeek);
             });
         }
     }

@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using CalroVel.Domain.GoldTrade.QuoInfo;
 using CalroVel.Engine.GoldTrade.View.NTControl;
 using CalroVel.UI.Grid;
 using CalroVel.WinFormQuote;
@@ -65,6 +66,9 @@ namespace GoldTradeQuoteUi.Tests
                 UiHelper.Pump(() => Cell(page.SingleQuote1.GridView, "AUD/USD", 1) != last);
                 double shown = double.Parse(Cell(page.SingleQuote1.GridView, "AUD/USD", 1), CultureInfo.InvariantCulture);
                 Assert.Contains(QuoteLinkTests.Rows("AUD/USD"), f => Math.Abs(double.Parse(f[4], CultureInfo.InvariantCulture) - shown) < 1e-6);
+                // The host's price query answers the prices as the data has them, not widened from float.
+                string answer = ((QuoteMainContainer)page.Parent).QueryRealtimePrice("AUD/USD");
+                Assert.Contains(QuoteLinkTests.Rows("AUD/USD"), f => answer == "AUD/USD=" + double.Parse(f[4], CultureInfo.InvariantCulture));
             });
         }
 
@@ -108,6 +112,33 @@ namespace GoldTradeQuoteUi.Tests
         }
 
         [Fact]
+        public void WatchListColumnsShareTheGridWidthAndUseTheQuoteTextFontAfterOk()
+        {
+            Font font = QuoGlobal.quoMarketFont;
+            Color color = QuoGlobal.quoMarketNormalColor;
+            try
+            {
+                WithPage(page =>
+                {
+                    GridView grid = page.SingleQuote2.GridView;
+                    UiHelper.Pump(() => grid.RowCount == 8);
+                    Assert.InRange(grid.Width - grid.Columns.Sum(c => c.Width), 0, grid.Columns.Count);
+                    // What the 行情文字 page and the dialog's OK leave behind.
+                    QuoGlobal.quoMarketFont = new Font(FontFamily.GenericSansSerif, 12f);
+                    QuoGlobal.quoMarketNormalColor = Color.Cyan;
+                    page.SingleQuote2.config_UpdateUIEvent();
+                    Assert.Same(QuoGlobal.quoMarketFont, grid.DefaultCellStyle.Font);
+                    Assert.Equal(Color.Cyan, grid.DefaultCellStyle.ForeColor);
+                });
+            }
+            finally
+            {
+                QuoGlobal.quoMarketFont = font;
+                QuoGlobal.quoMarketNormalColor = color;
+            }
+        }
+
+        [Fact]
         public void SelectingAContractNotifiesTheObserversOnce()
         {
             WithPage(page =>
@@ -119,6 +150,31 @@ namespace GoldTradeQuoteUi.Tests
                 page.SingleQuote.GridView.Select(1);
                 Assert.Equal(new[] { "Au(T+D)" }, observer.Codes);
             });
+        }
+
+        [Fact]
+        public void ContractListMarksTheSelectListCodesAndIsRefilledAfterTheSettingsDialog()
+        {
+            string selectList = File.ReadAllText(PFConfig.Config_MarketSelectList);
+            File.WriteAllLines(PFConfig.Config_MarketSelectList, new[] { "Au(T+D)", "XX", "Au99.99" });
+            try
+            {
+                WithPage(page =>
+                {
+                    GridView grid = page.SingleQuote.GridView;
+                    Func<string[]> marked = () => grid.Rows.Where(r => r.Cells["colDelete"].Tag != null).Select(r => r.Cells["colMarketCode"].Value.ToString()).ToArray();
+                    UiHelper.Pump(() => grid.RowCount == 4);
+                    Assert.Equal(new[] { "Au(T+D)", "Au99.99" }, marked());
+                    // What the dialog's OK raises: the list is rebuilt and filled again.
+                    page.SingleQuote.config_UpdateUIEvent();
+                    Assert.Equal(4, grid.RowCount);
+                    Assert.Equal(new[] { "Au(T+D)", "Au99.99" }, marked());
+                });
+            }
+            finally
+            {
+                File.WriteAllText(PFConfig.Config_MarketSelectList, selectList);
+            }
         }
 
         [Fact]

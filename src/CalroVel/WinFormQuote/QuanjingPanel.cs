@@ -65,6 +65,8 @@ namespace CalroVel.WinFormQuote
         public 外汇Control SingleQuote1 { get { return singleQuote1; } }
         /// <summary> 自选Control </summary>
         public 自选Control SingleQuote2 { get { return singleQuote2; } }
+        /// <summary> 多品种走势图Control </summary>
+        public 多品种走势图Control MultiquoteChart { get { return multiquoteChart1; } }
 
         /// <summary>
         /// Starts requests for all three quote views and the chart. An exception from any of them

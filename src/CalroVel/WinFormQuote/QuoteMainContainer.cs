@@ -294,6 +294,7 @@ namespace CalroVel.WinFormQuote
             {
                 page.SingleQuote2.GridView.Rows.Clear();
                 page.SingleQuote2.AddRequst();
+                page.SingleQuote2.GridView.UpdateData();
             }
         }
 
@@ -326,7 +327,10 @@ namespace CalroVel.WinFormQuote
         public void ShowSingleQuote(string code, CycleType cycle, object context = null)
         {
             foreach (QuanjingPanel page in list)
+            {
                 page.SingleQuote.Notify(code);
+                page.MultiquoteChart.Update(code, cycle);
+            }
         }
 
         #region 快捷键

@@ -7,6 +7,7 @@ using PublicLib.Struct;
 using PublicLib.Struct.QuoEnum;
 using PublicLib.Bll;
 using Cycles.Core;
+using CalroVel.Engine.GoldTrade.Framework;
 
 namespace CalroVel.Engine.GoldTrade.Service
 {
@@ -176,6 +177,9 @@ namespace CalroVel.Engine.GoldTrade.Service
                         quos.Add(q);
                     if (rsp.Type == RequstType.MarketProductListQuery && !PublicUnit.productCollection.Exists(p => p.InstCode == q.QuoInfo.InstCode))
                         PublicUnit.productCollection.Add(new InstrumentObject { InstCode = q.QuoInfo.InstCode, InstName = q.QuoInfo.InstName, Visibale = "true", InstClass = InstumentClass.行情, SType = q.MarketCode.Substring(0, 1) });
+                    if (rsp.Type == RequstType.MarketProductListQuery)
+                        lock (PageData.lockDictMarket)
+                            PageData.dictionaryMarkets[new Q_Index { Market = q.QuoInfo.InstCode }] = new HQ_StaticData();
                 }
                 PublicUnit.allQuos = quos;
                 if (rsp.Type == RequstType.MarketProductListQuery)

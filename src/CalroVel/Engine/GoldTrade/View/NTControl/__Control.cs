@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using CalroVel.Domain.GoldTrade.QuoInfo;
 using CalroVel.Engine.GoldTrade.Service;
 using CalroVel.Engine.GoldTrade.View.NTDialog;
 using CalroVel.UI;
@@ -108,6 +109,20 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
 
             dgvInstListQuo.MouseDown += new MouseEventHandler(dgvInstListQuo_MouseDown);
             dgvInstListQuo.MouseDoubleClick += new MouseEventHandler(dgvInstListQuo_MouseDoubleClick);
+            dgvInstListQuo.SizeChanged += new EventHandler(dgvInstListQuo_SizeChanged);
+        }
+
+        /// <summary>
+        /// 表格得到实际宽度或改变宽度时，名称列以外的列重新平分余下的宽度，分法同 InitDgvInstListQuo
+        /// </summary>
+        private void dgvInstListQuo_SizeChanged(object sender, EventArgs e)
+        {
+            if (dgvInstListQuo.Columns.Count == 0) return;
+            int width = PublicUnit.ConvertAutoSize(dgvInstListQuo.Width - dgvInstListQuo.Columns[0].Width, dgvInstListQuo.Columns.Count - 1);
+            for (int i = 1; i < dgvInstListQuo.Columns.Count; i++)
+            {
+                dgvInstListQuo.Columns[i].Width = width;
+            }
         }
 
         private void 自选Control_Disposed(object sender, EventArgs e)
@@ -141,6 +156,9 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             dgvInstListQuo.HeaderHeight = PublicUnit.ZiXuanHeight;
             dgvInstListQuo.ColumnHeaderMergeCount = 5;
             dgvInstListQuo.Columns.Clear();
+            // 行情文字的字体和颜色（配置对话框的行情文字页）
+            dgvInstListQuo.DefaultCellStyle.Font = QuoGlobal.quoMarketFont;
+            dgvInstListQuo.DefaultCellStyle.ForeColor = QuoGlobal.quoMarketNormalColor;
 
 
             dgvInstListQuo.Columns.Add("MarketName", "", 0, GridViewLevelAlignment.Near, marketNameWidth);
@@ -282,11 +300,11 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
 
                             if (PublicLib.PublicUnit.m_MenuState == InstumentClass.行情)
                             {
-                                row.ForeColor = Color.White;
+                                row.ForeColor = dgvInstListQuo.DefaultCellStyle.ForeColor;
                                 // Direction colours apply only when QUOCLOSE is off and the
                                 // previous close is non-zero, or when QUOLAST is off. Latest above
                                 // the close shows red and latest below shows lime. An equal price
-                                // keeps the white set just above.
+                                // keeps the quote text colour set just above.
                                 if ((q.QuoInfo.dbSJZSP != 0 || !PublicUnit.QUOLAST) && !PublicUnit.QUOCLOSE)
                                 {
                                     if (q.QuoInfo.dbSXJ > q.QuoInfo.dbSJZSP)
@@ -414,6 +432,14 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                     bdataType = PublicLib.Struct.RequstType.DetailSUBSCRIBE, isSubscribe = true, iSubscribeId = Data.SubscribeId, Control = this,
                     ob = new Requst_0x21 { scode = PublicUnit.config.Insts.Split(new[] { '#' }, StringSplitOptions.RemoveEmptyEntries) }
                 });
+                // 同时下载最近的贵金属、外汇价格，定时器在每分钟第3秒保存
+                Data.LoadMarketPriceInfo();
+                Data.LoadForexPriceInfo();
+                if (timerSaveMarketPrice == null)
+                {
+                    timerSaveMarketPrice = new System.Windows.Forms.Timer { Interval = 1000, Enabled = true };
+                    timerSaveMarketPrice.Tick += new EventHandler(timerSaveMarketPrice_Tick);
+                }
             }
             // 表头在第一次请求时建立
             if (dgvInstListQuo.Columns.Count == 0)
@@ -514,7 +540,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
 
                             if (PublicUnit.m_MenuState == InstumentClass.行情)
                             {
-                                row.ForeColor = Color.White;
+                                row.ForeColor = dgvInstListQuo.DefaultCellStyle.ForeColor;
                                 if ((q.QuoInfo.dbSJZSP != 0 || !PublicUnit.QUOLAST) && !PublicUnit.QUOCLOSE)
                                 {
                                     if (q.QuoInfo.dbSXJ > q.QuoInfo.dbSJZSP)

@@ -132,8 +132,14 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             this.HandleDestroyed += new EventHandler(合约代码Control_HandleDestroyed);
             this.Disposed += new EventHandler(合约代码Control_Disposed);
 
+            LoadMarketSelectList();
+        }
 
-            
+        /// <summary>
+        /// 读入市场选择表（合约表到达之前读到的为空，到达后再读）
+        /// </summary>
+        private void LoadMarketSelectList()
+        {
             try
             {
 
@@ -276,6 +282,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                 dgvInstListQuo.FirstDisplayedScrollingRowIndex = 0;
                 dgvInstListQuo.ClearCurrentCell();
                 dgvInstListQuo.Rows.Clear();
+                goodDictionary.Clear();
 
                 if (File.Exists(PFConfig.Config_Font))
                 {
@@ -307,6 +314,8 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             dgvInstListQuo.DataSource = null;
 
             InitDgvInstListQuo();
+            // 清空后按已收到的行情重新填入合约
+            SetM(PublicUnit.allQuos);
         }
 
         public void UpdateDgvInstListQuo(PublicLib.GoldMarket quo)
@@ -396,6 +405,8 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                 goodDictionary[quo.QuoInfo.InstCode] = row;
                 dgvInstListQuo.Rows.Add(row);
             }
+            if (m_listCode.Count == 0)
+                LoadMarketSelectList();
             RefreshUIData();
             dgvInstListQuo.Refresh();
         }

@@ -204,6 +204,15 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             this.UpdateVolume(code, 1);
         }
 
+        /// <summary>
+        /// 按指定周期显示合约，之后的选择也用这个周期
+        /// </summary>
+        public void Update(string code, CycleType cycle)
+        {
+            this.Track.curCycle = cycle;
+            this.UpdateVolume(code, 1);
+        }
+
         public void Reload(Q_Index q_index)
         {
         }

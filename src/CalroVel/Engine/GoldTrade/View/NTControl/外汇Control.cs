@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using CalroVel.Domain.GoldTrade.QuoInfo;
 using CalroVel.Engine.GoldTrade.Service;
 using CalroVel.UI.Grid;
 using PublicLib;
@@ -56,10 +57,12 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
         }
 
         /// <summary>
-        /// 外汇行情写入各行：最新价、涨跌、买入价、卖出价，涨红跌绿
+        /// 外汇行情写入各行：最新价、涨跌、买入价、卖出价，涨红跌绿，平盘用行情文字颜色
         /// </summary>
         public void SetM(object ob)
         {
+            // 行情文字的字体和颜色（配置对话框的行情文字页），配置改后下一次推送即生效
+            dgvInstListQuo.DefaultCellStyle.Font = QuoGlobal.quoMarketFont;
             foreach (Quotation q in (IEnumerable<Quotation>)ob)
             {
                 GoldMarket quo = q as GoldMarket;
@@ -77,7 +80,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                 row.Cells[2].Value = change.ToString("0.####");
                 row.Cells[3].Value = quo.NowBase.BuyPrice1.ToString("0.####");
                 row.Cells[4].Value = quo.NowBase.SellPrice1.ToString("0.####");
-                row.ForeColor = change > 0 ? Color.Red : change < 0 ? Color.Lime : Color.White;
+                row.ForeColor = change > 0 ? Color.Red : change < 0 ? Color.Lime : QuoGlobal.quoMarketNormalColor;
             }
             dgvInstListQuo.Refresh();
         }
