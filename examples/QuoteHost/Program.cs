@@ -1,5 +1,8 @@
 using System;
 using System.Drawing;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Reflection;
 using System.Windows.Forms;
 using CalroVel.Engine.GoldTrade.Model;
 using CalroVel.Engine.GoldTrade.View.NTControl;
@@ -49,7 +52,14 @@ namespace QuoteHost
                 CycleType cycle = args.Length > 1 ? (CycleType)Enum.Parse(typeof(CycleType), args[1]) : CycleType.Day;
                 form.Text = "配码设置(" + cycle.ToCycleString() + ")";
                 form.ClientSize = new Size(360, 260);
-                form.Controls.Add((Control)Activator.CreateInstance(panel.Item2, args[0], cycle));
+                Control settings = (Control)Activator.CreateInstance(panel.Item2, args[0], cycle);
+                // The host listens to the panel's refresh event (its delegate differs per panel)
+                // and would recompute its chart; here it notes the save in the caption.
+                EventInfo refresh = panel.Item2.GetEvent("RefreshIndicatorConfig");
+                ParameterExpression[] parameters = refresh.EventHandlerType.GetMethod("Invoke").GetParameters().Select(p => Expression.Parameter(p.ParameterType)).ToArray();
+                Action saved = () => form.Text = "配码设置(" + cycle.ToCycleString() + ") 已保存";
+                refresh.AddEventHandler(settings, Expression.Lambda(refresh.EventHandlerType, Expression.Invoke(Expression.Constant(saved)), parameters).Compile());
+                form.Controls.Add(settings);
                 Application.Run(form);
                 return;
             }

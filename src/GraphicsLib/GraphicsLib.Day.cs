@@ -529,6 +529,8 @@ namespace GraphicsLib
                 // constructor throw.
                 System.Drawing.Bitmap tBitmap1 = new System.Drawing.Bitmap((int)(this.Width * 1.0f), (int)(this.Height * 1.0f),System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                 this.DrawToBitmap(tBitmap1, new System.Drawing.Rectangle(0, 0, this.Width, this.Height));  //默认绘图函数 自动创建一个bitmap             
+                // K线和指标线画在子控件 ChartView 上，Mono 的 DrawToBitmap 不画子控件，再把它画一次
+                this.ChartView.DrawToBitmap(tBitmap1, this.ChartView.Bounds);
                 String pngName = CommonMethod.GetExePath("img_up_gzip\\" + indiName[i] + "GoldGZIP.png");
                 tBitmap1.Save(pngName, System.Drawing.Imaging.ImageFormat.Png);
                 tBitmap1.Dispose();

@@ -91,6 +91,9 @@ namespace GraphicsLib
             }
             ktip tip;
             _ListQDays[index].fillKTipFixed(ChartView._mapping.Length, out tip);
+            // 鼠标移动时为这根K线建好的提示（带均线行）保留
+            if (_tip.m_bShowTip && _tip.m_kTip != null && _tip.m_kTip.date == tip.date)
+                tip = _tip.m_kTip;
             foreach (graphicView g in ChartView._mapping)
                 g.K_CI_XRTemp = g.XOf(index);
             tip.X = ChartView._mapping.Length > 0 ? ChartView._mapping[0].K_CI_XRTemp : 0;

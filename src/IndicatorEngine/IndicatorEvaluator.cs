@@ -22,16 +22,17 @@ namespace IndicatorEngine
 
         private static readonly Color[] LineColors = { Color.White, Color.Yellow, Color.Magenta, Color.Lime, Color.Cyan, Color.Orange };
 
+        /// <summary>MA 的默认周期也是均线设置面板的前四个默认参数</summary>
         public static readonly Dictionary<string, Builtin> Builtins = new Dictionary<string, Builtin>
         {
-            { "MA", new Builtin { Name = "MA", ArgNames = new[] { "N1", "N2", "N3", "N4" }, Defaults = new float[] { 5, 10, 20, 60 }, LineNames = new[] { "MA1", "MA2", "MA3", "MA4" }, IsMain = true } },
+            { "MA", new Builtin { Name = "MA", ArgNames = new[] { "N1", "N2", "N3", "N4" }, Defaults = new float[] { 60, 120, 30, 5 }, LineNames = new[] { "MA1", "MA2", "MA3", "MA4" }, IsMain = true } },
             { "VOL", new Builtin { Name = "VOL", ArgNames = new[] { "N1", "N2" }, Defaults = new float[] { 5, 10 }, LineNames = new[] { "MAVOL1", "MAVOL2" } } },
             { "BOLL", new Builtin { Name = "BOLL", ArgNames = new[] { "N", "P" }, Defaults = new float[] { 20, 2 }, LineNames = new[] { "MID", "UPPER", "LOWER" }, IsMain = true } },
             { "BIAS", new Builtin { Name = "BIAS", ArgNames = new[] { "N1", "N2", "N3" }, Defaults = new float[] { 6, 12, 24 }, LineNames = new[] { "BIAS1", "BIAS2", "BIAS3" } } },
             { "CCI", new Builtin { Name = "CCI", ArgNames = new[] { "N" }, Defaults = new float[] { 14 }, LineNames = new[] { "CCI" } } },
             { "DMA", new Builtin { Name = "DMA", ArgNames = new[] { "N1", "N2", "M" }, Defaults = new float[] { 10, 50, 10 }, LineNames = new[] { "DIF", "DIFMA" } } },
             { "DMI", new Builtin { Name = "DMI", ArgNames = new[] { "N", "M" }, Defaults = new float[] { 14, 6 }, LineNames = new[] { "PDI", "MDI", "ADX", "ADXR" } } },
-            { "OBV", new Builtin { Name = "OBV", ArgNames = new[] { "M" }, Defaults = new float[] { 30 }, LineNames = new[] { "OBV", "MAOBV" } } },
+            { "OBV", new Builtin { Name = "OBV", ArgNames = new[] { "M", "K" }, Defaults = new float[] { 30, 1 }, LineNames = new[] { "OBV", "MAOBV" } } },
             { "WR", new Builtin { Name = "WR", ArgNames = new[] { "N1", "N2" }, Defaults = new float[] { 10, 6 }, LineNames = new[] { "WR1", "WR2" } } },
         };
 
@@ -119,8 +120,10 @@ namespace IndicatorEngine
                         float[] obv = new float[count];
                         for (int i = 1; i < count; i++)
                             obv[i] = obv[i - 1] + (c[i] > c[i - 1] ? v[i] : c[i] < c[i - 1] ? -v[i] : 0);
-                        lines.Add(obv);
-                        lines.Add(MA(obv, n(0)));
+                        // 系数（第二个参数）乘在 OBV 线上
+                        float[] scaled = Map(count, i => obv[i] * p(1));
+                        lines.Add(scaled);
+                        lines.Add(MA(scaled, n(0)));
                     }
                     break;
                 case "WR":

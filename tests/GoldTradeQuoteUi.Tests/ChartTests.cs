@@ -63,7 +63,25 @@ namespace GoldTradeQuoteUi.Tests
                 UiHelper.Raise(chart.ChartView, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, main.XOf(3), main.Top + 50, 0));
                 Assert.Equal(3, chart.SelectedKIndex);
                 Assert.Equal(main.XOf(3), main.K_CI_XRTemp);
-                Assert.True(chart.Controls.OfType<GraphicsLib.trendBase.KlineMinuteTips>().Single().Visible);
+                GraphicsLib.trendBase.KlineMinuteTips tip = chart.Controls.OfType<GraphicsLib.trendBase.KlineMinuteTips>().Single();
+                Assert.True(tip.Visible);
+                // The tip keeps the MA rows the mouse-move code adds for the main pane.
+                Assert.Contains(((ktip)UiHelper.Field<object[]>(tip, "_oCodes")[0]).others.Values, row => row.StartsWith("MA"));
+            });
+        }
+
+        [Fact]
+        public void ClickingAnIndicatorTabInTheToolbarSwitchesTheIndicatorPane()
+        {
+            WithChart(chart =>
+            {
+                GraphicsLib.trendBase.UCZiBiaoToolBar toolbar = chart._ZBtoolBar;
+                var boll = UiHelper.Field<GraphicsLib.trendBase.UCZiBiaoToolBar.GroupOfTabStructure>(toolbar, "_tabs").Single(t => t.name == "BOLL");
+                Assert.True(toolbar.ClientRectangle.Contains(boll.rect));
+                UiHelper.Raise(toolbar, "OnMouseClick", UiHelper.Mouse(boll.rect.X + boll.rect.Width / 2, boll.rect.Y + boll.rect.Height / 2));
+                Assert.Equal("BOLL", chart.GetIndiName());
+                Assert.Equal("BOLL", chart.ChartView._mapping[2].K_ID);
+                Assert.Equal(new[] { "MID", "UPPER", "LOWER" }, chart.ChartView._mapping[2].outputFunction.outVarNameList);
             });
         }
 
@@ -93,7 +111,12 @@ namespace GoldTradeQuoteUi.Tests
                 foreach (string file in files)
                     File.Delete(file);
                 chart.SetIndics(new System.Collections.Generic.List<string> { "WR", "CCI" });
-                Assert.All(files, file => Assert.True(new FileInfo(file).Length > 0));
+                Assert.All(files, file =>
+                {
+                    // The picture holds the bars and lines, not only the background.
+                    using (Bitmap png = new Bitmap(file))
+                        Assert.True(Enumerable.Range(0, png.Width * png.Height / 7).Select(i => png.GetPixel(i * 7 % png.Width, i * 7 / png.Width)).Distinct().Count() > 1);
+                });
                 Assert.Equal("CCI", chart.GetIndiName());
             });
         }

@@ -84,6 +84,10 @@ namespace GoldTradeQuoteUi.Tests
                 Click(bias, "nTButton_BIAS_OKCommonConfig");
                 Assert.Equal(1, refreshed);
                 Assert.Equal(8f, IndicatorParams.Get("BIAS", CycleType.Week)[0]);
+                // The third period on the panel is BIAS3's period in the computation.
+                SetNumber(bias, "nTNumericUpDown_BIAS_PLine7", 3);
+                Click(bias, "nTButton_BIAS_OKCommonConfig");
+                Assert.Equal(100.0 / 12, IndicatorTests.Compute("BIAS", CycleType.Week, IndicatorTests.Closes)["BIAS3"][3], 4);
                 BIAS reopened = Host(new BIAS("BIAS", CycleType.Week));
                 Assert.Equal(8m, Number(reopened, "nTNumericUpDown_BIAS_PLine1"));
                 Click(reopened, "nTButton_BIAS_DefaultCommonConfig");
@@ -235,6 +239,8 @@ namespace GoldTradeQuoteUi.Tests
                 Click(obv, "btnOk");
                 Assert.Equal(1, refreshed);
                 Assert.Equal(5m, Number(Host(new OBV("OBV", CycleType.Week)), "nudCoeffic"));
+                // The coefficient scales the OBV line: 5 against 1 before the save.
+                Assert.Equal(new[] { 0f, 1000f, -500f }, IndicatorTests.Compute("OBV", CycleType.Week, IndicatorTests.Closes)["OBV"].Take(3));
             }
             finally
             {

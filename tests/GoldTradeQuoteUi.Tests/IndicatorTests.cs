@@ -13,7 +13,7 @@ namespace GoldTradeQuoteUi.Tests
 {
     public class IndicatorTests
     {
-        private static readonly float[] Closes = { 10, 12, 11, 13, 15, 14 };
+        internal static readonly float[] Closes = { 10, 12, 11, 13, 15, 14 };
 
         /// <summary>
         /// Bars with high and low one above and below the close and volume 100, 200, ...
@@ -31,15 +31,23 @@ namespace GoldTradeQuoteUi.Tests
             indicatorManager.ProperUserDic[name] = new userIndicatorContent { name = name, args = new Dictionary<CycleType, float[]> { { CycleType.Day, args } } };
             try
             {
-                outputLines lines;
-                bool all = false;
-                Assert.Equal(F_RESULT.RESULT_SUCCESS, indicatorManager.Instance.computeIndicatorNew(name, Bars(closes), new irConfig(), out lines, ref all, new Q_Index { code = "T" }, 0, closes.Length, CycleType.Day));
-                return lines.outVarNameList.Select((n, i) => new { n, i }).ToDictionary(x => x.n, x => lines.vList[x.i].ToArray());
+                return Compute(name, CycleType.Day, closes);
             }
             finally
             {
                 indicatorManager.ProperUserDic.Remove(name);
             }
+        }
+
+        /// <summary>
+        /// The indicator's lines by name, computed with the parameters saved for the cycle.
+        /// </summary>
+        internal static Dictionary<string, float[]> Compute(string name, CycleType cycle, float[] closes)
+        {
+            outputLines lines;
+            bool all = false;
+            Assert.Equal(F_RESULT.RESULT_SUCCESS, indicatorManager.Instance.computeIndicatorNew(name, Bars(closes), new irConfig(), out lines, ref all, new Q_Index { code = "T" }, 0, closes.Length, cycle));
+            return lines.outVarNameList.Select((n, i) => new { n, i }).ToDictionary(x => x.n, x => lines.vList[x.i].ToArray());
         }
 
         [Fact]
@@ -100,7 +108,7 @@ namespace GoldTradeQuoteUi.Tests
                 Assert.Equal(new[] { "CCI" }, cci.outVarNameList);
                 Assert.Equal(chart._ListQDays.Count, cci.vList[0].Count);
                 Assert.False(float.IsNaN(cci.vList[0].Last()));
-                Assert.Equal(5f, chart.ChartView._mapping[0].K_CL_R);
+                Assert.Equal(60f, chart.ChartView._mapping[0].K_CL_R);
             }
         }
     }

@@ -107,8 +107,9 @@ namespace GraphicsLib.trendBase
         {
             this.chart = chart;
             pToolBar = new UserLineToolBar(this);
-            Width = 28;
-            Dock = DockStyle.Right;
+            Height = 40;
+            Dock = DockStyle.Bottom;
+            ForeColor = System.Drawing.Color.White;
             _tabs.Add(new TabStructure { name = "指标", TabKind = TabKind.isTitleButton_ZhiBiao, isVisible = true });
             foreach (List<string> row in new tab1Index().indexInfo)
                 _tabs.Add(new TabStructure { name = row[0], TabKind = TabKind.isContentButton_ZhiBiao, isVisible = true, LeftMenuIndex = _tabs.Count });

@@ -82,7 +82,7 @@ namespace GraphicsLib.trendBase
                         //控制绘制文本时的内容布局
                         sf.Alignment = StringAlignment.Near;
                         //绘制文本
-                        g.DrawString(this[i].name, font, brush_titleButton, rect, sf);
+                        DrawVerticalString(g, this[i].name, font, brush_titleButton, rect, sf);
                         continue;
                     }
 
@@ -97,7 +97,7 @@ namespace GraphicsLib.trendBase
                     g.DrawRectangle(Pens.Black, this[i].rect);
                     //绘制矩形框
                     g.DrawRectangle(pen_border, Rectangle.Inflate(this[i].rect, 2, 2));
-                    //使文字采用垂直的方式
+                    //使文字采用垂直的方式（由 DrawVerticalString 旋转绘制）
                     sf.FormatFlags = StringFormatFlags.DirectionVertical;
                     
                     //绘制文本时对文本在矩形区域内的位置定位
@@ -106,14 +106,26 @@ namespace GraphicsLib.trendBase
                     //如果当前选项卡的背景为橙色则以黑色画刷填充文本防止看不清文本
                     if (this[i].isFocused)
                     {
-                        g.DrawString(this[i].name, font, Brushes.Black, rect, sf);
+                        DrawVerticalString(g, this[i].name, font, Brushes.Black, rect, sf);
                     }
                     //否则以前景色画刷填充文本保证正确显示文本
                     else
                     {
-                        g.DrawString(this[i].name, font, brush, rect, sf);
+                        DrawVerticalString(g, this[i].name, font, brush, rect, sf);
                     }
                 }
+            }
+            /// <summary>
+            /// 竖排文字：绕矩形中心转90度后横排绘制，不用竖排标志（libgdiplus 不把竖排文字排进矩形）
+            /// </summary>
+            private static void DrawVerticalString(Graphics g, string text, Font font, Brush brush, RectangleF rect, StringFormat sf)
+            {
+                System.Drawing.Drawing2D.GraphicsState state = g.Save();
+                sf.FormatFlags &= ~(StringFormatFlags.DirectionVertical | StringFormatFlags.DirectionRightToLeft);
+                g.TranslateTransform(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
+                g.RotateTransform(90);
+                g.DrawString(text, font, brush, new RectangleF(-rect.Height / 2, -rect.Width / 2, rect.Height, rect.Width), sf);
+                g.Restore(state);
             }
             /// <summary>
             /// 判断点击位置
@@ -223,14 +235,9 @@ namespace GraphicsLib.trendBase
                     TabStructure tabS = this[i];
                     //设置矩形区域
                     tabS.rect = new Rectangle(x, y, width, height);
-                    // Only title tabs move x forward by their width plus indNum. Content tabs keep
-                    // the current x, so they all share the left edge that comes right after the
-                    // last title tab.
-                    if (this[i].TabKind == TabKind.isTitleButton_ZhiBiao ||
-                        this[i].TabKind == TabKind.isTitleButton_Template)
-                    {
-                        x += width + indNum;
-                    }
+                    // Every visible tab moves x forward by its width plus indNum, so the tabs
+                    // stand side by side.
+                    x += width + indNum;
                     this[i] = tabS;
                 }
             }

@@ -12,8 +12,8 @@ namespace CalroVel.Engine.GoldTrade.Model
     /// </summary>
     public static class GlobalInfoProvider
     {
-        /// <summary>十二个均线周期：金叉1、金叉2、死叉1、死叉2、支撑、压力，各短、长</summary>
-        public static readonly decimal[] DefaultParams = { 60, 120, 30, 5, 20, 10, 30, 60, 5, 10, 20, 60 };
+        /// <summary>十二个均线周期：金叉1、金叉2、死叉1、死叉2、支撑、压力，各短、长；前四个即图表算 MA 的默认周期</summary>
+        public static readonly decimal[] DefaultParams = IndicatorParams.Defaults("MA").Concat(new float[] { 20, 10, 30, 60, 5, 10, 20, 60 }).Select(a => (decimal)a).ToArray();
 
         public static readonly string[] Signals = { "长线买入信号", "长线看空信号", "反转买入信号", "反转做空信号", "趋势再启动信号", "多空趋势维持信号" };
 

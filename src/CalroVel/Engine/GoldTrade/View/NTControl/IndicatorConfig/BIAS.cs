@@ -97,17 +97,17 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
 			this.GetLocalColorParam();
 		}
 		/// <summary>
-		/// 选中周期保存过的七个周期，没有保存的取默认值
+		/// 选中周期保存过的七个周期（顺序同 SetGlobalConfigParam），没有保存的取默认值
 		/// </summary>
 		private void GetLocalConfigParam()
 		{
 			float[] saved = iManager.IndicatorParams.Get(this.Indiname, this.nTQCoboBoxControl_BIAS_CycleType.CycleType);
-			decimal[] defaults = { 6m, 12m, 24m, 72m, 144m, 250m, 250m };
+			decimal[] defaults = { 6m, 12m, 250m, 24m, 72m, 144m, 250m };
 			decimal[] lines = new decimal[7];
 			for (int i = 0; i < 7; i++)
 				lines[i] = i < saved.Length && saved[i] > 0 ? (decimal)saved[i] : defaults[i];
-			this.PLine1 = lines[0]; this.PLine2 = lines[1]; this.PLine3 = lines[2]; this.PLine4 = lines[3];
-			this.PLine5 = lines[4]; this.PLine6 = lines[5]; this.PLine7 = lines[6];
+			this.PLine1 = lines[0]; this.PLine2 = lines[1]; this.PLine7 = lines[2]; this.PLine3 = lines[3];
+			this.PLine4 = lines[4]; this.PLine5 = lines[5]; this.PLine6 = lines[6];
 		}
 		private void GetLocalColorParam()
 		{
@@ -122,11 +122,12 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
 			this.nTNumericUpDown_BIAS_PLine2.Value = this.PLine2;
 		}
 		/// <summary>
-		/// 保存七个周期：g 为 0 存选中的周期，否则存为各周期共用
+		/// 保存七个周期：g 为 0 存选中的周期，否则存为各周期共用；面板上的三个（BIAS1、BIAS2、BIAS3 即 PLine7）
+		/// 存在前三位，指标计算按 N1、N2、N3 读它们
 		/// </summary>
 		private void SetGlobalConfigParam(int g)
 		{
-			float[] lines = { (float)this.PLine1, (float)this.PLine2, (float)this.PLine3, (float)this.PLine4, (float)this.PLine5, (float)this.PLine6, (float)this.PLine7 };
+			float[] lines = { (float)this.PLine1, (float)this.PLine2, (float)this.PLine7, (float)this.PLine3, (float)this.PLine4, (float)this.PLine5, (float)this.PLine6 };
 			iManager.IndicatorParams.Set(this.Indiname, g == 0 ? this.nTQCoboBoxControl_BIAS_CycleType.CycleType : (CycleType?)null, lines);
 		}
 		private void SetGlobalColorParam(int g)
