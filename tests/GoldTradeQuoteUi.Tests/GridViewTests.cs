@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using CalroVel.UI.Grid;
 using Xunit;
@@ -107,6 +109,47 @@ namespace GoldTradeQuoteUi.Tests
                 Assert.True(grid.FirstDisplayedScrollingRowIndex > 5);
                 Assert.Equal(-1, grid.HitTest(10, 1).RowIndex);
             }
+        }
+
+        [Fact]
+        public void HoldingTheRightArrowScrollsToTheLastColumnAndItsCellsAreDrawn()
+        {
+            using (Form form = new Form { ClientSize = new Size(300, 200) })
+            {
+                GridView grid = new GridView { Dock = DockStyle.Fill, AutoResizeColumn = false };
+                form.Controls.Add(grid);
+                for (int c = 0; c < 6; c++)
+                    grid.Columns.Add("C" + c, "H" + c, 0, GridViewLevelAlignment.Near, 100);
+                grid.Rows.Add(new Row(new object[] { "a", "b", "c", "d", "e", "WWWW" }));
+                form.Show();
+                Application.DoEvents();
+                Control bar = UiHelper.Field<Control>(grid, "horizontalScroll");
+                Panel content = UiHelper.Field<Panel>(grid, "panelContainer");
+                UiHelper.Raise(bar, "OnMouseDown", UiHelper.Mouse(bar.Width - 5, 5));
+                DateTime end = DateTime.Now.AddSeconds(2);
+                while (DateTime.Now < end)
+                    Application.DoEvents();
+                UiHelper.Raise(bar, "OnMouseUp", UiHelper.Mouse(bar.Width - 5, 5));
+                UiHelper.Pump(() => grid.HorizontalContentLocation == 600 - content.Width, 3);
+
+                // The last column now fills the right of the rows: its text is drawn there.
+                using (Bitmap shot = new Bitmap(content.Width, content.Height))
+                {
+                    content.DrawToBitmap(shot, new Rectangle(0, 0, content.Width, content.Height));
+                    Assert.Contains(Enumerable.Range(content.Width - 95, 60), x => Enumerable.Range(5, 15).Any(y => shot.GetPixel(x, y).R > 128));
+                }
+            }
+        }
+
+        [Fact]
+        public void RemovingAColumnTakesItsCellsOutOfTheRows()
+        {
+            GridView grid = new GridView();
+            foreach (string name in new[] { "A", "B", "C" })
+                grid.Columns.Add(name, name, 0, GridViewLevelAlignment.Near, 50);
+            grid.Rows.Add(new Row(new object[] { "a", "b", "c" }));
+            grid.RemoveColumnAt(1);
+            Assert.Equal(new object[] { "a", "c" }, new[] { grid.Rows[0].Cells["A"].Value, grid.Rows[0].Cells["C"].Value });
         }
     }
 }

@@ -36,6 +36,26 @@ namespace GoldTradeQuoteUi.Tests
         }
 
         [Fact]
+        public void DropDownKeepsTheEditorWidthUnlessADroppedWidthIsSet()
+        {
+            using (Form form = new Form())
+            {
+                NTradeDateTimeEditor editor = new NTradeDateTimeEditor { Width = 120 };
+                form.Controls.Add(editor);
+                form.Show();
+                typeof(DateTimePicker).GetMethod("OnDropDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { EventArgs.Empty });
+                using (Graphics g = editor.CreateGraphics())
+                {
+                    UiHelper.Raise(editor, "OnPaint", new PaintEventArgs(g, editor.ClientRectangle));
+                    Assert.Equal(120, editor.Width);
+                    editor.DroppedWidth = 200;
+                    UiHelper.Raise(editor, "OnPaint", new PaintEventArgs(g, editor.ClientRectangle));
+                    Assert.Equal(200, editor.Width);
+                }
+            }
+        }
+
+        [Fact]
         public void MessageBoxShowsOnlyTheButtonsOfItsSetAndCloseCancels()
         {
             using (NTMessageBox box = new NTMessageBox("?", "", MessageBoxButtons.YesNo, MessageBoxIcon.None))

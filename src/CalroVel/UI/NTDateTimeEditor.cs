@@ -16,7 +16,16 @@ namespace CalroVel.UI
 
         public bool DroppedDown { get; private set; }
 
-        public int DroppedWidth { get; set; }
+        private int droppedWidth;
+
+        /// <summary>
+        /// 下拉时的宽度，没有设置时为编辑框自己的宽度
+        /// </summary>
+        public int DroppedWidth
+        {
+            get { return droppedWidth > 0 ? droppedWidth : Width; }
+            set { droppedWidth = value; }
+        }
 
         protected override void OnDropDown(EventArgs eventargs)
         {

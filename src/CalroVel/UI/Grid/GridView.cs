@@ -402,12 +402,13 @@ namespace CalroVel.UI.Grid
                 // The index is cleared before removal. Each row then removes its cell by the old
                 // position, so row cells must stay in the same order as Columns.
                 column.Index = -1;
-                Columns.Remove(column);
+                // The rows find the column's cells while it is still in Columns, then it is removed.
                 foreach (Row row in m_Rows)
                 {
                     if (row.Contains(column))
                         row.RemoveAt(ColumnIndex);
                 }
+                Columns.Remove(column);
             }
         }
         //绘制行
@@ -826,7 +827,7 @@ namespace CalroVel.UI.Grid
                 if (num2 < m_nFixedColumnCount)
                     DrawRow(e.Graphics, row, 0, 25 * num2 - verticalScroll.Value, FixedHorizontalContentSize + (nScrollWidth - 16), m_nFixedColumnCount);
                 else
-                    DrawRow(e.Graphics, row, -horizontalScroll.Value, 25 * num2 - verticalScroll.Value, FixedHorizontalContentSize + ((nScrollWidth - 16) - horizontalScroll.Value), m_nFixedColumnCount);
+                    DrawRow(e.Graphics, row, -horizontalScroll.Value, 25 * num2 - verticalScroll.Value, FixedHorizontalContentSize + (nScrollWidth - 16), m_nFixedColumnCount);
                 num2++;
             }
         }

@@ -65,11 +65,12 @@ namespace CalroVel.UI.Scroll
         private int LocationToValue()
         {
             int travel = this.Width - this.middleWidth - arrowWidth * 2;
-            if (travel <= 0 || m_ContentSize <= this.Width)
+            if (travel <= 0 || m_ContentSize <= m_ContainerSize)
             {
                 return 0;
             }
-            return (int)((decimal)contentLocation * (m_ContentSize - this.Width) / travel);
+            // The end of the travel shows the last of the content in the visible container.
+            return (int)((decimal)contentLocation * (m_ContentSize - m_ContainerSize) / travel);
         }
     }
 }

@@ -92,9 +92,10 @@ namespace CalroVel.UI.Scroll
                     // Thumb width scales with the share of content that is visible, e.g. Width
                     // 300, content 600, track 260 gives (300/600)*260 = 130.
                     this.middleWidth = (int)(((decimal)this.Width / contentSize) * trackWidth);
-                    // Content pixels per thumb pixel: (600-300)/(300-130-40) = 300/130, about
-                    // 2.31, so the thumb travel of 130 covers the 300 of hidden content.
-                    decimal piece = (contentSize - this.Width) / (decimal)(this.Width - this.middleWidth - arrowWidth * 2);
+                    // Content pixels per thumb pixel: with a container of 300, (600-300)/(300-130-40)
+                    // = 300/130, about 2.31, so the thumb travel of 130 covers the 300 of hidden
+                    // content.
+                    decimal piece = (contentSize - containerSize) / (decimal)(this.Width - this.middleWidth - arrowWidth * 2);
                     this.contentLocation = (int)(contentLocation / piece);
                     if (this.contentLocation < 0 || contentSize <= this.Width)
                     {
@@ -214,13 +215,14 @@ namespace CalroVel.UI.Scroll
         }
         private void timerOverScroll_Tick(object sender, EventArgs e)
         {
-            // Snaps back into range after Scroll has let contentLocation pass zero, then stops
-            // itself.
+            // Snaps back into range after Scroll has let contentLocation pass zero, moves the
+            // content to that end, then stops itself.
             if (this.lastDirection == Direction.LEFT && contentLocation <= 0)
             {
                 timerOverScroll.Enabled = false;
                 this.contentLocation = 0;
                 this.Invalidate(new Rectangle(0, 0, this.Width, this.Height));
+                FireScrolled(Direction.LEFT);
                 return;
             }
             // Same snap at the right end, using the thumb's maximum travel Width - middleWidth -
@@ -230,6 +232,7 @@ namespace CalroVel.UI.Scroll
                 this.timerOverScroll.Enabled = false;
                 this.contentLocation = this.Width - this.middleWidth - arrowWidth * 2;
                 this.Invalidate(new Rectangle(0, 0, this.Width, this.Height));
+                FireScrolled(Direction.RIGHT);
                 return;
             }
         }
@@ -253,8 +256,8 @@ namespace CalroVel.UI.Scroll
             {
                 this.contentLocation = contentLocation - step;
 
-                // Past the start the step is kept but the scroll event is not raised; the
-                // overscroll timer pulls the thumb back to zero.
+                // Past the start the step is kept but the scroll event is not raised here; the
+                // overscroll timer pulls the thumb back to zero and raises it.
                 if (contentLocation <= 0)
                 {
                     timerOverScroll.Enabled = true;
@@ -264,8 +267,8 @@ namespace CalroVel.UI.Scroll
             else if (direction == Direction.RIGHT)
             {
                 contentLocation += step;
-                // At or past the right limit the event is skipped too and the overscroll timer
-                // clamps the position.
+                // At or past the right limit the event is skipped here too; the overscroll timer
+                // clamps the position and raises it.
                 if (contentLocation >= (this.Width - this.middleWidth - arrowWidth * 2))
                 {
                     this.timerOverScroll.Enabled = true;
