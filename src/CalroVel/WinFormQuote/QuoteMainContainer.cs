@@ -328,8 +328,12 @@ namespace CalroVel.WinFormQuote
         {
             foreach (QuanjingPanel page in list)
             {
-                page.SingleQuote.Notify(code);
-                page.MultiquoteChart.Update(code, cycle);
+                page.MultiquoteChart.Cycle = cycle;
+                // 换了合约时合约代码表通知图表载入，没换时图表按新周期重载，各载入一次
+                if (page.SingleQuote.SelectedCode == code)
+                    page.MultiquoteChart.Update(code);
+                else
+                    page.SingleQuote.Notify(code);
             }
         }
 

@@ -98,7 +98,6 @@ namespace GraphicsLib.trendBase
                     //绘制矩形框
                     g.DrawRectangle(pen_border, Rectangle.Inflate(this[i].rect, 2, 2));
                     //使文字采用垂直的方式（由 DrawVerticalString 旋转绘制）
-                    sf.FormatFlags = StringFormatFlags.DirectionVertical;
                     
                     //绘制文本时对文本在矩形区域内的位置定位
                     sf.Alignment = StringAlignment.Center;

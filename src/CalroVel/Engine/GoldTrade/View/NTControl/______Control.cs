@@ -205,12 +205,12 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
         }
 
         /// <summary>
-        /// 按指定周期显示合约，之后的选择也用这个周期
+        /// 图表显示的周期，之后的选择也用这个周期
         /// </summary>
-        public void Update(string code, CycleType cycle)
+        public CycleType Cycle
         {
-            this.Track.curCycle = cycle;
-            this.UpdateVolume(code, 1);
+            get { return this.Track.curCycle; }
+            set { this.Track.curCycle = value; }
         }
 
         public void Reload(Q_Index q_index)
