@@ -113,7 +113,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
         }
 
         /// <summary>
-        /// 表格得到实际宽度或改变宽度时，名称列以外的列重新平分余下的宽度，分法同 InitDgvInstListQuo
+        /// 建列后、表格得到实际宽度或改变宽度时，名称列以外的列重新平分余下的宽度
         /// </summary>
         private void dgvInstListQuo_SizeChanged(object sender, EventArgs e)
         {
@@ -150,7 +150,6 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             string noccurtext = "--";
             string nodecimaltext = "0.0";
 
-            int width;
             int marketNameWidth = 105;
 
             dgvInstListQuo.HeaderHeight = PublicUnit.ZiXuanHeight;
@@ -184,13 +183,8 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             }
 
             // Divides the width left after the fixed 105 px name column among the remaining
-            // columns. Column 0 keeps its own width, which is why the loop starts at 1.
-            width = PublicUnit.ConvertAutoSize(dgvInstListQuo.Width - marketNameWidth, dgvInstListQuo.Columns.Count - 1);
-
-            for (int i = 1; i < dgvInstListQuo.Columns.Count; i++)
-            {
-                dgvInstListQuo.Columns[i].Width = width;
-            }
+            // columns. Column 0 keeps its own width.
+            dgvInstListQuo_SizeChanged(null, null);
 
             #region 初始化表格
 
@@ -337,13 +331,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
 
                 // Widths are computed again after the rows are filled, because the grid width may
                 // have changed since the columns were added.
-                width = PublicUnit.ConvertAutoSize(dgvInstListQuo.Width - marketNameWidth,
-                    dgvInstListQuo.Columns.Count - 1);
-
-                for (int i = 1; i < dgvInstListQuo.Columns.Count; i++)
-                {
-                    dgvInstListQuo.Columns[i].Width = width;
-                }
+                dgvInstListQuo_SizeChanged(null, null);
 
                 // Risk states are applied after every row exists. "正常" and "注意" show white, the
                 // other listed states show yellow, and an unknown or empty text leaves the colour
