@@ -117,6 +117,11 @@ namespace GoldTradeQuoteUi.Tests
                 Click(boll, "BtnSave");
                 Assert.Equal("BOLL", refreshed);
                 Assert.Equal(25m, Number(Host(new BOLL("BOLL", CycleType.Daily)), "numBollN"));
+                // Back to the first value in the same panel: a change against the saved 25.
+                SetNumber(boll, "numBollN", 20);
+                Answer(DialogResult.Yes);
+                Click(boll, "BtnSave");
+                Assert.Equal(20f, IndicatorParams.Get("BOLL", null)[0]);
             }
             finally
             {
@@ -209,16 +214,21 @@ namespace GoldTradeQuoteUi.Tests
                 Assert.Equal(60m, Number(ma, "numFastShort"));
                 SetNumber(ma, "numFastShort", 10);
                 Answer(DialogResult.Yes);
-                Click(ma, "btnSave");
-                Assert.Equal(0, refreshed);
-                SetNumber(ma, "numFastShort", 50);
+                // The eight-rules formula takes the same ordering check: its defaults save unwarned.
+                MovingAverageConfig eightRules = Host(new MovingAverageConfig("均线八法", CycleType.Week));
+                eightRules.RefreshIndicatorConfig += () => refreshed++;
+                Click(eightRules, "btnSave");
+                Assert.Equal(1, refreshed);
                 Click(ma, "btnSave");
                 Assert.Equal(1, refreshed);
+                SetNumber(ma, "numFastShort", 50);
+                Click(ma, "btnSave");
+                Assert.Equal(2, refreshed);
                 Assert.Equal(50m, Number(Host(new MovingAverageConfig("MA", CycleType.Week)), "numFastShort"));
             }
             finally
             {
-                Forget("MA");
+                Forget("MA", "均线八法", "均线八法_SIGNAL");
             }
         }
 

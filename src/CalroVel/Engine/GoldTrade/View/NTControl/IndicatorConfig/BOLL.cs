@@ -110,6 +110,8 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             YE6PPut87V.OadBX4YuDn("BOLL_6", boll);//写参数配置文件
             YE6PPut87V.OadBX4YuDn("BOLL_DAY", boll);//写参数配置文件
             YE6PPut87V.OadBX4YuDn("BOLL_MIN60", boll);//写参数配置文件
+            BollN = BollNNew;//保存后的值作为下次比较的基准
+            BollM = BollMNew;
             // Raised only after all three writes, so listeners reread parameters that are already
             // stored; the name passed is the one given to the constructor.
             if (RefreshIndicatorConfig != null)

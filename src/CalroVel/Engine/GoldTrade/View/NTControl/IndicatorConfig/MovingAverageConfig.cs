@@ -213,11 +213,10 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             decimal mid2fastma = 0;
             decimal slowma = 0;
 
-            // Any other formula name leaves all four values at zero, so the ordering test below
-            // fails and the user is warned even for valid input.
             switch (_formulaName)
             {
                 case "MA":
+                case "均线八法":
                     fastma = this.numFastShort.Value;
                     mid1fastma = this.numMidShort.Value;
                     mid2fastma = this.numSlowLong.Value;
@@ -236,13 +235,12 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             // equal values are rejected.
             if (fastma <= mid1fastma || mid1fastma <= mid2fastma || mid2fastma <= slowma)
             {
-            // Choosing Yes returns without resetting; only No or Cancel reach ResetParams,
-            // although the message says the parameters were already reset. Either way the result
+            // The parameters are reset before the message says so; whatever the answer, the result
             // is false.
+                ResetParams();
             if (MessageBox.Show("\u4F60\u8F93\u5165\u7684\u53C2\u6570\u4E0D\u5408\u6CD5\uFF0C \u7CFB\u7EDF\u5DF2\u91CD\u7F6E\u53C2\u6570\uFF01", "\u8B66\u544A", MessageBoxButtons.YesNoCancel) ==
         DialogResult.Yes)
                     return false;
-                ResetParams();
 
                 return false;
             }
@@ -259,11 +257,11 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         /// <param name="b"></param>
         private void ResetFastParams(object a, EventArgs b)
         {
-            // Restores the fast pair from the loaded golden cross 1 values; for any formula name
-            // other than the two cases, the boxes are left untouched.
+            // Restores the fast pair from the loaded golden cross 1 values.
             switch (_formulaName)
             {
                 case "MA":
+                case "均线八法":
                        this.numFastShort.Value=_goldenCross1Short;
                        this.numFastLong.Value=_goldenCross1Long;
                        break;
@@ -282,11 +280,12 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         /// <param name="b"></param>
         private void ResetMidParams(object a, EventArgs b)
         {
-            // Restores the mid pair from the loaded golden cross 2 values, with the same two-name
-            // rule as the fast reset.
+            // Restores the mid pair from the loaded golden cross 2 values, with the same formula
+            // names as the fast reset.
             switch (_formulaName)
             {
                 case "MA":
+                case "均线八法":
                        this.numMidShort.Value=_goldenCross2Short;
                        this.numMidLong.Value=_goldenCross2Long;
                        break;
@@ -308,6 +307,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             switch (_formulaName)
             {
                 case "MA":
+                case "均线八法":
                                        this.numSlowShort.Value=_deadCross1Short;
                         this.numSlowLong.Value=_deadCross1Long;
 
