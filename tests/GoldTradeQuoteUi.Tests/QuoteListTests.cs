@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using CalroVel.Domain.GoldTrade.QuoInfo;
@@ -127,6 +128,7 @@ namespace GoldTradeQuoteUi.Tests
                     QuoGlobal.quoMarketFont = new Font(FontFamily.GenericSansSerif, 12f);
                     QuoGlobal.quoMarketNormalColor = Color.Cyan;
                     page.SingleQuote2.config_UpdateUIEvent();
+                    Assert.Equal(11, grid.Columns.Count);
                     Assert.Same(QuoGlobal.quoMarketFont, grid.DefaultCellStyle.Font);
                     Assert.Equal(Color.Cyan, grid.DefaultCellStyle.ForeColor);
                 });
@@ -136,6 +138,61 @@ namespace GoldTradeQuoteUi.Tests
                 QuoGlobal.quoMarketFont = font;
                 QuoGlobal.quoMarketNormalColor = color;
             }
+        }
+
+        [Fact]
+        public void WatchListInTradeModeStartsAtTheUserInstrumentAndLeavesTheSharedListsAlone()
+        {
+            WithPage(page =>
+            {
+                GridView grid = page.SingleQuote2.GridView;
+                UiHelper.Pump(() => grid.RowCount == 8);
+                List<InstrumentObject> products = PublicUnit.currentProductCollection;
+                try
+                {
+                    PublicUnit.user = new TradeUser { InstCode = products[5].InstCode, InstObject = products[5] };
+                    page.SingleQuote2.AddRequst();
+                    page.SingleQuote2.AddRequst();
+                    Assert.Equal(8, PublicUnit.currentProductCollection.Count);
+                    Assert.Equal(3, grid.RowCount);
+                    // 行情: the contract list plus the user's instrument, however often it is called.
+                    page.SingleQuote2.CancleRequst();
+                    page.SingleQuote2.CancleRequst();
+                    Assert.Empty(PublicUnit.contractigList);
+                    Assert.Equal(1, grid.RowCount);
+                }
+                finally
+                {
+                    PublicUnit.user = null;
+                    PublicUnit.currentProductCollection = products;
+                }
+            });
+        }
+
+        [Fact]
+        public void WatchListUpdateMessageNotifiesItsCodeAndTheMenuHidesTheClickedRow()
+        {
+            WithPage(page =>
+            {
+                GridView grid = page.SingleQuote2.GridView;
+                UiHelper.Pump(() => grid.RowCount == 8);
+                PublicUnit.IsTest = true;
+                try
+                {
+                    Message update = Message.Create(page.SingleQuote2.Handle, 0x0010019, IntPtr.Zero, (IntPtr)2181);
+                    typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page.SingleQuote2, new object[] { update });
+                    Assert.Equal("2181", page.SingleQuote2.SelectedCode);
+                }
+                finally
+                {
+                    PublicUnit.IsTest = null;
+                }
+                string code = PublicUnit.fromMarket(grid.Rows[1].Cells[0].Value.ToString())[1];
+                UiHelper.Raise(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 20, grid.HeaderHeight + grid.Rows[0].Height + 5, 0));
+                UiHelper.Field<ContextMenuStrip>(page.SingleQuote2, "ntMenuStrip").Items["tsmiHideColumn"].PerformClick();
+                Assert.Equal(7, grid.RowCount);
+                Assert.DoesNotContain(grid.Rows, r => r.Cells[0].Value.ToString().EndsWith("\r" + code));
+            });
         }
 
         [Fact]
@@ -193,6 +250,11 @@ namespace GoldTradeQuoteUi.Tests
                     string[] lines = File.ReadAllLines(PFConfig.Config_InstListPreStruct);
                     Assert.Equal("false", lines[3].Split('|')[1]);
                     Assert.Equal("true", lines[2].Split('|')[1]);
+                    // The same place now lies in the column after the hidden one.
+                    UiHelper.Raise(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, grid.Columns[0].Width + 5, 30, 0));
+                    UiHelper.Field<ContextMenuStrip>(page.SingleQuote, "ntMenuStrip").Items["tsmiHideColumn"].PerformClick();
+                    Assert.False(grid.Columns[2].Visible);
+                    Assert.True(grid.Columns[0].Visible);
                 });
             }
             finally

@@ -43,6 +43,8 @@ namespace GoldTradeQuoteUi.Tests
                 NTradeDateTimeEditor editor = new NTradeDateTimeEditor { Width = 120 };
                 form.Controls.Add(editor);
                 form.Show();
+                int painted = 0;
+                editor.Paint += (s, e) => painted++;
                 typeof(DateTimePicker).GetMethod("OnDropDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { EventArgs.Empty });
                 using (Graphics g = editor.CreateGraphics())
                 {
@@ -51,6 +53,7 @@ namespace GoldTradeQuoteUi.Tests
                     editor.DroppedWidth = 200;
                     UiHelper.Raise(editor, "OnPaint", new PaintEventArgs(g, editor.ClientRectangle));
                     Assert.Equal(200, editor.Width);
+                    Assert.Equal(2, painted);
                 }
             }
         }

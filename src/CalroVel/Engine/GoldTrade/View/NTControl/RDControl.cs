@@ -67,8 +67,10 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
         public void SetCode(string code)
         {
             this.strProductID = code;
-            // Each call builds a new chart and adds it beside any earlier one; the code is passed
-            // both to the constructor and to GeterCharDataOrder.
+            // Each call builds a new chart in place of any earlier one; the code is passed both to
+            // the constructor and to GeterCharDataOrder.
+            if (this.trendTtile != null)
+                this.trendTtile.Dispose();
             this.trendTtile = new UCTrendTtile(this.strProductID);
             this.trendTtile.Location = new System.Drawing.Point(5, 0);
             this.trendTtile.Name = "uCTrendTtile1";

@@ -195,6 +195,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             if (PublicUnit.user != null && PublicUnit.nowProduct != null)
             {
                 bool isTradeMode = false;
+                currentProductCollection = new List<InstrumentObject>();
 
                 foreach (var row in PublicUnit.currentProductCollection.ToList())
                 {
@@ -439,14 +440,14 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
 
             bool isOpen = false;
 
-            // currentProductCollection is the same list object as
-            // PublicUnit.currentProductCollection, not a copy, so Add writes into the global list;
-            // the loop walks a copy of it.
+            // In trade mode the rows come from a new list: the user's instrument and those after
+            // it; the global list is left as it is.
             IList<InstrumentObject> currentProductCollection = PublicUnit.currentProductCollection;
 
             if (PublicUnit.user != null && PublicUnit.nowProduct != null)
             {
                 bool isTradeMode = false;
+                currentProductCollection = new List<InstrumentObject>();
 
                 foreach (var row in PublicUnit.currentProductCollection.ToList())
                 {
@@ -608,19 +609,18 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             bool isOpen = false;
 
             // Rebuilds the current product list from scratch for the menu state. In 范围合约 and 行情 it
-            // is contractigList plus the user's instrument. contractigList is assigned, not
-            // copied, so the Add also changes that list.
+            // is a copy of contractigList plus the user's instrument, so contractigList stays as it is.
             PublicLib.PublicUnit.currentProductCollection = new List<InstrumentObject>();
 
             if (PublicUnit.m_MenuState == InstumentClass.范围合约)
             {
-                PublicUnit.currentProductCollection = PublicUnit.contractigList;
+                PublicUnit.currentProductCollection = new List<InstrumentObject>(PublicUnit.contractigList);
                 // In 范围合约 the Add is not guarded, so a null user throws out of CancleRequst.
                 PublicUnit.currentProductCollection.Add(PublicUnit.user.InstObject);
             }
             else if (PublicUnit.m_MenuState == InstumentClass.行情)
             {
-                PublicUnit.currentProductCollection = PublicUnit.contractigList;
+                PublicUnit.currentProductCollection = new List<InstrumentObject>(PublicUnit.contractigList);
                 // In 行情, a failing Add, such as when user is null, is ignored and the list is used
                 // without the user's instrument.
                 try
@@ -781,9 +781,9 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             // The code passed to Notify is the decimal text of LParam, not a string read from
             // memory.
             string code = m.LParam.ToString();
-            // Only this message id is handled, and only when LParam and WParam carry the same
-            // value. base.WndProc still runs for every message, handled or not.
-            if (m.Msg == 0x0010019 && m.LParam == m.WParam)
+            // Only this message id is handled. base.WndProc still runs for every message, handled
+            // or not.
+            if (m.Msg == 0x0010019)
             {
                 // Holding m_obLock makes Notify calls arriving through this message run one after
                 // another, not overlap.
@@ -1181,9 +1181,8 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                 DialogResult dr = PublicUnit.userForm.ShowDialog();
             }
 
-            // Returns true for every key, so the base class and the grid never see command keys,
-            // not only F5.
-            return true;
+            // Every key then goes on to the base class, so shortcuts and navigation keep working.
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         private static System.Windows.Forms.Timer timerSaveMarketPrice;

@@ -499,13 +499,13 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
         protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, Keys keyData)
         {
 
-            // Ctrl+D is swallowed when the handle value is 1. Every other key also returns true,
-            // so this control never passes command keys on to the base handler.
+            // Ctrl+D is swallowed when the handle value is 1. Every other key goes on to the base
+            // handler.
             if ((m_handle.ToInt32() == 1) && (keyData == (Keys.Control | Keys.D)))
             {
                 return true; //阻止系统其他功能的快捷键
             }
-            return true;
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
 
@@ -550,6 +550,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
         private int GetColumnIndex(int pos)
         {
             int loc = 0;
+            int left = 0;
 
             try
             {
@@ -562,11 +563,12 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                     int width = this.dgvInstListQuo.Columns[i].Width;
                     // The first visible column whose right edge lies beyond pos is returned. A pos
                     // left of the running offset also matches, and any exception gives column 0.
-                    if (pos < loc || (pos >= loc && pos < loc + width))
+                    if (pos < left || (pos >= left && pos < left + width))
                     {
                         loc = i;
                         break;
                     }
+                    left += width;
                 }
             }
             catch

@@ -219,10 +219,15 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
 
         protected override void Dispose(bool disposing)
         {
-            // The pens are not in components, so they are not disposed here.
+            // The pens are not in components, so they are disposed on their own.
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
+            }
+            if (disposing)
+            {
+                this.greenPen.Dispose();
+                this.redPen.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -205,7 +205,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
                     if (this.ControlState == ControlState.Pressed)
                     {
 
-                        gp.DrawRectangle(p, new Rectangle(rect.X, rect.Y, rect.Width, rect.Height));
+                        gp.DrawRectangle(p, new Rectangle(rect.X, rect.Y, rect.Width - 1, rect.Height - 1));
 
                         if (this.Styles == Style.Style1)
                         {
@@ -246,7 +246,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
                             p = new Pen(Color.FromArgb(250, 190, 125));
                         }
 
-                        gp.DrawRectangle(p, new Rectangle(rect.X, rect.Y, rect.Width, rect.Height));
+                        gp.DrawRectangle(p, new Rectangle(rect.X, rect.Y, rect.Width - 1, rect.Height - 1));
 
                         if (this.Styles == Style.Style1)
                         {
@@ -272,7 +272,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
 
                         p = new Pen(Color.FromArgb(125, 165, 225));
 
-                        gp.DrawRectangle(p, new Rectangle(rect.X, rect.Y, rect.Width, rect.Height));
+                        gp.DrawRectangle(p, new Rectangle(rect.X, rect.Y, rect.Width - 1, rect.Height - 1));
 
                         if (this.Styles == Style.Style1)
                         {
@@ -293,9 +293,12 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
 
                         gp.DrawImage(imgComboxImageH, Comborect);
                     }
-                    gp.Dispose();
                 }
                 catch { }
+                finally
+                {
+                    if (gp != null) gp.Dispose();
+                }
             }
         }
 

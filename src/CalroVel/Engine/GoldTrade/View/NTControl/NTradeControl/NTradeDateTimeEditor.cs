@@ -126,6 +126,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
             {
                 Width = DroppedWidth;
             }
+            base.OnPaint(pe);
         }
 
         private void EditorMouseHover(object sender, EventArgs e)
