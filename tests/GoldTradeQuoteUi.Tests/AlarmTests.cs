@@ -64,6 +64,10 @@ namespace GoldTradeQuoteUi.Tests
             NTLabel name = UiHelper.Field<NTLabel>(popup, "lblName");
             UiHelper.Pump(() => name.Text == "白银T+D", 5);
             Assert.Equal("最新价上破 5000", UiHelper.Field<NTLabel>(popup, "lblCondition").Text);
+            // Shown in full, the popup waits for the user instead of fading out.
+            System.Windows.Forms.Timer fade = UiHelper.Field<System.Windows.Forms.Timer>(popup, "fadeTimer");
+            UiHelper.Pump(() => !fade.Enabled || !popup.Visible, 10);
+            Assert.True(popup.Visible);
             UiHelper.Raise(UiHelper.Field<NTLabel>(popup, "lblMore"), "OnClick", EventArgs.Empty);
             Assert.Equal(AlarmCondition.Delay, alarm.State);
             Assert.False(popup.Visible);
@@ -99,6 +103,12 @@ namespace GoldTradeQuoteUi.Tests
         {
             FrmAlarm popup = PopupWith(null);
             UiHelper.Pump(() => !popup.Visible, 10);
+            // Activated again with checking stopped: checking starts again each time.
+            System.Windows.Forms.Timer check = UiHelper.Field<System.Windows.Forms.Timer>(popup, "checkTimer");
+            check.Stop();
+            for (int i = 0; i < 2; i++)
+                typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(popup, new object[] { EventArgs.Empty });
+            Assert.True(check.Enabled);
             popup.Dispose();
         }
     }

@@ -65,6 +65,8 @@ namespace GoldTradeQuoteUi.Tests
             Assert.Equal(DialogResult.Cancel, EditAndPress(dialog, "ntButton2"));
             Assert.False(File.Exists(ConfigFile));
             Assert.Equal(0, ui);
+            dialog.Dispose();
+            Assert.True(dialog.IsDisposed);
         }
     }
 }

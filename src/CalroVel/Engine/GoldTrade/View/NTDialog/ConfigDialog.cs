@@ -264,6 +264,13 @@ namespace CalroVel.Engine.GoldTrade.View.NTDialog {
         }
 
         protected override void Dispose(bool disposing) {
+            if (disposing) {
+                if (this.components != null)
+                    this.components.Dispose();
+                if (this.lg_brush != null)
+                    this.lg_brush.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         private void InitializeComponent() {

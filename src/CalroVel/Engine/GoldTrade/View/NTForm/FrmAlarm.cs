@@ -58,8 +58,8 @@ namespace CalroVel.Engine.GoldTrade.View.NTForm
 
         private void FadeTimer_Tick(object sender, EventArgs e)
         {
-            // fadingIn is never set true in the shown code, so this branch runs only if something
-            // else sets it.
+            // fadingIn is set when the check timer loads a new alarm; fully shown, the popup stays
+            // until the alarm is dismissed or snoozed.
             if (this.fadingIn)
             {
                 // At 0.02 per tick, going from 0 to 1.0 takes 50 ticks.
@@ -67,13 +67,14 @@ namespace CalroVel.Engine.GoldTrade.View.NTForm
                 if (base.Opacity >= 1.0)
                 {
                     this.fadingIn = false;
+                    this.fadeTimer.Stop();
                 }
             }
             else
             {
-                // The fade timer is only disabled while the check timer is reassigning it, so this
-                // branch disposes the timer after it has been stopped elsewhere and tells the
-                // unread-alarm list the current alarm is done.
+                // The fade timer is disabled while the check timer reassigns it and once a fade-in
+                // is complete, so this branch disposes the timer after it has been stopped
+                // elsewhere and tells the unread-alarm list the current alarm is done.
                 if (!this.fadeTimer.Enabled)
                 {
                     this.fadeTimer.Dispose();
@@ -177,6 +178,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTForm
                                 this.lblAlarmType.Text = this.currentAlarm.getAlarmTypeString(this.currentAlarm);
                             }
                             this.lblTitle.Text = this.currentAlarm.getAlarmTypeString(this.currentAlarm);
+                            this.fadingIn = true;
                         }
                         else
                         {
@@ -200,10 +202,11 @@ namespace CalroVel.Engine.GoldTrade.View.NTForm
             this.colorBlend.Colors = new Color[] { Color.FromArgb(0x22, 0xda, 0xf7), Color.FromArgb(0x8e, 0xe9, 0xfb), Color.FromArgb(0xb5, 0xf2, 0xfc) };
             this.colorBlend.Positions = new float[] { 0f, 0.5f, 1f };
             // The endpoint colors are placeholders that InterpolationColors overrides. A new brush
-            // is made on every paint and the previous one is not disposed.
+            // is made on every paint and disposed once it has filled.
             this.gradientBrush = new LinearGradientBrush(rect, Color.Black, Color.Black, LinearGradientMode.Vertical);
             this.gradientBrush.InterpolationColors = this.colorBlend;
             graphics.FillRectangle(this.gradientBrush, rect);
+            this.gradientBrush.Dispose();
         }
 
         private void PnlContent_Paint(object sender, PaintEventArgs e)
@@ -216,6 +219,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTForm
             this.gradientBrush = new LinearGradientBrush(rect, Color.Black, Color.Black, LinearGradientMode.Vertical);
             this.gradientBrush.InterpolationColors = this.colorBlend;
             graphics.FillRectangle(this.gradientBrush, rect);
+            this.gradientBrush.Dispose();
         }
 
         private void FrmAlarm_Activated(object sender, EventArgs e)
