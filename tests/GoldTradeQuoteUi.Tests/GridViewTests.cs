@@ -1,8 +1,10 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CalroVel.UI.Grid;
+using CalroVel.UI.Scroll;
 using Xunit;
 
 namespace GoldTradeQuoteUi.Tests
@@ -138,6 +140,60 @@ namespace GoldTradeQuoteUi.Tests
                     content.DrawToBitmap(shot, new Rectangle(0, 0, content.Width, content.Height));
                     Assert.Contains(Enumerable.Range(content.Width - 95, 60), x => Enumerable.Range(5, 15).Any(y => shot.GetPixel(x, y).R > 128));
                 }
+            }
+        }
+
+        [Fact]
+        public void AHiddenColumnIsNotDrawn()
+        {
+            using (Form form = new Form { ClientSize = new Size(300, 200) })
+            {
+                GridView grid = new GridView { Dock = DockStyle.Fill };
+                form.Controls.Add(grid);
+                grid.Columns.Add("A", "A", 0, GridViewLevelAlignment.Near, 100);
+                grid.Columns.Add("B", "B", 0, GridViewLevelAlignment.Near, 100);
+                grid.Rows.Add(new Row(new object[] { "WWWW", "" }));
+                form.Show();
+                grid.Columns[0].Visible = false;
+                Panel content = UiHelper.Field<Panel>(grid, "panelContainer");
+                using (Bitmap shot = new Bitmap(content.Width, content.Height))
+                {
+                    content.DrawToBitmap(shot, new Rectangle(0, 0, content.Width, content.Height));
+                    Assert.DoesNotContain(Enumerable.Range(0, 100), x => Enumerable.Range(5, 15).Any(y => shot.GetPixel(x, y).R > 128));
+                }
+            }
+        }
+
+        [Fact]
+        public void ScrollBarsHideForSmallContentPageWithASmallThumbAndReplaceTheirContent()
+        {
+            using (Form form = new Form { ClientSize = new Size(300, 200) })
+            {
+                HorizontalScroll horizontal = new HorizontalScroll { Width = 300, Height = 20 };
+                VerticalScroll vertical = new VerticalScroll { Left = 280, Width = 20, Height = 200 };
+                ScrollControl scroll = new ScrollControl { Top = 30, Size = new Size(200, 100) };
+                form.Controls.AddRange(new Control[] { horizontal, vertical, scroll });
+                form.Show();
+                horizontal.InitSize(100, 300, 0);
+                Assert.False(horizontal.Visible);
+                horizontal.InitSize(600, 300, 0);
+                // A press on the track between the arrows does not start the hold-to-scroll timer.
+                UiHelper.Raise(horizontal, "OnMouseDown", UiHelper.Mouse(150, 5));
+                Assert.False(UiHelper.Field<Timer>(horizontal, "timerMouseHoldDown").Enabled);
+
+                // A thumb under 10 pixels still pages when the track below it is pressed.
+                vertical.InitSize(100000, 200, 0);
+                UiHelper.Raise(vertical, "OnMouseDown", UiHelper.Mouse(5, 150));
+                Timer down = UiHelper.Field<Timer>(vertical, "downTimer");
+                Assert.True(down.Enabled);
+                typeof(VerticalScroll).GetMethod("OnDownTimerTick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vertical, new object[] { down, EventArgs.Empty });
+                Assert.True(vertical.Value > 0);
+
+                Label first = new Label(), second = new Label();
+                scroll.ContentContrl = first;
+                scroll.ContentContrl = second;
+                Assert.DoesNotContain(first, scroll.Controls.Cast<Control>());
+                Assert.Contains(second, scroll.Controls.Cast<Control>());
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
@@ -54,6 +55,31 @@ namespace GoldTradeQuoteUi.Tests
                     UiHelper.Raise(editor, "OnPaint", new PaintEventArgs(g, editor.ClientRectangle));
                     Assert.Equal(200, editor.Width);
                     Assert.Equal(2, painted);
+                }
+            }
+        }
+
+        [Fact]
+        public void TreeNodesAreOwnerDrawnAndToolStripButtonsAreRedOnlyUnderTheMouse()
+        {
+            using (Form form = new Form { ClientSize = new Size(300, 200) })
+            {
+                NTTreeView tree = new NTTreeView { Dock = DockStyle.Fill };
+                tree.Nodes.Add("品种设置").Nodes.Add("贵金属");
+                int drawn = 0;
+                tree.DrawNode += (s, e) => drawn++;
+                NTToolStrip strip = new NTToolStrip();
+                strip.Items.Add(new ToolStripButton("设置"));
+                form.Controls.Add(tree);
+                form.Controls.Add(strip);
+                form.Show();
+                tree.Refresh();
+                Application.DoEvents();
+                Assert.True(drawn > 0);
+                using (Bitmap shot = new Bitmap(strip.Width, strip.Height))
+                {
+                    strip.DrawToBitmap(shot, new Rectangle(0, 0, strip.Width, strip.Height));
+                    Assert.DoesNotContain(Enumerable.Range(0, strip.Width), x => shot.GetPixel(x, strip.Height / 2).ToArgb() == Color.Red.ToArgb());
                 }
             }
         }

@@ -47,7 +47,8 @@ namespace CalroVel.UI{
                 // The height is cut by 5 so the bottom 5 pixels of the strip are not filled here.
                 // For a 30 px tall strip the fill covers rows 0 to 24.
                 Rectangle rect = new Rectangle(e.ToolStrip.ClientRectangle.X, e.ToolStrip.ClientRectangle.Y, e.ToolStrip.ClientRectangle.Width, e.ToolStrip.ClientRectangle.Height-5);
-                e.Graphics.FillRectangle(new SolidBrush(System.Drawing.SystemColors.ControlLight), rect); //工具栏的背景颜色
+                using (Brush brush = new SolidBrush(System.Drawing.SystemColors.ControlLight))
+                    e.Graphics.FillRectangle(brush, rect); //工具栏的背景颜色
             }
             protected override void OnRenderMenuItemBackground(ToolStripItemRenderEventArgs e) //渲染菜单背景
             {
@@ -57,7 +58,8 @@ namespace CalroVel.UI{
             protected override void OnRenderButtonBackground(ToolStripItemRenderEventArgs e) //渲染鼠标滑过时背景
             {
                 Rectangle rect = new Rectangle(e.ToolStrip.ClientRectangle.X, e.ToolStrip.ClientRectangle.Y, e.ToolStrip.ClientRectangle.Width, e.ToolStrip.ClientRectangle.Height);
-                e.Graphics.FillRectangle(Brushes.Red, rect); //按钮组，鼠标滑过时显示的颜色，默认是模式按钮组区域里的选择器，此处可以不设置
+                if (e.Item.Selected)
+                    e.Graphics.FillRectangle(Brushes.Red, rect); //按钮组，鼠标滑过时显示的颜色，默认是模式按钮组区域里的选择器，此处可以不设置
             }
             protected override void OnRenderDropDownButtonBackground(ToolStripItemRenderEventArgs e) //渲染下拉按钮背景
             {
@@ -66,9 +68,9 @@ namespace CalroVel.UI{
             }
             protected override void OnRenderArrow(ToolStripArrowRenderEventArgs e) //渲染扩展按钮箭头（显示的模式“节点模式”、“深度模式”下拉菜单部分的锐角箭头）
             {
-                System.Drawing.Font _font = new System.Drawing.Font("Consolas", 10, FontStyle.Bold);
-                // The arrow is drawn as the text "5" in bold Consolas inside e.ArrowRectangle, in
-                // place of the default arrow glyph.
+                System.Drawing.Font _font = new System.Drawing.Font("Marlett", 10, FontStyle.Bold);
+                // The arrow is the glyph "5" of the Marlett symbol font, drawn inside
+                // e.ArrowRectangle in place of the default arrow.
                 e.Graphics.DrawString("5", _font, Brushes.Red, e.ArrowRectangle, StringFormat.GenericDefault);
             }
             /// <summary>
@@ -347,11 +349,12 @@ namespace CalroVel.UI{
 						demoImgG.DrawImage(this.expandedParentImage, iconRect.Left - level + iconSize, iconRect.Top + (iconSize / 2), iconSize, iconSize); // 扩展的文件夹
 						demoImgG.DrawString(e.Node.Text, new Font("Verdana", 9, FontStyle.Regular), Brushes.Black, textRect);
 					}
-					// This runs for every selected node that is not at level 1, including those
-					// handled by the branch above. A non-leaf therefore gets this image and text
-					// drawn over the ones before.
+					// Every other selected node below level 1 is drawn as a leaf.
+					else
+					{
 					demoImgG.DrawImage(this.leafImage, iconRect.Left - level + iconSize, iconRect.Top + (iconSize / 2), iconSize, iconSize); // 饰品
 					demoImgG.DrawString(e.Node.Text, new Font("Verdana", 9, FontStyle.Regular), Brushes.Black, textRect);
+					}
                 }
             }
             else
@@ -374,10 +377,12 @@ namespace CalroVel.UI{
 						demoImgG.DrawImage(this.rootOpenImage, iconRect.Left - level + iconSize, iconRect.Top + (iconSize / 2), iconSize, iconSize); // 打开的文件夹
 						demoImgG.DrawString(e.Node.Text, new Font("Consolas", 9, FontStyle.Regular), Brushes.Black, textRect);
                     }
-					// This runs for every unselected non-root node. For nodes with children it
-					// draws over the rootOpenImage and text drawn just above.
+					// Unselected non-root nodes without children.
+					else
+					{
 					demoImgG.DrawImage(this.nodeCloseImage, iconRect.Left - level + iconSize, iconRect.Top + (iconSize / 2), iconSize, iconSize); // 饰品
 					demoImgG.DrawString(e.Node.Text, new Font("Consolas", 9, FontStyle.Regular), Brushes.Black, textRect);
+					}
                 }
             }
 

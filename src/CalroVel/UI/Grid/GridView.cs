@@ -417,9 +417,9 @@ namespace CalroVel.UI.Grid
             float num1 = x;
             foreach (Cell cell in row)
             {
-                // Cells whose column is no longer in Columns, or has zero width, take no space and
-                // are skipped.
-                if (Columns.Contains(cell.OwnerColumn) && (Columns[cell.OwnerColumn.Index].Width > 0))
+                // Cells whose column is no longer in Columns, has zero width or is hidden take no
+                // space and are skipped.
+                if (Columns.Contains(cell.OwnerColumn) && (Columns[cell.OwnerColumn.Index].Width > 0) && cell.Visible)
                 {
                     RectangleF ef;
                     // Fixed columns are always drawn. Other cells stop being drawn once their left
@@ -548,10 +548,10 @@ namespace CalroVel.UI.Grid
             int num2 = 0;
             foreach (Column column in Columns)
             {
-                // Negative-width columns are neither drawn nor counted. The return value is the
-                // total width of the rest. Passing a null Graphics only computes that total, which
-                // ScrollToColumn relies on.
-                if (column.Width < 0)
+                // Negative-width and hidden columns are neither drawn nor counted. The return value
+                // is the total width of the rest. Passing a null Graphics only computes that total,
+                // which ScrollToColumn relies on.
+                if (column.Width < 0 || !column.Visible)
                     continue;
                 if (g != null)
                 {
@@ -654,7 +654,7 @@ namespace CalroVel.UI.Grid
                 // The getter clamps the fixed count into 0..Columns.Count and stores it back, so
                 // reading this property can change FixedColumnCount.
                 if ((m_nFixedColumnCount > Columns.Count) || (m_nFixedColumnCount < 0))
-                    m_nFixedColumnCount = Columns.Count;
+                    m_nFixedColumnCount = Math.Max(0, Math.Min(m_nFixedColumnCount, Columns.Count));
                 foreach (Column column in Columns)
                 {
                     // This sums the widths of the first m_nFixedColumnCount columns. For example,
@@ -682,7 +682,7 @@ namespace CalroVel.UI.Grid
                 int num3 = 0;
                 int num4 = 0;
                 if ((m_nFixedColumnCount > Columns.Count) || (m_nFixedColumnCount < 0))
-                    m_nFixedColumnCount = Columns.Count;
+                    m_nFixedColumnCount = Math.Max(0, Math.Min(m_nFixedColumnCount, Columns.Count));
                 foreach (Column column in Columns)
                 {
                     if (num2 < m_nFixedColumnCount)

@@ -74,9 +74,9 @@ namespace CalroVel.UI.Scroll
             lock (objLock)
             {
 
-                // Equal content and container sizes leave nothing to scroll, so the bar is hidden
-                // and no sizes are recomputed.
-                if (Math.Abs(contentSize - containerSize) < 1)
+                // Content no larger than the container leaves nothing to scroll, so the bar is
+                // hidden and no sizes are recomputed.
+                if (contentSize - containerSize < 1)
                 {
                     this.Visible = false;
                     return;
@@ -177,9 +177,8 @@ namespace CalroVel.UI.Scroll
                 this.isMouseDown = true;
                 this.lastDirection = Direction.RIGHT;
             }
-            // Runs even when the press lands between the arrows, so the timer then scrolls in
-            // whichever direction was last set.
-            this.timerMouseHoldDown.Enabled = true;
+            // Only a press on an arrow starts the hold timer; the track between them is dragged.
+            this.timerMouseHoldDown.Enabled = this.isMouseDown;
         }
 
         /// <summary>
@@ -190,6 +189,8 @@ namespace CalroVel.UI.Scroll
             //如果容器大小不够大则不显示滚动条
             if (this.Visible == false)
             {
+                isMouseDown = false;
+                timerMouseHoldDown.Enabled = false;
                 return;
             }
 

@@ -27,7 +27,8 @@ namespace CalroVel.UI.Scroll
                 // Each arrow paints its own half of the control in the thumb colour as background
                 // before the triangle.
                 Rectangle rect = new Rectangle(0, 0, scroller.Width / 2, scroller.Height);
-                g.FillRectangle(new SolidBrush(style.ScrollerHanderColorBegin), rect);
+                using (Brush back = new SolidBrush(style.ScrollerHanderColorBegin))
+                    g.FillRectangle(back, rect);
 
                 line01 = new Point(addX + (int)(scroller.Width * 0.3), len / 2);
                 line02 = new Point((int)(scroller.Width * 0.3) + addX - 2, (int)((scroller.Height - len / 2)));
@@ -41,13 +42,15 @@ namespace CalroVel.UI.Scroll
                 // triangle sits inside its half.
                 int addX = 13;
                 Rectangle rect = new Rectangle(scroller.Width / 2, 0, scroller.Width / 2, scroller.Height);
-                g.FillRectangle(new SolidBrush(style.ScrollerHanderColorBegin), rect);
+                using (Brush back = new SolidBrush(style.ScrollerHanderColorBegin))
+                    g.FillRectangle(back, rect);
 
                 line01 = new Point(scroller.Width - addX - (int)(scroller.Width * 0.3), len / 2);
                 line02 = new Point(scroller.Width - addX - (int)(scroller.Width * 0.3), (int)((scroller.Height - len / 2)));
                 line03 = new Point(addX, (int)(scroller.Height - (((scroller.Height - len) / 2.0) * 2)));
             }
             g.FillPolygon(brush, new Point[] { line01, line02, line03 });
+            brush.Dispose();
         }
 
         /// <summary>
@@ -74,6 +77,8 @@ namespace CalroVel.UI.Scroll
                 g.DrawLine(scrollerPen, scrollerLocation + (int)scrollerPen.Width / 2, 0, scrollerLocation + (int)scrollerPen.Width / 2, scroller.Height - (scroller.Height - 20) / 2);
                 g.DrawLine(trackPen, arrowWidth + (int)trackPen.Width / 2, scroller.Height / 2, scroller.Width - arrowWidth + trackPen.Width, scroller.Height / 2);
             }
+            trackPen.Dispose();
+            scrollerPen.Dispose();
         }
 
         public static void DrawTrack(Graphics g, Control scroller, Direction direction, ScrollStyle style)

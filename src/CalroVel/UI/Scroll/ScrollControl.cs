@@ -130,10 +130,11 @@ namespace CalroVel.UI.Scroll
                     contentControl.Resize -= OnContentControlResize;
                     contentControl.MouseWheel -= OnScrollMouseWheel;
                     contentControl.KeyDown -= OnScrollKeyDown;
+                    Controls.Remove(contentControl);
                 }
-                // Handlers are detached from the previous content first so a replaced control no
-                // longer drives this container; the new value must not be null, since it is
-                // dereferenced right after.
+                // The previous content is detached and taken out first so a replaced control no
+                // longer drives or shows in this container; the new value must not be null, since
+                // it is dereferenced right after.
                 contentControl = value;
                 Controls.Add(contentControl);
                 // The margin's top-left corner is the content's unscrolled origin;

@@ -15,7 +15,7 @@ namespace CalroVel.UI.Scroll
 
         private int scrollerSize;
 
-        private int scrollStep;
+        private int scrollStep = 1;
 
         private int contentLength;
 
@@ -104,9 +104,8 @@ namespace CalroVel.UI.Scroll
             // the track.
             scrollerSize = Math.Max(Math.Min(size, Height), 1);
             scrollerLocation = Math.Max(Math.Min(location, Height - scrollerSize), 0);
-            // Step is capped at 2 pixels, and becomes 0 for thumbs under 10 pixels, which makes
-            // timer ticks move nothing.
-            scrollStep = Math.Min(scrollerSize / 10, 2);
+            // Step is a tenth of the thumb, at least 1 and at most 2 pixels per timer tick.
+            scrollStep = Math.Max(Math.Min(scrollerSize / 10, 2), 1);
             Invalidate();
         }
 

@@ -1345,6 +1345,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                             dgvInstListQuo.Rows.Remove(
                                 dgvInstListQuo.Rows.Where(
                                     r => instName[1] == PublicUnit.fromMarket(r.Cells[0].Value.ToString())[1]).First());
+                            dgvInstListQuo.Refresh();
                         }
                     }
                 }

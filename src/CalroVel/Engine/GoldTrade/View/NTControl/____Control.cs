@@ -590,6 +590,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                 {  
                     //隐藏当前列
                     this.dgvInstListQuo.Columns[i].Visible = false;
+                    this.dgvInstListQuo.Refresh();
                    
                     //设置修改文件的路径
                     String[] Config_files = { PFConfig.Config_InstListPreStruct, PFConfig.Config_InstListState };
