@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using CalroVel.Domain.GoldTrade.QuoInfo;
+using CalroVel.Engine.GoldTrade.Core;
 using CalroVel.Engine.GoldTrade.View.NTControl;
 using CalroVel.UI.Grid;
 using CalroVel.WinFormQuote;
@@ -192,6 +193,41 @@ namespace GoldTradeQuoteUi.Tests
                 UiHelper.Field<ContextMenuStrip>(page.SingleQuote2, "ntMenuStrip").Items["tsmiHideColumn"].PerformClick();
                 Assert.Equal(7, grid.RowCount);
                 Assert.DoesNotContain(grid.Rows, r => r.Cells[0].Value.ToString().EndsWith("\r" + code));
+            });
+        }
+
+        [Fact]
+        public void CommandKeysGoOnFromTheListsThroughTheContainerToTheHost()
+        {
+            WithPage(page =>
+            {
+                Message key = Message.Create(page.Handle, 0x100, (IntPtr)Keys.Down, IntPtr.Zero);
+                MethodInfo process = typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic);
+                foreach (Control control in new Control[] { page.Parent, page.SingleQuote, page.SingleQuote2 })
+                    Assert.False((bool)process.Invoke(control, new object[] { key, Keys.Down }));
+            });
+        }
+
+        [Fact]
+        public void LeavingTheFormBringsForwardThePanelOfADeeplyFocusedControl()
+        {
+            WithPage(page =>
+            {
+                Control outer = new Panel(), parent = outer;
+                page.Controls.Add(outer);
+                for (int i = 0; i < 4; i++)
+                    parent.Controls.Add(parent = new Panel());
+                TransparentPanel transparent = new TransparentPanel();
+                parent.Controls.Add(new Panel());
+                parent.Controls.Add(transparent);
+                TextBox focused = new TextBox();
+                transparent.Controls.Add(focused);
+                Form form = page.FindForm();
+                form.ActiveControl = focused;
+                UiHelper.Raise(form, "OnLeave", EventArgs.Empty);
+                Assert.Equal(0, parent.Controls.GetChildIndex(transparent));
+                Assert.Equal(DockStyle.Fill, transparent.Dock);
+                page.Controls.Remove(outer);
             });
         }
 

@@ -21,6 +21,8 @@ namespace GoldTradeQuoteUi.Tests
                 Assert.NotNull(Data.FormPageLoadAction);
                 Data.FormPageLoadAction(FormType.Customize);
                 Assert.Equal(container.Handle, container.GetHandle());
+                container.Dispose();
+                Assert.True(container.IsDisposed);
             }
         }
     }

@@ -124,11 +124,11 @@ namespace CalroVel.WinFormQuote
             {
                 return;
             }
-            // Proceeds only when the focused control sits directly in this panel, in one of its
-            // direct children, or has no parent; anything else returns here.
-            if ((this.FindForm().ActiveControl.Parent == this) ||
+            // A focused control directly in this panel, in one of its direct children, or with no
+            // parent has nothing to bring forward; only a deeper one proceeds.
+            if (!((this.FindForm().ActiveControl.Parent == this) ||
                 (this.FindForm().ActiveControl.Parent == null) ||
-                (this.FindForm().ActiveControl.Parent.Parent == this))
+                (this.FindForm().ActiveControl.Parent.Parent == this)))
             {
                 // Checks each of the seven ancestor levels for null before the next one is read,
                 // so a shallow focus chain returns here without a NullReferenceException.
@@ -196,6 +196,8 @@ namespace CalroVel.WinFormQuote
                 // removed.
                 RemoveEventActiveChanged(this.FindForm());
             }
+            if (disposing && this.FindForm() != null)
+                this.FindForm().Leave -= UpdateTransparency;
             base.Dispose(disposing);
         }
 

@@ -350,9 +350,9 @@ namespace CalroVel.WinFormQuote
         #region 键盘快捷键
         protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, Keys keyData)
         {
-            // Returning true reports every command key as handled, so WinForms stops its own
-            // processing of these keys.
-            return true;
+            // Command keys go on to the base handling, so the child controls and the host still get
+            // them.
+            return base.ProcessCmdKey(ref msg, keyData);
         }
         #endregion
 
@@ -408,6 +408,11 @@ namespace CalroVel.WinFormQuote
         /// <param name="disposing"></param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
         #endregion 卸载事件
 
