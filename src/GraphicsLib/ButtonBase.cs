@@ -83,6 +83,7 @@ namespace GraphicsLib
                 this.OnPaint(e);
                 Application.DoEvents();
             }
+            e.Graphics.Dispose();
         }
 
         protected override void OnSizeChanged(EventArgs e)
@@ -239,6 +240,8 @@ namespace GraphicsLib
             {
                 this.DrawFocusedBounds(g, new Rectangle(3, 3, base.Width - 7, base.Height - 7), new Pen(Color.FromArgb(217, 217, 217)), ButtonBase.focusedPen);
             }
+            color.Dispose();
+            pen2.Dispose();
         }
 
         protected virtual void DrawButtonBorder_Normal(Graphics g)
@@ -257,6 +260,8 @@ namespace GraphicsLib
             {
                 this.DrawFocusedBounds(g, new Rectangle(3, 3, base.Width - 7, base.Height - 7), new Pen(Color.FromArgb(217, 217, 217)), ButtonBase.focusedPen);
             }
+            color.Dispose();
+            pen2.Dispose();
         }
 
         protected virtual void DrawButtonTextOrImage(Graphics g)
@@ -318,7 +323,10 @@ namespace GraphicsLib
             }
             // The gradient goes from the state colour to BackColor at 45 degrees, inside a 3 px
             // inset; a 20x20 button fills 3..16.
-            g.FillRectangle(new LinearGradientBrush(new Rectangle(3, 3, base.Width - 7, base.Height - 7), color, this.BackColor, 45f), new Rectangle(3, 3, base.Width - 7, base.Height - 7));
+            // A button of 7 px or less has no room for it.
+            if (base.Width > 7 && base.Height > 7)
+                using (LinearGradientBrush brush = new LinearGradientBrush(new Rectangle(3, 3, base.Width - 7, base.Height - 7), color, this.BackColor, 45f))
+                    g.FillRectangle(brush, new Rectangle(3, 3, base.Width - 7, base.Height - 7));
         }
     }
 }

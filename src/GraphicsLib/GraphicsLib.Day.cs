@@ -706,10 +706,8 @@ namespace GraphicsLib
             }
             else
             {
-                // The market comes from the last entry of glob, but the item position comes from
-                // the count of glob[0].listIndex. When the lists differ in length this can select
-                // a different item or run past the end.
-                this._index = glob[glob.Count - 1].listIndex[glob[0].listIndex.Count - 1];
+                // The last item of the last market's index list.
+                this._index = glob[glob.Count - 1].listIndex[glob[glob.Count - 1].listIndex.Count - 1];
                 this.LoadMsg(_index);
             }
         }
@@ -967,15 +965,15 @@ namespace GraphicsLib
 
                 // Left can move the selection below zero. Right first turns -1 into 0, so the
                 // first step from no selection lands on index 1.
-                case Keys.Left: { SelectedKIndex -= 1; UpDataFocus(); DelayShutdown(); break; }
-                case Keys.Right: { if (SelectedKIndex == -1) SelectedKIndex = 0; SelectedKIndex += 1; DelayShutdown(); UpDataFocus(); break; }
+                case Keys.Left: { SelectedKIndex -= 1; UpDataFocus(); DelayShutdown(); return true; }
+                case Keys.Right: { if (SelectedKIndex == -1) SelectedKIndex = 0; SelectedKIndex += 1; DelayShutdown(); UpDataFocus(); return true; }
             }
 
              
 
-            // Returning true marks every key as handled, so no key reaches child controls or
-            // default processing.
-            return true;
+            // Left and Right are handled above; every other key goes on to the base handling, so
+            // child controls and shortcuts still get it.
+            return base.ProcessCmdKey(ref msg, keyData);
         }
         #endregion
 

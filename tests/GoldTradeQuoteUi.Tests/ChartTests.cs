@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CalroVel.Engine.GoldTrade.View.NTControl;
 using CalroVel.WinFormQuote;
@@ -42,6 +43,12 @@ namespace GoldTradeQuoteUi.Tests
                 chart.ChangeCycle(CycleType.周线);
                 Assert.Equal(CycleType.周线, chart.Cycle);
                 Assert.All(chart._ListQDays, bar => Assert.Equal(DayOfWeek.Monday, DateTime.ParseExact(bar.date.ToString(), "yyyyMMdd", CultureInfo.InvariantCulture).DayOfWeek));
+                // A market list loads the last code of the last market.
+                PublicLib.GoldMarket first = new PublicLib.GoldMarket(), last = new PublicLib.GoldMarket();
+                first.listIndex.Add(new PublicLib.Q_Index { code = "EUR/USD" });
+                last.listIndex.AddRange(new[] { new PublicLib.Q_Index { code = "AUD/USD" }, new PublicLib.Q_Index { code = "Ag(T+D)" } });
+                chart.LoadMsg(new System.Collections.Generic.List<PublicLib.GoldMarket> { first, last });
+                Assert.Equal("Ag(T+D)", ((PublicLib.Q_Index)typeof(KlineControl).GetField("_index", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(chart)).code);
             });
         }
 
@@ -58,6 +65,8 @@ namespace GoldTradeQuoteUi.Tests
                 chart.SetCmdKey(ref msg, Keys.Left);
                 chart.SetCmdKey(ref msg, Keys.Left);
                 Assert.Equal(-2, chart.SelectedKIndex);
+                // Other keys go on to the host: Tab and shortcuts are not swallowed.
+                Assert.False((bool)typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(chart, new object[] { msg, Keys.Tab }));
 
                 graphicView main = chart.ChartView._mapping[0];
                 UiHelper.Raise(chart.ChartView, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, main.XOf(3), main.Top + 50, 0));
