@@ -138,8 +138,11 @@ namespace PublicLib
         public static extern bool DrawEdge(HandleRef hDC, ref RECT rect, Int32 edge, Int32 flags);
 
 
+        /// <summary>
+        /// The native call takes a pointer to the rectangle, so it goes by ref.
+        /// </summary>
         [DllImport("user32")]
-        public static extern IntPtr FrameRect(IntPtr hdc, [In]RECT lpRect, int hBrush);
+        public static extern IntPtr FrameRect(IntPtr hdc, [In] ref RECT lpRect, int hBrush);
 
         [DllImport("user32.dll", ExactSpelling = true, CharSet = CharSet.Auto)]
         public static extern IntPtr GetDCEx(HandleRef hWnd, HandleRef hrgnClip, int flags);

@@ -76,15 +76,23 @@ namespace PublicLib
         {
             return date.CompareTo(other.date);
         }
+        /// <summary>
+        /// 同一日期的K线为同一条记录
+        /// </summary>
         public override bool Equals(Object obj)
         {
-            return true;
+            q_dayBase other = obj as q_dayBase;
+            return (object)other != null && date == other.date;
         }
 
+        public override int GetHashCode()
+        {
+            return date.GetHashCode();
+        }
 
         public static bool operator ==(q_dayBase A, q_dayBase B)
         {
-            return true;
+            return ReferenceEquals(A, B) || ((object)A != null && A.Equals(B));
         }
 
         public static bool operator !=(q_dayBase A, q_dayBase B)

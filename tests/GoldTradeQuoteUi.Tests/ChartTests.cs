@@ -40,6 +40,10 @@ namespace GoldTradeQuoteUi.Tests
                 Assert.True(chart._ListQDays.Count >= 15);
                 Assert.Equal(20261109u, chart._ListQDays[0].date);
                 Assert.Equal(new[] { firstDay.First(), firstDay.Max(), firstDay.Min(), firstDay.Last() }, new[] { chart._ListQDays[0].Open, chart._ListQDays[0].High, chart._ListQDays[0].Low, chart._ListQDays[0].Close });
+                // Bars are told apart by date, so a lookup finds the bar asked for.
+                Assert.Equal(1, chart._ListQDays.IndexOf(chart._ListQDays[1]));
+                Assert.True(chart._ListQDays[0] != chart._ListQDays[1]);
+                Assert.False(chart._ListQDays[0] == null);
                 chart.ChangeCycle(CycleType.周线);
                 Assert.Equal(CycleType.周线, chart.Cycle);
                 Assert.All(chart._ListQDays, bar => Assert.Equal(DayOfWeek.Monday, DateTime.ParseExact(bar.date.ToString(), "yyyyMMdd", CultureInfo.InvariantCulture).DayOfWeek));
