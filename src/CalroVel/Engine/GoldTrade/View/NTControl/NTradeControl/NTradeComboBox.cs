@@ -164,7 +164,8 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
                     GetItemText((XmlNode)o, out s);
                     // The text is offset 20.5 pixels right and 3.3 pixels down inside the item
                     // bounds, and NoWrap keeps it on one line.
-                    g.DrawString(s, this.Font, Brushes.Black, new RectangleF(e.Bounds.X + 20.5f, e.Bounds.Y + 3.3f, e.Bounds.Width, e.Bounds.Height), new StringFormat(StringFormatFlags.NoWrap));
+                    using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap))
+                        g.DrawString(s, this.Font, Brushes.Black, new RectangleF(e.Bounds.X + 20.5f, e.Bounds.Y + 3.3f, e.Bounds.Width, e.Bounds.Height), format);
                 }
                 else if (o is Bitmap)
                 {
@@ -173,7 +174,8 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
                 }
                 else
                 {
-                    g.DrawString(o.ToString(), this.Font, new SolidBrush(this.ForeColor), new RectangleF(e.Bounds.X + 20.5f, e.Bounds.Y + 3.3f, e.Bounds.Width, e.Bounds.Height));
+                    using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                        g.DrawString(o.ToString(), this.Font, brush, new RectangleF(e.Bounds.X + 20.5f, e.Bounds.Y + 3.3f, e.Bounds.Width, e.Bounds.Height));
                 }
             }
         }
