@@ -186,18 +186,15 @@ namespace CalroVel.UI.Scroll
         /// </summary>
         private void HorizontalScroll_MouseUp(object sender, MouseEventArgs e)
         {
+            isMouseDown = false;
+            // Stopping the timer here is what ends hold-to-scroll, also when the bar was hidden
+            // meanwhile; the tick only re-enables while isMouseDown is true.
+            timerMouseHoldDown.Enabled = false;
             //如果容器大小不够大则不显示滚动条
             if (this.Visible == false)
             {
-                isMouseDown = false;
-                timerMouseHoldDown.Enabled = false;
                 return;
             }
-
-            isMouseDown = false;
-            // Stopping the timer here is what ends hold-to-scroll; the tick only re-enables while
-            // isMouseDown is true.
-            timerMouseHoldDown.Enabled = false;
             this.Invalidate(true);
         }
 
