@@ -165,6 +165,31 @@ namespace GoldTradeQuoteUi.Tests
         }
 
         [Fact]
+        public void FixedColumnsStayInEveryRowWhileTheOthersScroll()
+        {
+            using (Form form = new Form { ClientSize = new Size(300, 200) })
+            {
+                GridView grid = new GridView { Dock = DockStyle.Fill, FixedColumnCount = 1 };
+                form.Controls.Add(grid);
+                for (int c = 0; c < 4; c++)
+                    grid.Columns.Add("C" + c, "H" + c, 0, GridViewLevelAlignment.Near, 100);
+                grid.Rows.Add(new Row(new object[] { "WWWW", "", "WWWW", "" }));
+                grid.Rows.Add(new Row(new object[] { "WWWW", "", "WWWW", "" }));
+                form.Show();
+                grid.HorizontalContentLocation = 100;
+                Panel content = UiHelper.Field<Panel>(grid, "panelContainer");
+                using (Bitmap shot = new Bitmap(content.Width, content.Height))
+                {
+                    content.DrawToBitmap(shot, new Rectangle(0, 0, content.Width, content.Height));
+                    // Both rows show the fixed column at the left and the third column scrolled beside it.
+                    foreach (int top in new[] { 5, 30 })
+                        foreach (int left in new[] { 0, 100 })
+                            Assert.Contains(Enumerable.Range(left, 95), x => Enumerable.Range(top, 15).Any(y => shot.GetPixel(x, y).R > 128));
+                }
+            }
+        }
+
+        [Fact]
         public void ScrollBarsHideForSmallContentPageWithASmallThumbAndReplaceTheirContent()
         {
             using (Form form = new Form { ClientSize = new Size(300, 200) })

@@ -81,6 +81,16 @@ namespace GoldTradeQuoteUi.Tests
                     strip.DrawToBitmap(shot, new Rectangle(0, 0, strip.Width, strip.Height));
                     Assert.DoesNotContain(Enumerable.Range(0, strip.Width), x => shot.GetPixel(x, strip.Height / 2).ToArgb() == Color.Red.ToArgb());
                 }
+
+                // In the data management style a selected root keeps its text.
+                tree.Styles = NTTreeView.TreeViewStyles.DataManageViewStyle;
+                tree.SelectedNode = tree.Nodes[0];
+                using (Bitmap shot = new Bitmap(tree.Width, tree.Height))
+                {
+                    tree.DrawToBitmap(shot, new Rectangle(0, 0, tree.Width, tree.Height));
+                    Rectangle row = tree.Nodes[0].Bounds;
+                    Assert.Contains(Enumerable.Range(row.X, 80), x => Enumerable.Range(row.Y, 30).Any(y => shot.GetPixel(x, y).R < 100));
+                }
             }
         }
 

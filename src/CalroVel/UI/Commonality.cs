@@ -321,6 +321,11 @@ namespace CalroVel.UI{
                     }
                 }
             }
+            // 被选中: a root or parent node keeps its text
+            else if (isRoot || !isLeaf)
+            {
+                demoImgG.DrawString(e.Node.Text, new Font("微软雅黑", 10, FontStyle.Regular), System.Drawing.Brushes.Black, textRect);
+            }
 
         }
         /// <summary>

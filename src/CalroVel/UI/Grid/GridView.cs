@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -821,13 +821,13 @@ namespace CalroVel.UI.Grid
             horizontalScroll.m_VirtualContainerSize = (int)(panelContainer.Width + FixedHorizontalContentSize);
 
             // Rows are placed at fixed 25-pixel steps, so row 3 starts at y = 75 whatever
-            // row.Height is, less the vertical scroll position.
+            // row.Height is, less the vertical scroll position. Every row scrolls; its fixed
+            // columns are then drawn again unscrolled over the left edge (width 0 stops the rest).
             foreach (Row row in Rows)
             {
-                if (num2 < m_nFixedColumnCount)
-                    DrawRow(e.Graphics, row, 0, 25 * num2 - verticalScroll.Value, FixedHorizontalContentSize + (nScrollWidth - 16), m_nFixedColumnCount);
-                else
-                    DrawRow(e.Graphics, row, -horizontalScroll.Value, 25 * num2 - verticalScroll.Value, FixedHorizontalContentSize + (nScrollWidth - 16), m_nFixedColumnCount);
+                DrawRow(e.Graphics, row, -horizontalScroll.Value, 25 * num2 - verticalScroll.Value, FixedHorizontalContentSize + (nScrollWidth - 16), m_nFixedColumnCount);
+                if (m_nFixedColumnCount > 0)
+                    DrawRow(e.Graphics, row, 0, 25 * num2 - verticalScroll.Value, 0, m_nFixedColumnCount);
                 num2++;
             }
         }
