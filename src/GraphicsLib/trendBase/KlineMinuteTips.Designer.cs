@@ -37,10 +37,14 @@ namespace GraphicsLib.trendBase
             this.SetStyle(ControlStyles.ResizeRedraw, true);
             this.SetStyle(ControlStyles.DoubleBuffer, true);
             this.InitializeComponent();
-            _upBrush = new SolidBrush(Color.Red);
-            _downBrush = new SolidBrush(Color.Green);
-            _whiteBrush = new SolidBrush(Color.White);
-            _backBrush = new SolidBrush(Color.FromArgb(0xff, 0xf5, 0x9c));
+            // The brushes are shared by every tip, so they are made once.
+            if (_upBrush == null)
+            {
+                _upBrush = new SolidBrush(Color.Red);
+                _downBrush = new SolidBrush(Color.Green);
+                _whiteBrush = new SolidBrush(Color.White);
+                _backBrush = new SolidBrush(Color.FromArgb(0xff, 0xf5, 0x9c));
+            }
             sizeF1.Alignment = StringAlignment.Near;
             sizeF1.LineAlignment = StringAlignment.Center;
             sizeF1.FormatFlags = StringFormatFlags.NoWrap;
