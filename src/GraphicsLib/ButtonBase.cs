@@ -202,7 +202,8 @@ namespace GraphicsLib
             // client area.
             Rectangle rect = new Rectangle(0, 0, this.Width - 2, this.Height - 2);
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-            g.DrawRectangle(new Pen(this.ForeColor, 1f), rect);
+            using (Pen pen = new Pen(this.ForeColor, 1f))
+                g.DrawRectangle(pen, rect);
         }
 
         protected virtual void DrawButtonBorder_Pushed(Graphics g)
@@ -218,8 +219,10 @@ namespace GraphicsLib
             {
                 // The inner rectangle matches the surface fill inset, 3 px per side with 7 taken
                 // off the size.
-                this.DrawFocusedBounds(g, new Rectangle(3, 3, base.Width - 7, base.Height - 7), new Pen(Color.FromArgb(217, 217, 217)), ButtonBase.focusedPen);
+                using (Pen boundsPen = new Pen(Color.FromArgb(217, 217, 217)))
+                    this.DrawFocusedBounds(g, new Rectangle(3, 3, base.Width - 7, base.Height - 7), boundsPen, ButtonBase.focusedPen);
             }
+            pen.Dispose();
         }
 
         protected virtual void DrawButtonBorder_Focused(Graphics g)
@@ -238,7 +241,8 @@ namespace GraphicsLib
 
             if (this.needDrawFocusedBounds)
             {
-                this.DrawFocusedBounds(g, new Rectangle(3, 3, base.Width - 7, base.Height - 7), new Pen(Color.FromArgb(217, 217, 217)), ButtonBase.focusedPen);
+                using (Pen boundsPen = new Pen(Color.FromArgb(217, 217, 217)))
+                    this.DrawFocusedBounds(g, new Rectangle(3, 3, base.Width - 7, base.Height - 7), boundsPen, ButtonBase.focusedPen);
             }
             color.Dispose();
             pen2.Dispose();
@@ -258,7 +262,8 @@ namespace GraphicsLib
            
             if (this.needDrawFocusedBounds)
             {
-                this.DrawFocusedBounds(g, new Rectangle(3, 3, base.Width - 7, base.Height - 7), new Pen(Color.FromArgb(217, 217, 217)), ButtonBase.focusedPen);
+                using (Pen boundsPen = new Pen(Color.FromArgb(217, 217, 217)))
+                    this.DrawFocusedBounds(g, new Rectangle(3, 3, base.Width - 7, base.Height - 7), boundsPen, ButtonBase.focusedPen);
             }
             color.Dispose();
             pen2.Dispose();
