@@ -27,7 +27,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
 		private decimal PLine5 = 144m;
 		private decimal PLine6 = 250m;
 		private decimal PLine7 = 250m;
-		private BIAS.ConfigRefresh CRefresh;
+		private ConfigRefresh CRefresh;
 		private IContainer components;
 		private NTTabControl nTTabControl1;
 		private TabPage tabPageSpecialConfig_BIAS;
@@ -51,15 +51,15 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
 		private NTLabel nTLabel4;
 		private NTLabel nTLabel5;
 		private NTLabel nTLabel6;
-		public event BIAS.ConfigRefresh RefreshIndicatorConfig
+		public event ConfigRefresh RefreshIndicatorConfig
 		{
 			add
 			{
-				this.CRefresh = (BIAS.ConfigRefresh)System.Delegate.Combine(this.CRefresh, value);
+				this.CRefresh = (ConfigRefresh)System.Delegate.Combine(this.CRefresh, value);
 			}
 			remove
 			{
-				this.CRefresh = (BIAS.ConfigRefresh)System.Delegate.Remove(this.CRefresh, value);
+				this.CRefresh = (ConfigRefresh)System.Delegate.Remove(this.CRefresh, value);
 			}
 		}
 		public BIAS()
