@@ -13,6 +13,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
     /// </summary>
     public partial class BOLL : UserControl
     {
+        public delegate void ConfigRefresh(string indicatorName);
         public event ConfigRefresh RefreshIndicatorConfig;
 
 
@@ -56,6 +57,26 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             ReadConfig();//读取主图布林和副图BOLL线样式
         }
 
+        // 各周期：周期选择框显示该周期，日线和 60 分钟线各有自己的参数节
+        private void Minute1() { cboBollEditType.CycleType = CycleType.Mins1; }
+        private void Minute3() { cboBollEditType.CycleType = CycleType.Minute3; }
+        private void Minute5() { cboBollEditType.CycleType = CycleType.Mins5; }
+        private void Minute15() { cboBollEditType.CycleType = CycleType.Mins15; }
+        private void Minute30() { cboBollEditType.CycleType = CycleType.Mins30; }
+        private void Minute120() { cboBollEditType.CycleType = CycleType.Mins120; }
+
+        private void Minute60()
+        {
+            SetMinute60IndicatorName(0);
+            cboBollEditType.CycleType = CycleType.Mins60;
+        }
+
+        private void Daily()
+        {
+            SetDailyIndicatorName(0);
+            cboBollEditType.CycleType = CycleType.Day;
+        }
+
         private void SetDailyIndicatorName(int a)
         {
             indiname = "BOLL_DAY";
@@ -71,8 +92,8 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             // BOLL_6 is read for every cycle type; 20 and 2 are used when the key is absent. Both
             // the baseline and the edited copy start equal, so SaveConfig sees no change until the
             // user edits.
-            BollNNew = BollN = YE6PPut87V.UcBRIUI50O("BOLL_6", "BOLLN", Convert.ToDecimal(20));
-            BollMNew = BollM = YE6PPut87V.UcBRIUI50O("BOLL_6", "BOLLM", Convert.ToDecimal(2));
+            BollNNew = BollN = YE6PPut87V.UcBRIUI50O("BOLL_6", "BOLLN", 20m);
+            BollMNew = BollM = YE6PPut87V.UcBRIUI50O("BOLL_6", "BOLLM", 2m);
             numBollN.Value = BollNNew;
             numBollM.Value = BollMNew;
 
@@ -121,36 +142,58 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             return true;
         }
 
-        private void BtnSave_Click(object a, EventArgs b)
+        private void BtnSave_Click(object sender, EventArgs e)
         {
             SaveConfig();
         }
 
-        private void btnCancel_Click(object a, EventArgs b)
+        private void btnCancel_Click(object sender, EventArgs e)
         {
             CancelConfig();
         }
 
-        private void ResetBollN_Click(object a, EventArgs b)
+        private void ResetBollN_Click(object sender, EventArgs e)
         {
             // The baseline is reloaded as well, so saving right after a reset counts as no change
             // unless the user edits again.
-            numBollN.Value = BollN = YE6PPut87V.UcBRIUI50O("BOLL_6", "BOLLN", Convert.ToDecimal(20));
+            numBollN.Value = BollN = YE6PPut87V.UcBRIUI50O("BOLL_6", "BOLLN", 20m);
         }
 
-        private void ResetBollM_Click(object a, EventArgs b)
+        private void ResetBollM_Click(object sender, EventArgs e)
         {
-            numBollM.Value = BollM = YE6PPut87V.UcBRIUI50O("BOLL_6", "BOLLM", Convert.ToDecimal(2));
+            numBollM.Value = BollM = YE6PPut87V.UcBRIUI50O("BOLL_6", "BOLLM", 2m);
         }
 
-        private void ntBtnbollAdditionU_Click(object a, EventArgs b)
+        private void ntBtnbollAdditionU_Click(object sender, EventArgs e)
         {
             AddParameter("BOLL_DAY");
         }
 
-        private void ntBtnbollReductionU_Click(object a, EventArgs b)
+        private void ntBtnbollReductionU_Click(object sender, EventArgs e)
         {
             ReduceParameter("BOLL_DAY");
+        }
+
+        /// <summary>
+        /// 取消：回到读入的参数
+        /// </summary>
+        private void CancelConfig()
+        {
+            numBollN.Value = BollNNew = BollN;
+            numBollM.Value = BollMNew = BollM;
+        }
+
+        /// <summary>
+        /// N 加一，不超过上限
+        /// </summary>
+        private void AddParameter(string section)
+        {
+            numBollN.Value = Math.Min(numBollN.Maximum, numBollN.Value + 1);
+        }
+
+        private void ReduceParameter(string section)
+        {
+            numBollN.Value = Math.Max(numBollN.Minimum, numBollN.Value - 1);
         }
 
         protected override void Dispose(bool disposing)
