@@ -23,6 +23,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         /// without conversion.
         /// </summary>
         private decimal defaultPeriod;
+        public delegate void ConfigRefresh();
         private ConfigRefresh refreshIndicatorConfig;
         /// <summary>
         /// Handlers are kept in refreshIndicatorConfig, so the control raises this event through
@@ -77,14 +78,14 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             lineColorComboBox.Items.AddRange(new object[] { Color.White, Color.Yellow, Color.Magenta, Color.Lime, Color.Cyan, Color.Red });
             lineColorComboBox.SelectedColor = iManager.IndicatorParams.GetColor(indicatorName, 0, Color.White);
         }
-        private void SetPeriod(int month)
+        private void SetPeriod(int period)
         {
-            currentPeriod = month;
+            currentPeriod = period;
             periodNumericUpDown.Value = currentPeriod;
         }
-        private void SetDefaultPeriod(int month)
+        private void SetDefaultPeriod(int period)
         {
-            defaultPeriod = month;
+            defaultPeriod = period;
         }
         /// <summary>
         /// 周期至少为 2（平均绝对偏差要两根K线），不超过 1000
