@@ -13,6 +13,8 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
 {
     public partial class OBV : UserControl
     {
+        public delegate void ConfigRefresh();
+
         public event ConfigRefresh RefreshIndicatorConfig
         {
             add { _refreshConfig += value; }
@@ -174,7 +176,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             // evenly.
             if (nudCoeffic.Value < nudCoeffic.Maximum)
             {
-                nudCoeffic.Value += nudCoeffic.Increment; ;
+                nudCoeffic.Value += nudCoeffic.Increment;
             }
         }
 
@@ -226,9 +228,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         }
         void btnOk_Click(object sender, EventArgs e)
         {
-            bool format = CheckParam();
-
-            if (format)
+            if (CheckParam())
             {
                 FormOk();
                 // Unlike cancel, confirming closes the whole form, and only after CheckParam
