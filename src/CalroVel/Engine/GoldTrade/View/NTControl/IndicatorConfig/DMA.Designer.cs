@@ -9,20 +9,6 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
 
     public partial class DMA
     {
-        /// <summary>
-        /// 参数框的范围取参数节的最小值、最大值
-        /// </summary>
-        private void cbo_linename_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            initNumericUpDown();
-            d1CNum.Minimum = mlshort;
-            d1CNum.Maximum = mllong;
-            d2CNum.Minimum = dmashort;
-            d2CNum.Maximum = dmalong;
-            glaCNum.Minimum = ametashort;
-            glaCNum.Maximum = ametalong;
-        }
-
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();

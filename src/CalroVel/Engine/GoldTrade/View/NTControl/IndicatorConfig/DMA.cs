@@ -71,30 +71,30 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         }
 
         //当工具条点击的时候
-        void cmdnext(CycleType a)
+        void cmdnext(CycleType cycleType)
         {
             // Raising this with no subscriber throws NullReferenceException; the host must attach
             // RefreshIndicatorConfig before the toolbar can call this.
-            RefreshIndicatorConfig(indicatorName, a);                           //委托向外传递
+            RefreshIndicatorConfig(indicatorName, cycleType);                           //委托向外传递
         }
         //工具条变化的时候
-        void ChangeCyc(CycleType a)
+        void ChangeCyc(CycleType cycleType)
         {
-            initData(a);
+            initData(cycleType);
         }
 
         #region 页面载入
         /// <summary>
         /// 初始化DMA所有数据
         /// </summary>
-        private void initData(CycleType a)
+        private void initData(CycleType cycleType)
         {
             // Each parameter is cut to an int before the up-down control gets it, so a cached 5.7
             // shows as 5; a value outside the control's Minimum..Maximum throws
             // ArgumentOutOfRangeException.
-            d1CNum.Value = Convert.ToInt32(NTDataCache.GetIndicatorParams(indicatorName, 1, a));
-            d2CNum.Value = Convert.ToInt32(NTDataCache.GetIndicatorParams(indicatorName, 2, a));
-            glaCNum.Value = Convert.ToInt32(NTDataCache.GetIndicatorParams(indicatorName, 3, a));
+            d1CNum.Value = Convert.ToInt32(NTDataCache.GetIndicatorParams(indicatorName, 1, cycleType));
+            d2CNum.Value = Convert.ToInt32(NTDataCache.GetIndicatorParams(indicatorName, 2, cycleType));
+            glaCNum.Value = Convert.ToInt32(NTDataCache.GetIndicatorParams(indicatorName, 3, cycleType));
             initNumericUpDown();
         }
         /// <summary>
@@ -113,11 +113,24 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             ametalong = Convert.ToDecimal(NTDataCache.GetIndicatorSection(indicatorName, 3).MaxValue);
         }
         /// <summary>
+        /// 参数框的范围取参数节的最小值、最大值
+        /// </summary>
+        private void cbo_linename_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            initNumericUpDown();
+            d1CNum.Minimum = mlshort;
+            d1CNum.Maximum = mllong;
+            d2CNum.Minimum = dmashort;
+            d2CNum.Maximum = dmalong;
+            glaCNum.Minimum = ametashort;
+            glaCNum.Maximum = ametalong;
+        }
+        /// <summary>
         /// 初始化ToolBar还有相关指标，点击toolbar的时候。
         /// </summary>
-        private void iniToolBar(CycleType a)
+        private void iniToolBar(CycleType cycleType)
         {
-            cycleToolBar.CycleType = a;
+            cycleToolBar.CycleType = cycleType;
         }
         #endregion        
 
@@ -150,12 +163,9 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             indicatorValue(3);
         }
         /// <summary>
-        /// 参数的值发生改变后
+        /// 参数的值发生改变后：第 num 个参数超出它的范围时拉回范围内
         /// </summary>
         /// <param name="num"></param>
-        /// <summary>
-        /// 第 num 个参数超出它的范围时拉回范围内
-        /// </summary>
         private void indicatorValue(int num)
         {
             NumericUpDown box = num == 1 ? d1CNum : num == 2 ? d2CNum : glaCNum;
