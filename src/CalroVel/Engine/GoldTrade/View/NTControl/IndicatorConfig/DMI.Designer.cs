@@ -1,25 +1,11 @@
 using System.Drawing;
 using System.Windows.Forms;
 using CalroVel.UI;
-using PublicLib.Struct;
 
 namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
 {
     public partial class DMI
     {
-        public delegate void ConfigRefresh(CycleType cycleType, string indicatorName);
-
-        /// <summary>
-        /// 周期与参数表键的换算（键是周期值的文本）；其余同 System.Convert
-        /// </summary>
-        private static class Convert
-        {
-            public static int CycleTypeToCycle(CycleType cycle) { return (int)cycle; }
-            public static string CycleTypeToDBParaValue(CycleType cycle) { return ((int)cycle).ToString(); }
-            public static string CycleToDBParaValue(int cycle) { return cycle.ToString(); }
-            public static decimal ToDecimal(object value) { return System.Convert.ToDecimal(value); }
-        }
-
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
@@ -27,18 +13,18 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             this.tabPage1 = new TabPage();
             this.tabPage2 = new TabPage();
             this.cycleCbo = new NTQueryControl.QCoboBoxControl();
-            this.whnuberlabel = new NTLabel();
+            this.oversoldLabel = new NTLabel();
             this.numUpDown1 = new NTNumericUpDown();
-            this.dsInxelabel = new NTLabel();
+            this.overboughtLabel = new NTLabel();
             this.numUpDown2 = new NTNumericUpDown();
-            this.TOP2803 = new NTLabel();
-            this.TOP2803Cbo = new NTColorComboBox();
-            this.MRNM = new NTLabel();
-            this.MRNMCbo = new NTColorComboBox();
-            this.TOPNN = new NTLabel();
-            this.TOPNNCbo = new NTColorComboBox();
-            this.BETWEE = new NTLabel();
-            this.betweeCbo = new NTColorComboBox();
+            this.pdiLabel = new NTLabel();
+            this.pdiCbo = new NTColorComboBox();
+            this.mdiLabel = new NTLabel();
+            this.mdiCbo = new NTColorComboBox();
+            this.adxLabel = new NTLabel();
+            this.adxCbo = new NTColorComboBox();
+            this.adxrLabel = new NTLabel();
+            this.adxrCbo = new NTColorComboBox();
             this.ntBuy = new NTButton();
             this.ntSell = new NTButton();
             this.NTBntRelocation = new NTButton();
@@ -58,22 +44,22 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             // tabPage1
             // 
             this.tabPage1.Controls.Add(this.cycleCbo);
-            this.tabPage1.Controls.Add(this.whnuberlabel);
+            this.tabPage1.Controls.Add(this.oversoldLabel);
             this.tabPage1.Controls.Add(this.numUpDown1);
-            this.tabPage1.Controls.Add(this.dsInxelabel);
+            this.tabPage1.Controls.Add(this.overboughtLabel);
             this.tabPage1.Controls.Add(this.numUpDown2);
             this.cycleCbo.Location = new Point(10, 10);
             this.cycleCbo.Size = new Size(120, 22);
-            this.whnuberlabel.Location = new Point(10, 45);
-            this.whnuberlabel.Size = new Size(80, 20);
-            this.whnuberlabel.Text = "超卖线";
+            this.oversoldLabel.Location = new Point(10, 45);
+            this.oversoldLabel.Size = new Size(80, 20);
+            this.oversoldLabel.Text = "超卖线";
             this.numUpDown1.Location = new Point(100, 43);
             this.numUpDown1.Size = new Size(70, 22);
             this.numUpDown1.Maximum = 100;
             this.numUpDown1.Value = 20;
-            this.dsInxelabel.Location = new Point(10, 75);
-            this.dsInxelabel.Size = new Size(80, 20);
-            this.dsInxelabel.Text = "超买线";
+            this.overboughtLabel.Location = new Point(10, 75);
+            this.overboughtLabel.Size = new Size(80, 20);
+            this.overboughtLabel.Text = "超买线";
             this.numUpDown2.Location = new Point(100, 73);
             this.numUpDown2.Size = new Size(70, 22);
             this.numUpDown2.Maximum = 100;
@@ -81,8 +67,8 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             // 
             // tabPage2: 四条线和买卖信号的颜色
             // 
-            Label[] labels = { this.TOP2803, this.MRNM, this.TOPNN, this.BETWEE };
-            NTColorComboBox[] combos = { this.TOP2803Cbo, this.MRNMCbo, this.TOPNNCbo, this.betweeCbo };
+            Label[] labels = { this.pdiLabel, this.mdiLabel, this.adxLabel, this.adxrLabel };
+            NTColorComboBox[] combos = { this.pdiCbo, this.mdiCbo, this.adxCbo, this.adxrCbo };
             string[] names = { "PDI", "MDI", "ADX", "ADXR" };
             for (int i = 0; i < 4; i++)
             {

@@ -9,6 +9,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
 {
     public partial class DMI : UserControl
     {
+        public delegate void ConfigRefresh(CycleType cycleType, string indicatorName);
         string IndicName;
         decimal scale1;
         decimal scale2;
@@ -36,19 +37,19 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         private CalroVel.UI.NTButton okbutton;
         private CalroVel.UI.NTNumericUpDown numUpDown2;
         private CalroVel.UI.NTButton cancelbutton;
-        private CalroVel.UI.NTLabel whnuberlabel;
-        private CalroVel.UI.NTLabel dsInxelabel;
+        private CalroVel.UI.NTLabel oversoldLabel;
+        private CalroVel.UI.NTLabel overboughtLabel;
         private CalroVel.UI.NTButton ntBuy;
         private CalroVel.UI.NTButton ntSell;
         private ColorDialog colorDialog;
-        private CalroVel.UI.NTColorComboBox betweeCbo;
-        private CalroVel.UI.NTColorComboBox TOPNNCbo;
-        private CalroVel.UI.NTLabel TOPNN;
-        private CalroVel.UI.NTLabel BETWEE;
-        private CalroVel.UI.NTColorComboBox MRNMCbo;
-        private CalroVel.UI.NTLabel MRNM;
-        private CalroVel.UI.NTColorComboBox TOP2803Cbo;
-        private CalroVel.UI.NTLabel TOP2803;
+        private CalroVel.UI.NTColorComboBox adxrCbo;
+        private CalroVel.UI.NTColorComboBox adxCbo;
+        private CalroVel.UI.NTLabel adxLabel;
+        private CalroVel.UI.NTLabel adxrLabel;
+        private CalroVel.UI.NTColorComboBox mdiCbo;
+        private CalroVel.UI.NTLabel mdiLabel;
+        private CalroVel.UI.NTColorComboBox pdiCbo;
+        private CalroVel.UI.NTLabel pdiLabel;
 
         public DMI()
         {
@@ -115,17 +116,16 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         {
             // The colour combos are keyed "1".."4" in the same order as Color1..Color4 in
             // OKbutton_Click. Keep the two mappings aligned.
-            this.TOP2803Cbo.SelectedIndex = Config.Indipara.GetColorIndex("DMI", "1");
-            this.MRNMCbo.SelectedIndex = Config.Indipara.GetColorIndex("DMI", "2");
-            this.TOPNNCbo.SelectedIndex = Config.Indipara.GetColorIndex("DMI", "3");
-            this.betweeCbo.SelectedIndex = Config.Indipara.GetColorIndex("DMI", "4");
+            this.pdiCbo.SelectedIndex = Config.Indipara.GetColorIndex("DMI", "1");
+            this.mdiCbo.SelectedIndex = Config.Indipara.GetColorIndex("DMI", "2");
+            this.adxCbo.SelectedIndex = Config.Indipara.GetColorIndex("DMI", "3");
+            this.adxrCbo.SelectedIndex = Config.Indipara.GetColorIndex("DMI", "4");
             initLineStyle();
             initNUL();
         }
         private bool CheckSetColor()
         {
-            bool flag = false;
-            return flag;
+            return false;
         }
 
         /// <summary>
@@ -173,10 +173,10 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             // by init, or as decimal 0 if no saved entry was ever found.
             ipara.Indilist.Add("scale3", scale3.ToString());
             ipara.Indilist.Add("scale4", scale4.ToString());
-            ipara.Indilist.Add("Color1", this.TOP2803Cbo.SelectedIndex.ToString());
-            ipara.Indilist.Add("Color2", this.MRNMCbo.SelectedIndex.ToString());
-            ipara.Indilist.Add("Color3", this.TOPNNCbo.SelectedIndex.ToString());
-            ipara.Indilist.Add("Color4", this.betweeCbo.SelectedIndex.ToString());
+            ipara.Indilist.Add("Color1", this.pdiCbo.SelectedIndex.ToString());
+            ipara.Indilist.Add("Color2", this.mdiCbo.SelectedIndex.ToString());
+            ipara.Indilist.Add("Color3", this.adxCbo.SelectedIndex.ToString());
+            ipara.Indilist.Add("Color4", this.adxrCbo.SelectedIndex.ToString());
             // The refresh is raised only after SetIndi, so handlers that reload the DMI settings
             // see the new values.
             Config.Indipara.SetIndi(ipara);
@@ -184,8 +184,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             {
                 // The cycle is read again from the combo, which is the same cycle the settings
                 // were saved under.
-                CycleType _ct = this.cycleCbo.SelectCycleType;
-                this._refresh(_ct, "DMI");
+                this._refresh(this.cycleCbo.SelectCycleType, "DMI");
             }
 
 
@@ -241,20 +240,20 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
 
         private void initLineStyle()
         {
-            this.TOP2803Cbo.NTBackColor = Color.FromArgb(30, 50, 50);
-            this.TOP2803Cbo.NTForeColor = Color.White;
+            this.pdiCbo.NTBackColor = Color.FromArgb(30, 50, 50);
+            this.pdiCbo.NTForeColor = Color.White;
             // DropDownList limits each combo to its listed entries, so SelectedIndex always maps
             // to a stored colour index.
-            this.TOP2803Cbo.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.MRNMCbo.NTBackColor = Color.FromArgb(30, 50, 50);
-            this.MRNMCbo.NTForeColor = Color.White;
-            this.MRNMCbo.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.TOPNNCbo.NTBackColor = Color.FromArgb(30, 50, 50);
-            this.TOPNNCbo.NTForeColor = Color.White;
-            this.TOPNNCbo.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.betweeCbo.NTBackColor = Color.FromArgb(30, 50, 50);
-            this.betweeCbo.NTForeColor = Color.White;
-            this.betweeCbo.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.pdiCbo.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.mdiCbo.NTBackColor = Color.FromArgb(30, 50, 50);
+            this.mdiCbo.NTForeColor = Color.White;
+            this.mdiCbo.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.adxCbo.NTBackColor = Color.FromArgb(30, 50, 50);
+            this.adxCbo.NTForeColor = Color.White;
+            this.adxCbo.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.adxrCbo.NTBackColor = Color.FromArgb(30, 50, 50);
+            this.adxrCbo.NTForeColor = Color.White;
+            this.adxrCbo.DropDownStyle = ComboBoxStyle.DropDownList;
         }
         private void initNUL()
         {
@@ -302,12 +301,12 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             this.tabPage2.Text = "颜色";
             this.tabPage2.BackColor = Color.FromArgb(25, 45, 45);
             this.colorDialog.Color = Color.FromArgb(0, 0, 255);
-            this.TOP2803.NTForeColor = StyleColor.NTLayoutForeColor;
-            this.MRNM.NTForeColor = StyleColor.NTLayoutForeColor;
-            this.TOPNN.NTForeColor = StyleColor.NTLayoutForeColor;
-            this.BETWEE.NTForeColor = StyleColor.NTLayoutForeColor;
-            this.whnuberlabel.NTForeColor = StyleColor.NTLayoutForeColor;
-            this.dsInxelabel.NTForeColor = StyleColor.NTLayoutForeColor;
+            this.pdiLabel.NTForeColor = StyleColor.NTLayoutForeColor;
+            this.mdiLabel.NTForeColor = StyleColor.NTLayoutForeColor;
+            this.adxLabel.NTForeColor = StyleColor.NTLayoutForeColor;
+            this.adxrLabel.NTForeColor = StyleColor.NTLayoutForeColor;
+            this.oversoldLabel.NTForeColor = StyleColor.NTLayoutForeColor;
+            this.overboughtLabel.NTForeColor = StyleColor.NTLayoutForeColor;
 
             // The same buysell variable is passed by ref to both calls. The sell lookup therefore
             // starts from whatever the buy lookup left in it.
@@ -328,6 +327,17 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             init(selectType);
         }
         #endregion
+
+        /// <summary>
+        /// 周期与参数表键的换算（键是周期值的文本）；其余同 System.Convert
+        /// </summary>
+        private static class Convert
+        {
+            public static int CycleTypeToCycle(CycleType cycle) { return (int)cycle; }
+            public static string CycleTypeToDBParaValue(CycleType cycle) { return ((int)cycle).ToString(); }
+            public static string CycleToDBParaValue(int cycle) { return cycle.ToString(); }
+            public static decimal ToDecimal(object value) { return System.Convert.ToDecimal(value); }
+        }
 
         protected override void Dispose(bool disposing)
         {
