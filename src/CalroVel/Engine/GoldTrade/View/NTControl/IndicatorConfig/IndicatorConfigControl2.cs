@@ -1,4 +1,3 @@
-using CalroVel.Engine.GoldTrade;
 using CalroVel.Engine.GoldTrade.Common;
 using PublicLib.Struct;
 using System;
@@ -15,6 +14,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         private decimal _indi_WR2 = 0;
         private decimal _indi_HighLevel = 0;
         private decimal _indi_LowLevel = 0;
+        public delegate void ConfigRefresh();
         public event ConfigRefresh RefreshIndicatorConfig;
         private IContainer components;
         private CalroVel.UI.NTTabControl tabControl1;
@@ -78,10 +78,22 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         /// The cycle is queried first, then the colour boxes are set to a fixed list that is drawn
         /// by the owner.
         /// </summary>
-        private void Query(CycleType a)
+        private void Query(CycleType cycleType)
         {
-            this.cbQuery(a);
+            this.cbQuery(cycleType);
             this.InitShow();
+        }
+
+        /// <summary>
+        /// 读出周期的参数，周期框显示该周期
+        /// </summary>
+        private void cbQuery(CycleType cycleType)
+        {
+            decimal[] values = ConfigManager.GetIndicatorValue(this._indiName, cycleType);
+            this._indi_WR1 = values[0];
+            this._indi_WR2 = values[1];
+            this.cboCycleType.CycleType = cycleType;
+            this.InitData();
         }
 
         /// <summary>
@@ -129,8 +141,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         private void ntbtnSAdd_Click(object sender, EventArgs e)
         {
             this.colorDialog1.ShowDialog();
-            Color customColor = this.colorDialog1.Color;
-            this.ntcbLow.SelectedColor = customColor;
+            this.ntcbLow.SelectedColor = this.colorDialog1.Color;
         }
 
         private void ntbtnOK_Click(object sender, EventArgs e)
@@ -165,9 +176,6 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         }
 
         /// <summary>
-        /// Always passes, so Save and OK always go on to store the values.
-        /// </summary>
-        /// <summary>
         /// WR 的周期至少为 2，位置线大于 0
         /// </summary>
         private bool CheckData()
@@ -181,8 +189,8 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             // they persist even when no cycle case matches below.
             ConfigManager.SetChartIndicatorLineColor(ConfIndicatorParams.WR.ToString(), ConfIndicatorLineName.WR_HighLevel.ToString(), this.ntcbHigh.SelectedColor.ToArgb(), true);
             ConfigManager.SetChartIndicatorLineColor(ConfIndicatorParams.WR.ToString(), ConfIndicatorLineName.WR_LowLevel.ToString(), this.ntcbLow.SelectedColor.ToArgb(), true);
-            this._indi_WR1 = (decimal)this.ntnumInd1.Value;
-            this._indi_WR2 = (decimal)this.ntnumSLevel.Value;
+            this._indi_WR1 = this.ntnumInd1.Value;
+            this._indi_WR2 = this.ntnumSLevel.Value;
             // The chart cycle is picked by matching the parent form's caption exactly, so the
             // caption must be one of these strings. A caption that matches no case saves no
             // values, though the two colours above are already stored by then.
@@ -262,7 +270,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             base.SuspendLayout();
             this.tabControl1.Alignment = TabAlignment.Bottom;
             this.tabControl1.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
-            ((Control)this.tabControl1).BackColor = Color.Transparent;
+            this.tabControl1.BackColor = Color.Transparent;
             this.tabControl1.Controls.Add(this.tabPage1);
             this.tabControl1.Controls.Add(this.tabPage2);
             this.tabControl1.ItemSize = new Size(56, 24);
