@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 using CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl;
 using CalroVel.UI;
@@ -160,10 +161,10 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         /// <summary>
         /// 计算公式的名称
         /// </summary>
-        /// <param name="a"></param>
-        private void LoadFormulaName(string a)
+        /// <param name="indiname"></param>
+        private void LoadFormulaName(string indiname)
         {
-            NTControl.NTConstant.IndicatorType _itype = IndicatorHelper.GetIndicatorType(a);
+            NTControl.NTConstant.IndicatorType _itype = IndicatorHelper.GetIndicatorType(indiname);
 
             _formulaName = _itype.ToString().ToFormulaName();   //指标名
 
@@ -248,14 +249,66 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
             return true;
         }
 
+        private void InitialStyle()
+        {
+            this.BackColor = Color.FromArgb(25, 45, 45);
+            this.ForeColor = Color.White;
+            this.tabPageParams.BackColor = this.tabPageSignals.BackColor = this.BackColor;
+        }
+
+        /// <summary>
+        /// 信号颜色只对均线八法有用
+        /// </summary>
+        private void SetSignalControlsVisible(bool visible)
+        {
+            foreach (Control control in this.tabPageSignals.Controls)
+                control.Visible = visible;
+        }
+
+        /// <summary>
+        /// 回到读入的参数
+        /// </summary>
+        private void ResetParams()
+        {
+            LoadParamsToControls();
+        }
+
+        /// <summary>
+        /// 参数合法时保存选中周期的十二个参数（后六个为读入的值）和信号颜色，并通知刷新
+        /// </summary>
+        private void SaveParams(object sender, EventArgs e)
+        {
+            if (!ValidateParams())
+                return;
+            _goldenCross1Short = numFastShort.Value;
+            _goldenCross1Long = numFastLong.Value;
+            _goldenCross2Short = numMidShort.Value;
+            _goldenCross2Long = numMidLong.Value;
+            _deadCross1Short = numSlowShort.Value;
+            _deadCross1Long = numSlowLong.Value;
+            GlobalInfoProvider.SetParams(_indiname, cycleCombo.CycleType, new List<decimal>
+            {
+                _goldenCross1Short, _goldenCross1Long, _goldenCross2Short, _goldenCross2Long, _deadCross1Short, _deadCross1Long,
+                _deadCross2Short, _deadCross2Long, _support1Short, _support1Long, _pressure1Short, _pressure1Long,
+            });
+            if (_formulaName == "均线八法")
+            {
+                NTColorComboBox[] combos = { cmbLongBuyColor, cmbLongShortColor, cmbReversalBuyColor, cmbReversalShortColor, cmbTrendRestartColor, cmbTrendHoldColor };
+                for (int i = 0; i < combos.Length; i++)
+                    GlobalInfoProvider.SetColor(_indiname, GlobalInfoProvider.Signals[i], IndicatorHelper.Colors[Math.Max(0, combos[i].SelectedIndex)]);
+            }
+            if (RefreshIndicatorConfig != null)
+                RefreshIndicatorConfig();
+        }
+
         #region 研究界面使用
 
         /// <summary>
         /// 重新设置快线参数
         /// </summary>
-        /// <param name="a"></param>
-        /// <param name="b"></param>
-        private void ResetFastParams(object a, EventArgs b)
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void ResetFastParams(object sender, EventArgs e)
         {
             // Restores the fast pair from the loaded golden cross 1 values.
             switch (_formulaName)
@@ -276,9 +329,9 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         /// <summary>
         /// 重新设置中线参数
         /// </summary>
-        /// <param name="a"></param>
-        /// <param name="b"></param>
-        private void ResetMidParams(object a, EventArgs b)
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void ResetMidParams(object sender, EventArgs e)
         {
             // Restores the mid pair from the loaded golden cross 2 values, with the same formula
             // names as the fast reset.
@@ -299,9 +352,9 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.IndicatorConfig
         /// <summary>
         /// 重新设置慢线参数
         /// </summary>
-        /// <param name="a"></param>
-        /// <param name="b"></param>
-        private void ResetSlowParams(object a, EventArgs b)
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void ResetSlowParams(object sender, EventArgs e)
         {
             // Restores the slow pair from dead cross 1 values, not from the dead cross 2 fields.
             switch (_formulaName)
