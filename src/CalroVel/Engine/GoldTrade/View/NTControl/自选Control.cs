@@ -135,8 +135,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
         /// </summary>
         private void 自选Control_HandleCreated(object sender, EventArgs e)
         {
-            IntPtr handler = Handle;
-            m_handle = handler;
+            m_handle = Handle;
             // Fills the grid once the window exists, because the grid and its handle must be
             // created before rows are added.
             AddRequst();
@@ -248,10 +247,9 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                     if (PublicUnit.m_MenuState != InstumentClass.设置 && PublicUnit.m_MenuState != InstumentClass.行情 &&
                         item.InstClass != PublicUnit.m_MenuState) continue;
                     // In the 行情 state, this one instrument code is left out when the first current
-                    // product has code "2181". Both sides of the || compare the same literal.
+                    // product has code "2181".
                     if (PublicUnit.m_MenuState == InstumentClass.行情 && PublicUnit.nowProduct[0].InstCode == "2181" &&
-                        (PublicUnit.StringToBytes(item.InstCode) == PublicUnit.StringToBytes("FUSORV9") ||
-                         PublicUnit.StringToBytes(item.InstCode) == PublicUnit.StringToBytes("FUSORV9")))
+                        PublicUnit.StringToBytes(item.InstCode) == PublicUnit.StringToBytes("FUSORV9"))
                         continue;
 
                     // A row is added for every quote whose code matches, so two matching quotes
@@ -494,8 +492,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                     if (PublicUnit.m_MenuState != InstumentClass.设置 && PublicUnit.m_MenuState != InstumentClass.行情 &&
                         item.InstClass != PublicUnit.m_MenuState) continue;
                     if (PublicUnit.m_MenuState == InstumentClass.行情 && PublicUnit.nowProduct[0].InstCode == "2181" &&
-                        (PublicUnit.StringToBytes(item.InstCode) == PublicUnit.StringToBytes("FUSORV9") ||
-                         PublicUnit.StringToBytes(item.InstCode) == PublicUnit.StringToBytes("FUSORV9")))
+                        PublicUnit.StringToBytes(item.InstCode) == PublicUnit.StringToBytes("FUSORV9"))
                         continue;
                     foreach (var q in PublicUnit.allQuos)
                     {
@@ -664,8 +661,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                     if (PublicUnit.m_MenuState != InstumentClass.设置 && PublicUnit.m_MenuState != InstumentClass.行情 &&
                         item.InstClass != PublicUnit.m_MenuState) continue;
                     if (PublicUnit.m_MenuState == InstumentClass.行情 && PublicUnit.nowProduct[0].InstCode == "2181" &&
-                        (PublicUnit.StringToBytes(item.InstCode) == PublicUnit.StringToBytes("FUSORV9") ||
-                         PublicUnit.StringToBytes(item.InstCode) == PublicUnit.StringToBytes("FUSORV9")))
+                        PublicUnit.StringToBytes(item.InstCode) == PublicUnit.StringToBytes("FUSORV9"))
                         continue;
 
                     foreach (Quotation q in PublicUnit.allQuos)
@@ -835,7 +831,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             try
             {
                 object instObject =
-                    ((Row) dgvInstListQuo.Rows[dgvInstListQuo.SelectedRows[0].Index]).Cells[0].Value;
+                    dgvInstListQuo.Rows[dgvInstListQuo.SelectedRows[0].Index].Cells[0].Value;
                 // Cell 0 holds name and code separated by "\r", so element 1 is the code. A
                 // missing separator throws and is swallowed by the catch.
                 if (instObject == null) return;
@@ -977,7 +973,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                                                 }
                                                 else
                                                 {
-                                                    if (r.ForeColor != Color.White || r.ForeColor != Color.White)
+                                                    if (r.ForeColor != Color.White)
                                                     {
                                                         r.ForeColor = Color.White;
                                                         r.SelectionForeColor = Color.White;
@@ -986,7 +982,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                                             }
                                             else
                                             {
-                                                if (r.ForeColor != Color.White || r.ForeColor != Color.White)
+                                                if (r.ForeColor != Color.White)
                                                 {
                                                     r.ForeColor = Color.White;
                                                     r.SelectionForeColor = Color.White;
@@ -1178,7 +1174,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             {
                 PublicUnit.requstCode1 = dgvInstListQuo.SelectedRows[0].Cells[0].Value.ToString();
                 PublicUnit.requstCode = PublicUnit.OpenCode;
-                DialogResult dr = PublicUnit.userForm.ShowDialog();
+                PublicUnit.userForm.ShowDialog();
             }
 
             // Every key then goes on to the base class, so shortcuts and navigation keep working.
@@ -1240,7 +1236,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                 if (rowIndex >= --instListQuoCount &&
                     columnIndex == dgvInstListQuo.Columns.IndexOf(tsmiHideColumn.Tag))
                 {
-                    tsmiHideColumn.Text = (string) dgvInstListQuo.Columns[columnIndex].HeaderText;
+                    tsmiHideColumn.Text = dgvInstListQuo.Columns[columnIndex].HeaderText;
                 }
                 else
                 {
