@@ -177,7 +177,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
                 // The top border is split at half of the first chart's width, green on the left
                 // and red on the right, drawn 1 pixel down so the 2-pixel pens stay visible.
                 e.Graphics.DrawLine(this.greenPen, 0f, 1f, this.GC1.Width / 2f, 1f);
-                e.Graphics.DrawLine(this.redPen, this.GC1.Width / 2f, 1f, (float)this.GC1.Width, 1f);
+                e.Graphics.DrawLine(this.redPen, this.GC1.Width / 2f, 1f, this.GC1.Width, 1f);
             }
         }
 
@@ -253,9 +253,9 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
             this.Controls.Add(this.splitContainer1);
 
             this.graphicControl1.Location = new System.Drawing.Point(0, 0);
-            this.graphicControl1.Size = new System.Drawing.Size(0x223, 0x39a);
+            this.graphicControl1.Size = new System.Drawing.Size(547, 922);
             this.graphicControl2.Location = new System.Drawing.Point(0, 0);
-            this.graphicControl2.Size = new System.Drawing.Size(0x223, 0x39a);
+            this.graphicControl2.Size = new System.Drawing.Size(547, 922);
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel2.ResumeLayout(false);
 
