@@ -96,7 +96,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
         {
             // Only the control at tab index 0 refreshes on becoming visible, and nothing happens
             // before SetCode has created the chart, so showing the control early is harmless.
-            if (this.Visible == true && this.TabIndex == 0 && this.trendTtile != null)
+            if (this.Visible && this.TabIndex == 0 && this.trendTtile != null)
             {
                 this.trendTtile.UpDateQuote(true);
             }
