@@ -74,8 +74,8 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTQueryControl
             }
             set
             {
-                int name = Array.IndexOf(Cycles, value);
-                int index = name < 0 ? -1 : DDCB.Items.IndexOf(Names[name]);
+                int cycle = Array.IndexOf(Cycles, value);
+                int index = cycle < 0 ? -1 : DDCB.Items.IndexOf(Names[cycle]);
                 if (index >= 0)
                     DDCB.SelectedIndex = index;
             }
