@@ -161,7 +161,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl.NTradeControl
                 if (o is XmlNode)
                 {
                     string s;
-                    GetItemText((XmlNode)o, out s);
+                    GetItemText(o, out s);
                     // The text is offset 20.5 pixels right and 3.3 pixels down inside the item
                     // bounds, and NoWrap keeps it on one line.
                     using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap))
