@@ -130,7 +130,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTForm
         private void CheckTimer_Tick(object sender, EventArgs e)
         {
             // The alarm set is shared with other threads, so it is locked while it is read.
-            HashedSet alarmList = (HashedSet) Config.GetInstance().getgoldAlarmList();
+            HashedSet alarmList = Config.GetInstance().getgoldAlarmList();
             lock (alarmList.SyncRoot)
             {
                 // A new alarm is loaded only while the form is visible and has no alarm, or has
@@ -150,9 +150,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTForm
                     // runs again there, reading the set a second time under the lock.
                     if (base.InvokeRequired)
                     {
-                        EventHandler method = new EventHandler(this.CheckTimer_Tick);
-                        object[] args = new object[] { sender, e };
-                        base.BeginInvoke(method, args);
+                        base.BeginInvoke(new EventHandler(this.CheckTimer_Tick), new object[] { sender, e });
                     }
                     else
                     {
@@ -312,34 +310,34 @@ namespace CalroVel.Engine.GoldTrade.View.NTForm
             this.lblPrice.ForeColor = Color.White;
             this.lblPrice.Location = new Point(7, 30);
             this.lblPrice.Name = "lblPrice";
-            this.lblPrice.Size = new Size(0x16, 0x16);
+            this.lblPrice.Size = new Size(22, 22);
             this.lblPrice.TabIndex = 8;
             this.lblPrice.Text = "#";
             this.lblName.AutoSize = true;
             this.lblName.BackColor = Color.Transparent;
-            this.lblName.Font = new Font("宋体", 21.75f, FontStyle.Bold, GraphicsUnit.Point, 0x86);
+            this.lblName.Font = new Font("宋体", 21.75f, FontStyle.Bold, GraphicsUnit.Point, 134);
             this.lblName.ForeColor = Color.White;
             this.lblName.Location = new Point(80, 0);
             this.lblName.Name = "lblName";
-            this.lblName.Size = new Size(0x37, 30);
+            this.lblName.Size = new Size(55, 30);
             this.lblName.TabIndex = 7;
             this.lblName.Text = "主题";
             this.lblTitle.AutoSize = true;
             this.lblTitle.BackColor = Color.Transparent;
             this.lblTitle.Font = new Font("宋体", 11.25f);
             this.lblTitle.ForeColor = Color.White;
-            this.lblTitle.Location = new Point(0x34, 4);
+            this.lblTitle.Location = new Point(52, 4);
             this.lblTitle.Name = "lblTitle";
-            this.lblTitle.Size = new Size(0x7c, 15);
+            this.lblTitle.Size = new Size(124, 15);
             this.lblTitle.TabIndex = 5;
             this.lblTitle.Text = "您有一条盯盘提醒";
             this.lblCondition.AutoSize = true;
             this.lblCondition.BackColor = Color.Transparent;
             this.lblCondition.Font = new Font("宋体", 10.5f);
             this.lblCondition.ForeColor = Color.White;
-            this.lblCondition.Location = new Point(0x21, 0x19);
+            this.lblCondition.Location = new Point(33, 25);
             this.lblCondition.Name = "lblCondition";
-            this.lblCondition.Size = new Size(0x3f, 14);
+            this.lblCondition.Size = new Size(63, 14);
             this.lblCondition.TabIndex = 2;
             this.lblCondition.Text = "跌破预警";
             this.lblCondition.TextAlign = ContentAlignment.MiddleCenter;
@@ -350,18 +348,18 @@ namespace CalroVel.Engine.GoldTrade.View.NTForm
             this.pnlMore.ForeColor = Color.White;
             this.pnlMore.GoldenHoverImage = null;
             this.pnlMore.HoverState = 0;
-            this.pnlMore.Location = new Point(0, 0x7f);
+            this.pnlMore.Location = new Point(0, 127);
             this.pnlMore.Name = "pnlMore";
-            this.pnlMore.Size = new Size(0xf9, 0x24);
+            this.pnlMore.Size = new Size(249, 36);
             this.pnlMore.TabIndex = 1;
             this.pnlMore.Paint += new PaintEventHandler(this.PnlMore_Paint);
             this.lblMore.AutoSize = true;
             this.lblMore.BackColor = Color.Transparent;
-            this.lblMore.Font = new Font("宋体", 12f, FontStyle.Bold, GraphicsUnit.Point, 0x86);
+            this.lblMore.Font = new Font("宋体", 12f, FontStyle.Bold, GraphicsUnit.Point, 134);
             this.lblMore.ForeColor = Color.White;
-            this.lblMore.Location = new Point(0xc9, 12);
+            this.lblMore.Location = new Point(201, 12);
             this.lblMore.Name = "lblMore";
-            this.lblMore.Size = new Size(0x11, 0x10);
+            this.lblMore.Size = new Size(17, 16);
             this.lblMore.TabIndex = 0;
             this.lblMore.Text = "》";
             this.pnlContent.BackgroundImageLayout = ImageLayout.Center;
@@ -376,17 +374,17 @@ namespace CalroVel.Engine.GoldTrade.View.NTForm
             this.pnlContent.HoverState = 0;
             this.pnlContent.Location = new Point(0, 0);
             this.pnlContent.Name = "pnlContent";
-            this.pnlContent.Size = new Size(0x75, 0x7f);
+            this.pnlContent.Size = new Size(117, 127);
             this.pnlContent.TabIndex = 9;
             this.pnlContent.Paint += new PaintEventHandler(this.PnlContent_Paint);
             this.lblAlarmType.AutoSize = true;
             this.lblAlarmType.BackColor = Color.Transparent;
             this.lblAlarmType.Font = new Font("宋体", 10.5f);
             this.lblAlarmType.ForeColor = Color.White;
-            this.lblAlarmType.Location = new Point(0x21, 0x18);
-            this.lblAlarmType.MinimumSize = new Size(0x40, 12);
+            this.lblAlarmType.Location = new Point(33, 24);
+            this.lblAlarmType.MinimumSize = new Size(64, 12);
             this.lblAlarmType.Name = "lblAlarmType";
-            this.lblAlarmType.Size = new Size(0x40, 12);
+            this.lblAlarmType.Size = new Size(64, 12);
             this.lblAlarmType.TabIndex = 1;
             this.lblAlarmType.Text = "跌破";
             this.lblAlarmType.TextAlign = ContentAlignment.MiddleLeft;
@@ -396,7 +394,7 @@ namespace CalroVel.Engine.GoldTrade.View.NTForm
             base.AutoScaleDimensions = new SizeF(6f, 12f);
             base.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = Color.Black;
-            base.ClientSize = new Size(0xf9, 0xa3);
+            base.ClientSize = new Size(249, 163);
             base.Controls.Add(this.pnlContent);
             base.Controls.Add(this.pnlMore);
             base.FormBorderStyle = FormBorderStyle.None;
