@@ -62,6 +62,16 @@ namespace CalroVel.Engine.GoldTrade.View.NTDialog {
         private Label label3;
         private Label label2;
 
+        public delegate void UpdateConfigHandle();
+
+        public delegate void UpdatePriceHandle();
+
+        public delegate void UpdateInternationalHandle();
+
+        public delegate void UpdateExchangeHandle();
+
+        public delegate void UpdateUIHandle();
+
         /// <summary>
         /// The dialog raises these five events to notify the main window that settings have
         /// changed. Any subscriber left attached keeps the main window referenced for as long as
@@ -87,6 +97,10 @@ namespace CalroVel.Engine.GoldTrade.View.NTDialog {
             this.RefreshUI();
         }
 
+        public ConfigDialog(ConfigType type) : this() {
+            ShowType = type;
+        }
+
         public ConfigType DefaultShowConfigType {
             get {
                 return this.defaultShowConfigType;
@@ -94,6 +108,14 @@ namespace CalroVel.Engine.GoldTrade.View.NTDialog {
             set {
                 this.defaultShowConfigType = value;
             }
+        }
+
+        /// <summary>
+        /// 打开时显示的配置页
+        /// </summary>
+        public ConfigType ShowType {
+            get { return DefaultShowConfigType; }
+            set { DefaultShowConfigType = value; }
         }
 
         /// <summary>
