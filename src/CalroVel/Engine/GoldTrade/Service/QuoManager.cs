@@ -49,7 +49,7 @@ namespace CalroVel.Engine.GoldTrade.Service
         /// <summary>
         /// 取当前订阅的副本，遍历时不必持锁
         /// </summary>
-        private static void CompareUpdate(object a)
+        private static void CompareUpdate(object state)
         {
             lock (mLockForChange)
             {
@@ -77,9 +77,9 @@ namespace CalroVel.Engine.GoldTrade.Service
         /// <summary>
         /// 删除符合条件的订阅，订阅过的向服务器取消
         /// </summary>
-        private static void RemoveUpdate(object a)
+        private static void RemoveUpdate(object state)
         {
-            Predicate<DataUpdate> match = (Predicate<DataUpdate>)a;
+            Predicate<DataUpdate> match = (Predicate<DataUpdate>)state;
             List<DataUpdate> removed;
             lock (mLockForChange)
             {
@@ -136,15 +136,15 @@ namespace CalroVel.Engine.GoldTrade.Service
             return RefreshData(inDataUpdate);
         }
 
-        private static int RefreshData(DataUpdate a)
+        private static int RefreshData(DataUpdate data)
         {
             byte[] body = new byte[0];
-            if (a.bdataType == RequstType.DetailSUBSCRIBE)
-                body = QuoBody.WriteCodes(a.ob is Requst_0x21 ? ((Requst_0x21)a.ob).scode : new string[] { a.CodeIndex.code });
-            else if (a.bdataType == RequstType.KLineData)
-                body = QuoBody.WriteKLineRequest(a.ob is Requst_0x13 ? (Requst_0x13)a.ob : new Requst_0x13 { sCode = a.CodeIndex.code, cycle = CycleType.Day });
-            QuoManagerService.AddReq(new QuoRequest(a.bdataType, a.iSubscribeId, body));
-            return a.iSubscribeId;
+            if (data.bdataType == RequstType.DetailSUBSCRIBE)
+                body = QuoBody.WriteCodes(data.ob is Requst_0x21 ? ((Requst_0x21)data.ob).scode : new string[] { data.CodeIndex.code });
+            else if (data.bdataType == RequstType.KLineData)
+                body = QuoBody.WriteKLineRequest(data.ob is Requst_0x13 ? (Requst_0x13)data.ob : new Requst_0x13 { sCode = data.CodeIndex.code, cycle = CycleType.Day });
+            QuoManagerService.AddReq(new QuoRequest(data.bdataType, data.iSubscribeId, body));
+            return data.iSubscribeId;
         }
 
         /// <summary>
@@ -213,25 +213,25 @@ namespace CalroVel.Engine.GoldTrade.Service
             return 1;
         }
 
-        private static void RemoveByForm(object a)
+        private static void RemoveByForm(object form)
         {
-            RemoveUpdate(new Predicate<DataUpdate>(d => d.Control == a));
+            RemoveUpdate(new Predicate<DataUpdate>(d => d.Control == form));
         }
 
-        private static void RemoveBySubscribeId(object a)
+        private static void RemoveBySubscribeId(object subscribeId)
         {
-            RemoveUpdate(new Predicate<DataUpdate>(d => d.iSubscribeId == (int)a));
+            RemoveUpdate(new Predicate<DataUpdate>(d => d.iSubscribeId == (int)subscribeId));
         }
 
         /// <summary>
         /// 控件已释放时删除它的订阅并返回 -1
         /// </summary>
-        private static int CheckStatus(DataUpdate a)
+        private static int CheckStatus(DataUpdate data)
         {
-            System.Windows.Forms.Control ui = a.Control as System.Windows.Forms.Control;
+            System.Windows.Forms.Control ui = data.Control as System.Windows.Forms.Control;
             if (ui == null || !ui.IsDisposed)
                 return 0;
-            RemoveByForm(a.Control);
+            RemoveByForm(data.Control);
             return -1;
         }
 
