@@ -52,7 +52,7 @@ namespace CalroVel.Engine.GoldTrade.Service
             {
                 if (Connect())
                 {
-                    hResetConnectTimer.Change(-1, 6000);
+                    hResetConnectTimer.Change(Timeout.Infinite, 6000);
                     // 重连后重新发送全部订阅
                     QuoManager.ResetUpdate();
                 }
@@ -161,7 +161,7 @@ namespace CalroVel.Engine.GoldTrade.Service
         {
             m_bRecvQuoIsRun = false;
             m_bSendQuoIsRun = false;
-            hResetConnectTimer.Change(-1, 6000);
+            hResetConnectTimer.Change(Timeout.Infinite, 6000);
             if (hbStateTimer != null)
                 hbStateTimer.Dispose();
             hbStateTimer = null;
@@ -266,10 +266,10 @@ namespace CalroVel.Engine.GoldTrade.Service
             isFirstConnection = false;
             lastTickCount = 0L;
             hbStateTimer = null;
-            // A due time of -1 keeps the reconnect timer from firing until Change is called with a
+            // An infinite due time keeps the reconnect timer from firing until Change is called with a
             // real due time. The 6000 ms period then repeats the callback every six seconds until
             // it is stopped.
-            hResetConnectTimer = new Timer(new TimerCallback(QuoManagerService_resetConnect), null, -1, 6000);
+            hResetConnectTimer = new Timer(new TimerCallback(QuoManagerService_resetConnect), null, Timeout.Infinite, 6000);
             mRsetConnectLock = new object();
             isConnecting = false;
             heartBeaterLock = new object();
