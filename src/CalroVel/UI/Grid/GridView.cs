@@ -414,34 +414,34 @@ namespace CalroVel.UI.Grid
         //绘制行
         private void DrawRow(Graphics g, Row row, float x, float y, int Width, int nFixedIndex)
         {
-            float num1 = x;
+            float left = x;
             foreach (Cell cell in row)
             {
                 // Cells whose column is no longer in Columns, has zero width or is hidden take no
                 // space and are skipped.
                 if (Columns.Contains(cell.OwnerColumn) && (Columns[cell.OwnerColumn.Index].Width > 0) && cell.Visible)
                 {
-                    RectangleF ef;
+                    RectangleF bounds;
                     // Fixed columns are always drawn. Other cells stop being drawn once their left
                     // edge reaches Width.
                     if (cell.OwnerColumn.Index < nFixedIndex)
                     {
-                        ef = new RectangleF(num1, y, Columns[cell.OwnerColumn.Index].Width, row.Height);
+                        bounds = new RectangleF(left, y, Columns[cell.OwnerColumn.Index].Width, row.Height);
                         // Clipping keeps each cell's drawing inside its own rectangle. ResetClip
                         // must follow before the next cell, or the clips would accumulate.
-                        g.IntersectClip(ef);
-                        cell.vxal98kQFH(g, ef);
+                        g.IntersectClip(bounds);
+                        cell.vxal98kQFH(g, bounds);
                         g.ResetClip();
-                        num1 += Columns[cell.OwnerColumn.Index].Width;
+                        left += Columns[cell.OwnerColumn.Index].Width;
                         continue;
                     }
-                    if (num1 < Width)
+                    if (left < Width)
                     {
-                        ef = new RectangleF(num1, y, Columns[cell.OwnerColumn.Index].Width, row.Height);
-                        g.IntersectClip(ef);
-                        cell.vxal98kQFH(g, ef);
+                        bounds = new RectangleF(left, y, Columns[cell.OwnerColumn.Index].Width, row.Height);
+                        g.IntersectClip(bounds);
+                        cell.vxal98kQFH(g, bounds);
                         g.ResetClip();
-                        num1 += Columns[cell.OwnerColumn.Index].Width;
+                        left += Columns[cell.OwnerColumn.Index].Width;
                     }
                 }
             }
@@ -544,8 +544,8 @@ namespace CalroVel.UI.Grid
         #region 计算方法
         private int DrawHeader(int offset, Graphics g)
         {
-            int num1 = 0;
-            int num2 = 0;
+            int left = 0;
+            int index = 0;
             foreach (Column column in Columns)
             {
                 // Negative-width and hidden columns are neither drawn nor counted. The return value
@@ -555,7 +555,7 @@ namespace CalroVel.UI.Grid
                     continue;
                 if (g != null)
                 {
-                    SizeF ef = g.MeasureString(column.HeaderText, column.HeaderStyle.Font);
+                    SizeF textSize = g.MeasureString(column.HeaderText, column.HeaderStyle.Font);
                     switch (column.HeaderStyle.Alignment)
                     {
                         case GridViewContentAlignment.TopLeft:
@@ -578,24 +578,24 @@ namespace CalroVel.UI.Grid
                     }
                     // Text is centred in the column, then shifted left by the scroll value so the
                     // header moves with the content.
-                    g.DrawString(column.HeaderText, column.HeaderStyle.Font, new SolidBrush(column.HeaderStyle.ForeColor), num1 + ((column.Width - ef.Width) / 2f) - horizontalScroll.Value, (column.HeaderStyle.Height - ef.Height) / 2f, DefaultDataCellStringForma);
+                    g.DrawString(column.HeaderText, column.HeaderStyle.Font, new SolidBrush(column.HeaderStyle.ForeColor), left + ((column.Width - textSize.Width) / 2f) - horizontalScroll.Value, (column.HeaderStyle.Height - textSize.Height) / 2f, DefaultDataCellStringForma);
                     if (m_LastPos.X == column.Index)
-                        g.FillRectangle(m_LinearGradientBrush, num1, 0, column.Width, column.HeaderStyle.Height);
+                        g.FillRectangle(m_LinearGradientBrush, left, 0, column.Width, column.HeaderStyle.Height);
                     if ((column.Index == Columns.Count - 1) && ShowVerticalLine)
-                        g.DrawLine(m_penBorder, (num1 + column.Width) - horizontalScroll.Value, -1, (num1 + column.Width) - horizontalScroll.Value, column.HeaderStyle.Height);
+                        g.DrawLine(m_penBorder, (left + column.Width) - horizontalScroll.Value, -1, (left + column.Width) - horizontalScroll.Value, column.HeaderStyle.Height);
                     if (ShowVerticalLine && (column.Index == (Columns.Count - 1)))
-                        g.DrawLine(m_penBorder, (num1 + column.Width) - horizontalScroll.Value, -1, (num1 + column.Width) - horizontalScroll.Value, column.HeaderStyle.Height);
+                        g.DrawLine(m_penBorder, (left + column.Width) - horizontalScroll.Value, -1, (left + column.Width) - horizontalScroll.Value, column.HeaderStyle.Height);
                 }
-                num1 += column.Width;
-                num2++;
+                left += column.Width;
+                index++;
             }
-            return num1;
+            return left;
         }
 
         private int GetColumnIndexAt(int x)
         {
-            int num1 = 0;
-            int num2 = 0;
+            int left = 0;
+            int index = 0;
             foreach (Column column in Columns)
             {
                 if (column.Width < 0)
@@ -603,10 +603,10 @@ namespace CalroVel.UI.Grid
                 // Both edges are inclusive, so a boundary x belongs to the left column. Columns
                 // with negative width are skipped and not counted. For example, widths 50 and 60
                 // give x = 50 → 0, x = 51 → 1, and x = 111 → -1.
-                if ((x >= num1) && (x <= (column.Width + num1)))
-                    return num2;
-                num1 += column.Width;
-                num2++;
+                if ((x >= left) && (x <= (column.Width + left)))
+                    return index;
+                left += column.Width;
+                index++;
             }
             return -1;
         }
@@ -647,10 +647,10 @@ namespace CalroVel.UI.Grid
         {
             get
             {
-                int num1 = 0;
-                int num2 = 0;
-                int num3 = 0;
-                int num4 = 0;
+                int fixedWidth = 0;
+                int fixedIndex = 0;
+                int restWidth = 0;
+                int restIndex = 0;
                 // The getter clamps the fixed count into 0..Columns.Count and stores it back, so
                 // reading this property can change FixedColumnCount.
                 if ((m_nFixedColumnCount > Columns.Count) || (m_nFixedColumnCount < 0))
@@ -659,17 +659,17 @@ namespace CalroVel.UI.Grid
                 {
                     // This sums the widths of the first m_nFixedColumnCount columns. For example,
                     // widths 80, 120, 60 with one fixed column give 80.
-                    if (num2 < m_nFixedColumnCount)
-                        num1 += column.Width;
-                    num2++;
+                    if (fixedIndex < m_nFixedColumnCount)
+                        fixedWidth += column.Width;
+                    fixedIndex++;
                 }
                 foreach (Column column in Columns)
                 {
-                    if (num4 >= m_nFixedColumnCount)
-                        num3 += column.Width;
-                    num4++;
+                    if (restIndex >= m_nFixedColumnCount)
+                        restWidth += column.Width;
+                    restIndex++;
                 }
-                return num1;
+                return fixedWidth;
             }
         }
 
@@ -677,27 +677,27 @@ namespace CalroVel.UI.Grid
         {
             get
             {
-                int num1 = 0;
-                int num2 = 0;
-                int num3 = 0;
-                int num4 = 0;
+                int fixedWidth = 0;
+                int fixedIndex = 0;
+                int restWidth = 0;
+                int restIndex = 0;
                 if ((m_nFixedColumnCount > Columns.Count) || (m_nFixedColumnCount < 0))
                     m_nFixedColumnCount = Math.Max(0, Math.Min(m_nFixedColumnCount, Columns.Count));
                 foreach (Column column in Columns)
                 {
-                    if (num2 < m_nFixedColumnCount)
-                        num1 += column.Width;
-                    num2++;
+                    if (fixedIndex < m_nFixedColumnCount)
+                        fixedWidth += column.Width;
+                    fixedIndex++;
                 }
                 foreach (Column column in Columns)
                 {
                     // This sums the columns after the fixed ones. For the widths 80, 120, 60 with
                     // one fixed column, it gives 180.
-                    if (num4 >= m_nFixedColumnCount)
-                        num3 += column.Width;
-                    num4++;
+                    if (restIndex >= m_nFixedColumnCount)
+                        restWidth += column.Width;
+                    restIndex++;
                 }
-                return num3;
+                return restWidth;
             }
         }
 
@@ -803,7 +803,7 @@ namespace CalroVel.UI.Grid
         //重绘柜体
         private void PanelContainer_Paint(object sender, PaintEventArgs e)
         {
-            int num2 = 0;
+            int rowIndex = 0;
             int nScrollWidth = horizontalScroll.m_ScrollWidth;
             Padding padding = new Padding(0, 0, 0, 0);
             // This recomputes the bars before the container's layout values are derived from them.
@@ -817,18 +817,18 @@ namespace CalroVel.UI.Grid
             panelContainer.Padding = padding;
             // The virtual sizes include the fixed columns, so the bar measures against the full
             // grid width.
-            horizontalScroll.m_VirtualContentSize = (int)(HorizontalContentSize + FixedHorizontalContentSize);
-            horizontalScroll.m_VirtualContainerSize = (int)(panelContainer.Width + FixedHorizontalContentSize);
+            horizontalScroll.m_VirtualContentSize = HorizontalContentSize + FixedHorizontalContentSize;
+            horizontalScroll.m_VirtualContainerSize = panelContainer.Width + FixedHorizontalContentSize;
 
             // Rows are placed at fixed 25-pixel steps, so row 3 starts at y = 75 whatever
             // row.Height is, less the vertical scroll position. Every row scrolls; its fixed
             // columns are then drawn again unscrolled over the left edge (width 0 stops the rest).
             foreach (Row row in Rows)
             {
-                DrawRow(e.Graphics, row, -horizontalScroll.Value, 25 * num2 - verticalScroll.Value, FixedHorizontalContentSize + (nScrollWidth - 16), m_nFixedColumnCount);
+                DrawRow(e.Graphics, row, -horizontalScroll.Value, 25 * rowIndex - verticalScroll.Value, FixedHorizontalContentSize + (nScrollWidth - 16), m_nFixedColumnCount);
                 if (m_nFixedColumnCount > 0)
-                    DrawRow(e.Graphics, row, 0, 25 * num2 - verticalScroll.Value, 0, m_nFixedColumnCount);
-                num2++;
+                    DrawRow(e.Graphics, row, 0, 25 * rowIndex - verticalScroll.Value, 0, m_nFixedColumnCount);
+                rowIndex++;
             }
         }
         //鼠标点击方法
