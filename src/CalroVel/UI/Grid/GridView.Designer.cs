@@ -35,21 +35,21 @@ namespace CalroVel.UI.Grid
             panelContainer.BackColor = Color.Black;
             verticalScroll.Dock = DockStyle.Right;
             horizontalScroll.Dock = DockStyle.Bottom;
-            panelHeader.Size = new Size(0x1b0, 20);
-            panelContainer.Location = new Point(0, 0x18);
-            panelContainer.Size = new Size(0x1b0, 350);
+            panelHeader.Size = new Size(432, 20);
+            panelContainer.Location = new Point(0, 24);
+            panelContainer.Size = new Size(432, 350);
             verticalScroll.Location = new Point(0, 0);
-            verticalScroll.Size = new Size(4, 0x10);
+            verticalScroll.Size = new Size(4, 16);
             verticalScroll.Visible = true;
             horizontalScroll.Location = new Point(0, 0);
-            horizontalScroll.Size = new Size(0x10, 4);
+            horizontalScroll.Size = new Size(16, 4);
             horizontalScroll.Visible = true;
             Controls.Add(panelContainer);
             Controls.Add(panelHeader);
             Controls.Add(verticalScroll);
             Controls.Add(horizontalScroll);
             panelContainer.ResumeLayout(false);
-            Size = new Size(440, 0x16e);
+            Size = new Size(440, 366);
             ResumeLayout();
         }
     }
