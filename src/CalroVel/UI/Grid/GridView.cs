@@ -736,7 +736,7 @@ namespace CalroVel.UI.Grid
             // 500 of scrolling columns exceeds 340, so the content size becomes 500.
             if (HorizontalContentSize > panelContainer.Width - FixedHorizontalContentSize)
             {
-                horizontalScroll.m_ContentSize = (int)HorizontalContentSize;
+                horizontalScroll.m_ContentSize = HorizontalContentSize;
                 horizontalScroll.Visible = (m_bAlwaysShowHorizontalScroll | m_bShowHorizontalScroll) && !m_bAutoResizeColumns;
                 if (horizontalScroll.Visible)
                     horizontalScroll.InitSize(horizontalScroll.m_ContentSize, horizontalScroll.m_ContainerSize, horizontalScroll.Value);
@@ -745,7 +745,7 @@ namespace CalroVel.UI.Grid
             {
                 // When everything fits, the content size equals the free width, so the bar has
                 // nothing to scroll.
-                horizontalScroll.m_ContentSize = (int)panelContainer.Width - FixedHorizontalContentSize;
+                horizontalScroll.m_ContentSize = panelContainer.Width - FixedHorizontalContentSize;
                 horizontalScroll.Visible = m_bAlwaysShowHorizontalScroll && !m_bAutoResizeColumns;
             }
             // This estimates how many rows fit by dividing the scroll bar height by the first
@@ -753,7 +753,7 @@ namespace CalroVel.UI.Grid
             // first because Rows[0] is read on the same line.
             if (RowCount > 0 && RowCount > verticalScroll.Height / Rows[0].Height)
             {
-                verticalScroll.m_ContentSize = (int)RowCount * Rows[0].Height;
+                verticalScroll.m_ContentSize = RowCount * Rows[0].Height;
                 verticalScroll.Visible = m_bAlwaysShowVerticalScroll | m_bShowVerticalScroll;
                 verticalScroll.InitSize(verticalScroll.m_ContentSize, panelContainer.Height, verticalScroll.Value);
             }
