@@ -31,7 +31,7 @@ namespace CalroVel.UI.Scroll
                     g.FillRectangle(back, rect);
 
                 line01 = new Point(addX + (int)(scroller.Width * 0.3), len / 2);
-                line02 = new Point((int)(scroller.Width * 0.3) + addX - 2, (int)((scroller.Height - len / 2)));
+                line02 = new Point((int)(scroller.Width * 0.3) + addX - 2, scroller.Height - len / 2);
                 // The tip y works out to Height - (Height - len), i.e. len, e.g. Height 20 gives
                 // len 16 and y 16.
                 line03 = new Point(scroller.Width - 10, (int)(scroller.Height - (((scroller.Height - len) / 2.0) * 2)));
@@ -46,7 +46,7 @@ namespace CalroVel.UI.Scroll
                     g.FillRectangle(back, rect);
 
                 line01 = new Point(scroller.Width - addX - (int)(scroller.Width * 0.3), len / 2);
-                line02 = new Point(scroller.Width - addX - (int)(scroller.Width * 0.3), (int)((scroller.Height - len / 2)));
+                line02 = new Point(scroller.Width - addX - (int)(scroller.Width * 0.3), scroller.Height - len / 2);
                 line03 = new Point(addX, (int)(scroller.Height - (((scroller.Height - len) / 2.0) * 2)));
             }
             g.FillPolygon(brush, new Point[] { line01, line02, line03 });
