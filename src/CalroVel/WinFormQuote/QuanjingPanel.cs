@@ -80,9 +80,8 @@ namespace CalroVel.WinFormQuote
                 SingleQuote1.AddRequst();
                 SingleQuote2.AddRequst();
                 multiquoteChart1.AddRequst();
-                if (m_init == false)
+                if (!m_init)
                 {
-
                     m_init = true;
                 }
             }
@@ -105,7 +104,7 @@ namespace CalroVel.WinFormQuote
                 multiquoteChart1.CancelRequst();
                 m_init = false;
             }
-            catch (Exception ex)
+            catch
             {
             }
         }
