@@ -49,26 +49,26 @@ namespace GraphicsLib
 
         protected override void DrawButtonTextOrImage(Graphics g)
         {
-            int num;
-            int num2;
+            int offsetX;
+            int offsetY;
             ButtonState state = this.ButtonState;
             // Moves the icon 3 px right only when it is disabled and drawn as disabled.
             if (this.Enabled || !base.DisplayAsDisabled)
             {
-                num = 0;
+                offsetX = 0;
             }
             else
             {
-                num = 3;
+                offsetX = 3;
             }
             // Moves the icon 3 px down when pushed or checked, so it looks pressed in.
             if ((state & ButtonState.Checked) == ButtonState.Checked || state == ButtonState.Pushed)
             {
-                num2 = 3;
+                offsetY = 3;
             }
             else
             {
-                num2 = 0;
+                offsetY = 0;
             }
             if (this.icon != null)
             {
@@ -77,7 +77,7 @@ namespace GraphicsLib
                     this.Bitmap = this.icon.ToBitmap();
                 }
                 // Drawn at 7,7 plus the offsets, for example 10,10 when pressed and disabled.
-                g.DrawImage(this.Bitmap, new Rectangle(7 + num, 7 + num2, 16, 16));
+                g.DrawImage(this.Bitmap, new Rectangle(7 + offsetX, 7 + offsetY, 16, 16));
             }
         }
     }
