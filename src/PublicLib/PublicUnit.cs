@@ -52,7 +52,7 @@ namespace PublicLib
             return cell.Split('\r');
         }
 
-        public static string Utf8ToGB230312(string s)
+        public static string Utf8ToGB2312(string s)
         {
             return s;
         }

@@ -876,9 +876,9 @@ namespace CalroVel.Engine.GoldTrade.View.NTControl
 
                             foreach (InstrumentObject item in PublicUnit.currentProductCollection)
                             {
-                                // The instrument code is converted with Utf8ToGB230312 before
+                                // The instrument code is converted with Utf8ToGB2312 before
                                 // comparing, while the grid code in cell 0 is compared as stored.
-                                if (PublicUnit.StringToBytes(PublicUnit.Utf8ToGB230312(item.InstCode)) ==
+                                if (PublicUnit.StringToBytes(PublicUnit.Utf8ToGB2312(item.InstCode)) ==
                                     PublicUnit.StringToBytes(code))
                                 {
                                     foreach (Row r in dgvInstListQuo.Rows)
