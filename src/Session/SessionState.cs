@@ -41,11 +41,11 @@ namespace Session
             return null;
         }
 
-        public static void SetSessionData(object a)
+        public static void SetSessionData(object value)
         {
             // The direct cast throws InvalidCastException unless the argument is a string; null is
             // accepted and stored.
-            userName = (string) a;
+            userName = (string) value;
         }
 
         public static User GetCurrentUser()
@@ -53,11 +53,11 @@ namespace Session
             return currentUser;
         }
 
-        public static void SetSessionHandle(object a)
+        public static void SetSessionHandle(object value)
         {
             // The direct cast throws InvalidCastException unless the argument is a User; null is
             // accepted and replaces the current user.
-            currentUser = (User) a;
+            currentUser = (User) value;
         }
 
         public static int GetTimeoutMinutes()
@@ -65,10 +65,10 @@ namespace Session
             return timeoutMinutes;
         }
 
-        public static void SetTimeoutMinutes(int a)
+        public static void SetTimeoutMinutes(int value)
         {
             // Any value is stored as given, including zero or negative minutes.
-            timeoutMinutes = a;
+            timeoutMinutes = value;
         }
 
         public static DateTime GetLastLoginTime()
@@ -76,10 +76,10 @@ namespace Session
             return lastLoginTime;
         }
 
-        public static void SetLastLoginTime(DateTime a)
+        public static void SetLastLoginTime(DateTime value)
         {
             // Overwrites the time read in the static constructor.
-            lastLoginTime = a;
+            lastLoginTime = value;
         }
 
         public static bool IsExpired()
@@ -87,9 +87,9 @@ namespace Session
             return isExpired;
         }
 
-        public static void SetExpiredFlag(bool a)
+        public static void SetExpiredFlag(bool value)
         {
-            isExpired = a;
+            isExpired = value;
         }
 
         public static string GetUserName()
@@ -107,9 +107,9 @@ namespace Session
             return null;
         }
 
-        public static void SetLocked(bool a)
+        public static void SetLocked(bool value)
         {
-            isLocked = a;
+            isLocked = value;
         }
 
         public static bool IsLocked()
