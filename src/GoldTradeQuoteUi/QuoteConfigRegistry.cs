@@ -42,9 +42,9 @@ namespace GoldTradeQuoteUi
         {  
         } 
 
-        public static Color ToColor(object a) { return QuoteConfigs.QuoteConfigStore.ParseColor(a); }
-        public static FontConfig FindFontConfig(object a) { return QuoteConfigs.QuoteConfigStore.GetPriceFont(a); }
-        public static void HandleTick(int a) { }
+        public static Color ToColor(object colorText) { return QuoteConfigs.QuoteConfigStore.ParseColor(colorText); }
+        public static FontConfig FindFontConfig(object priceStatus) { return QuoteConfigs.QuoteConfigStore.GetPriceFont(priceStatus); }
+        public static void HandleTick(int tick) { }
         public static void ApplyBinding(object ending, object s) { }
         public static void ProcessMessage(object s) { }
     }

@@ -120,9 +120,9 @@ public static object ConfigRoot;
         /// <summary>
         /// 颜色名或 #RRGGBB，空时为 Color.Empty
         /// </summary>
-        public static Color ParseColor(object realCode)
+        public static Color ParseColor(object colorText)
         {
-            string text = realCode as string;
+            string text = colorText as string;
             return string.IsNullOrEmpty(text) ? Color.Empty : ColorTranslator.FromHtml(text);
         }
 
